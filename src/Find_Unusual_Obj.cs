@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[ExecuteInEditMode ()]
+public class Find_Unusual_Obj : MonoBehaviour
+{
+    public bool b_Find;
+
+    ParticleSystem[] m_renders;
+    public Material m_search_mat;
+
+    public List<ParticleSystem> m_empty_renders = new List<ParticleSystem>();
+	
+    void FindSprites ()
+    {
+        // Includes inactive and asset-held systems, so the count can exceed what the scene shows.
+        m_renders = Resources.FindObjectsOfTypeAll<ParticleSystem>();
+        print("renders_"+m_renders.Length);
+
+        m_empty_renders.Clear();
+
+
+        foreach (ParticleSystem rend in m_renders)
+        {
+            // A system without this renderer gives null here, and the next line would then throw.
+            ParticleSystemRenderer render = rend.GetComponent<ParticleSystemRenderer>();
+            
+            // Compares the shared asset, so instanced material copies never match.
+            if (render.sharedMaterial == m_search_mat)
+                m_empty_renders.Add(rend);
+        }
+        print("searched_"+m_empty_renders.Count);
+    }
+}
