@@ -8,3 +8,7 @@ public class AnimClasses
 {
 	
 }
+
+namespace CodeAnim
+{
+}

@@ -61,7 +61,7 @@ public class Boss3_Kasatka : Boss_base
         float a = v_WeaponWork_Range.y + f_preWeapon_Delay + f_Time_OnOf * 2f + f_Shar_Off + 1f;
         v_WeaponDelay_Range = new Vector2(a, a + 1f);
         // Created stopped; the countdown starts only after the spawn time has passed.
-        t_Weapon_delay = new CTimer(UnityEngine.Random.Range(v_WeaponDelay_Range.x, v_WeaponDelay_Range.y), stardet_now: false);
+        t_Weapon_delay = new CTimer(UnityEngine.Random.Range(v_WeaponDelay_Range.x, v_WeaponDelay_Range.y), need_start: false);
         // The body rotation seen here is kept so each later reuse can put the spin back to it.
         q_Body_default_rotation = m_Body_sprite.rotation;
     }

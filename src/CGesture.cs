@@ -7,7 +7,7 @@ public class CGesture
 {
 	public enum EType
 	{
-		none, tap, longTap, doubleTap, swipe
+		none, tap, longTap, doubleTap, swipe, drag
 	}
 	
 	public Vector2 startPoint;
@@ -55,6 +55,8 @@ public class CGesture
 			else
 				type = EType.swipe;
 		}
+		else if (phase == TouchPhase.Moved)
+			type = EType.drag;
 		else type = EType.none;
 
 		if (type == EType.tap) return true;

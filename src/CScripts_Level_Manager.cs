@@ -303,7 +303,7 @@ public class Level_Manager : Game_Manager
                     Scene_Manager.insta.m_Ammo_manager.m_Ammos[i]._ammos[j].b_Find_timer = false;
                 }
             }
-            Final_Score_Panel.insta.FinalPanel(true, EFinalPanelState.loose, m_enemy_counter);
+            Final_Score_Panel.insta.FinalPanel(true, EFinalPanelState.lose, m_enemy_counter);
             Scene_Manager.insta.m_UI_manager.Level_Progress_Bar.GetAway(false);
         }
         else

@@ -82,7 +82,7 @@ public class Enemy_8_Anakonda : Enemy_base
         m_state = eState.drop;
         if (m_Ammo_type != EAmmoType.none)
         {
-            t_Shoot_delay = new CTimer(Scene_Manager.insta.m_Ammo_manager.GetAmmo(m_Ammo_type)._fire_delay, stardet_now: true);
+            t_Shoot_delay = new CTimer(Scene_Manager.insta.m_Ammo_manager.GetAmmo(m_Ammo_type)._fire_delay, need_start: true);
         }
         if (b_HealthBar)
         {

@@ -145,6 +145,36 @@ public class Garage_Manager : Game_Manager
 
     }
 
+    /// <summary>
+    /// Back from a garage opened on its own screen: the menu buttons leave, the lamps go out and
+    /// the background slides across over f_SwitchToGarageTime, then the base back action returns
+    /// to m_Previous_GameManager.
+    /// </summary>
+    IEnumerator IFromGarage()
+    {
+        Scene_Manager.insta.BlockControlCollider(true, this);
+        Scene_Manager.insta.m_UI_manager.but_Options.GetAway(true);
+        Scene_Manager.insta.m_UI_manager.but_Garage.GetAway(true);
+        StartCoroutine(IDelayedLampOnOff(true));
+        for (float t = 0; t < 1f; t += Time.deltaTime / f_SwitchToGarageTime)
+        {
+            m_BG.position = new Vector3(Mathf.Lerp(v_BG_X_pos.x, v_BG_X_pos.y, t), m_BG.position.y, m_BG.position.z);
+            yield return null;
+        }
+        m_BG.position = new Vector3(v_BG_X_pos.y, m_BG.position.y, m_BG.position.z);
+        base.BackButton();
+    }
+
+    /// <summary>
+    /// Back from a garage opened over another screen: the lamps go out just before the base back
+    /// action switches the scene.
+    /// </summary>
+    IEnumerator IDelayBack()
+    {
+        yield return new WaitForSeconds(Mathf.Max(0f, time_back - 0.25f));
+        StartCoroutine(IDelayedLampOnOff(true));
+    }
+
     public override void BackButton()
     {
         if (!b_SwitchScene)

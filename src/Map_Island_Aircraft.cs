@@ -163,7 +163,7 @@ public class Map_Island_Aircraft : TouchReceiver {
 			StartCoroutine(IStopScrollSpeed(Mathf.Clamp(idist.x, v_Max_Delta_Range.x, v_Max_Delta_Range.y)));
 		}
 		
-		if (gesture.type == EGestureType.Swipe) {
+		if (gesture.type == CGesture.EType.swipe) {
 			Vector2 idist = gesture.endPoint - gesture.startPoint;
 			Scene_Manager.insta.m_current_manager.CheckBlock(Mathf.Clamp(idist.x, v_Max_Delta_Range.x, v_Max_Delta_Range.y));
 		}

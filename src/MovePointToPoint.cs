@@ -51,6 +51,10 @@ public class MovePointToPoint : GameObj_Base {
 			StartCoroutine("I_Move", from1to2);
 	}
 
+	public void Play(bool from1to2){
+		Play (from1to2, b_use_X_curve);
+	}
+
 	public void PlayY(bool from1to2){
 		transf.position = m_Point1.position;
 		if(!Obj.activeSelf)

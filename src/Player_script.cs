@@ -839,7 +839,7 @@ public class Player_script : TouchReceiver
             target_offset_fly_speed = 1f;
             m_touch_pos.Clear();
         }
-        if (_gesture.type == EGestureType.Drag)
+        if (_gesture.type == CGesture.EType.drag)
         {
             if (!b_touch_init)
             {
