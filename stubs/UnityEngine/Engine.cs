@@ -24,18 +24,19 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<float, Object>> s_DestroyQueue = new List<KeyValuePair<float, Object>>();
-		static readonly List<Action> s_Later = new List<Action>();
+		static readonly List<KeyValuePair<float, Action>> s_Later = new List<KeyValuePair<float, Action>>();
 		static bool s_Loading;
 		static int s_Frame;
+		static readonly List<GameObject> s_Loaded = new List<GameObject>();
 
-		/// <summary>Runs an answer from outside (a store, an ad network) at the start of the next frame.</summary>
-		public static void Later(Action answer) { s_Later.Add(answer); }
+		/// <summary>Runs an answer from outside (a store, an ad network) at the start of the first frame after the delay, in real time.</summary>
+		public static void Later(Action answer, float delay = 0f) { s_Later.Add(new KeyValuePair<float, Action>(Time.realtimeSinceStartup + delay, answer)); }
 
 		/// <summary>Drops every object and resets time, input, physics and assets: a new start.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject g in Objects.ToArray()) g.m_Destroyed = true;
-			Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear(); s_Later.Clear();
+			Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear(); s_Later.Clear(); s_Loaded.Clear();
 			s_Loading = false; s_Frame = 0; ExceptionCount = 0;
 			Time.Reset(); Input.SetTouches(); Physics.Reset(); Resources.Reset();
 		}
@@ -44,6 +45,8 @@ namespace UnityEngine
 		public static void BeginLoad() { s_Loading = true; }
 		public static void EndLoad()
 		{
+			foreach (GameObject g in s_Loaded) if (!g.m_Destroyed) foreach (Component c in g.m_Components) FillSerialized(c, 0);
+			s_Loaded.Clear();
 			s_Loading = false;
 			foreach (GameObject g in Objects.ToArray()) if (g.transform.m_Parent == null) RefreshActive(g);
 		}
@@ -67,11 +70,11 @@ namespace UnityEngine
 			s_Frame++;
 			Time.BeginFrame(FrameStep);
 			Input.BeginFrame();
-			Action[] later = s_Later.ToArray();
-			s_Later.Clear();
-			foreach (Action a in later)
+			foreach (var a in s_Later.ToArray())
 			{
-				try { a(); } catch (Exception e) { LogException(e); }
+				if (a.Key > Time.realtimeSinceStartup) continue;
+				s_Later.Remove(a);
+				try { a.Value(); } catch (Exception e) { LogException(e); }
 			}
 			while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
 			{
@@ -110,6 +113,7 @@ namespace UnityEngine
 		internal static void Register(GameObject g)
 		{
 			Objects.Add(g);
+			if (s_Loading) s_Loaded.Add(g);
 			g.m_SeenActive = !s_Loading && g.activeInHierarchy;
 		}
 
@@ -469,6 +473,40 @@ namespace UnityEngine
 			foreach (Transform ch in src.transform.m_Children) CopyObject(ch.gameObject, dst.transform, map, pairs);
 			return dst;
 		}
+
+		/// <summary>
+		/// A saved scene holds no nulls where the serializer writes values: strings, arrays, lists,
+		/// curves and [Serializable] classes come back empty rather than null, as the editor saves them.
+		/// </summary>
+		static void FillSerialized(object o, int depth)
+		{
+			if (depth > 7) return;
+			for (Type t = o.GetType(); t != null && t != typeof(object) && t.Assembly != s_EngineAssembly; t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
+					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					Type ft = f.FieldType;
+					object v = f.GetValue(o);
+					if (v == null)
+					{
+						if (ft == typeof(string)) v = "";
+						else if (ft.IsArray && ft.GetArrayRank() == 1) v = Array.CreateInstance(ft.GetElementType(), 0);
+						else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
+						else if (ft == typeof(AnimationCurve)) v = new AnimationCurve();
+						else if (Serialized(ft)) v = Activator.CreateInstance(ft, true);
+						if (v != null) f.SetValue(o, v);
+					}
+					else if (Serialized(ft) && !ft.IsValueType) FillSerialized(v, depth + 1);
+					else if (v is IList l && !(v is Array a && a.GetType().GetElementType().IsValueType))
+						foreach (object e in l) if (e != null && Serialized(e.GetType()) && !e.GetType().IsValueType) FillSerialized(e, depth + 1);
+				}
+			}
+		}
+
+		static bool Serialized(Type t) => t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t)
+			&& t.Assembly != typeof(object).Assembly && t.Assembly != s_EngineAssembly && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 
 		static readonly object Skip = new object();
 		static readonly Assembly s_EngineAssembly = typeof(Engine).Assembly;

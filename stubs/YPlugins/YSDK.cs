@@ -81,7 +81,7 @@ namespace YPlugins.Core
 			s_Interstitial?.Invoke("shown");
 		}
 
-		/// <summary>The ad is shown and watched; the answer reaches the named method on the next frame.</summary>
+		/// <summary>The ad is shown and watched; the answer reaches the named method when it closes, a second later.</summary>
 		public static void RewardShow(GameObject receiver, string method, string rewardKey, string rewardValue)
 		{
 			Log("reward ad shown for " + rewardKey);
@@ -89,7 +89,7 @@ namespace YPlugins.Core
 			{
 				s_Reward?.Invoke("completed");
 				receiver.SendMessage(method, new object[] { true, rewardKey, rewardValue }, SendMessageOptions.DontRequireReceiver);
-			});
+			}, 1f);
 		}
 
 		public static void ToastShow(int showTime, string message) => Log("toast: " + message);
