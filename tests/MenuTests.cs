@@ -19,5 +19,33 @@ namespace Tests
 			Assert.True(g.W.menu.m_Harrier.m_Button.b_activated);
 			Assert.DoesNotContain("[exception]", log);
 		}
+	
+		[Fact]
+		public void Options_sliders_change_the_volumes_which_are_saved_on_close_and_kept_after_a_restart()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3", "tap but_Options", "wait 1.5", "drag Music_Slider_Handler Music_Slider_Bar 0.5", "drag Sound_Slider_Handler Sound_Slider_Icon_On 0.5");
+			Assert.Equal(0.5f, g.W.options.m_Music_Slider.f_volume, 2);
+			Assert.Equal(0.5f, g.W.sound.m_Music.volume, 2);
+			Assert.Equal(0f, g.W.options.m_Sound_Slider.f_volume);
+			g.Do("tap but_Site", "tap but_Rate", "tap but_Close_Options", "wait 1.5");
+			Assert.Contains("[url] open https://example.com\n", g.Log.ToString().Replace("\r", ""));
+			Assert.Contains("[url] open https://example.com/rate", g.Log.ToString());
+			Assert.Contains("tappable: but_Options, but_Garage, Harrier_Menu", g.S.List());
+			g.Restart();
+			g.Do("wait 3");
+			Assert.Contains("volume: music 0.50, sound 0.00", g.State());
+			Assert.Contains("plays track_mainMenu (loop) at volume 0.50", g.Log.ToString());
+			Assert.Equal(0.5f, g.W.sound.m_Music.volume, 2);
+		}
+
+		[Fact]
+		public void Exit_in_the_options_asks_through_the_ad_sdk_and_quits()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3", "tap but_Options", "wait 1.5", "tap but_Exit");
+			Assert.Contains("[ads] exit asked", g.Log.ToString());
+			Assert.True(g.S.Ended);
+		}
 	}
 }
