@@ -35,7 +35,11 @@ namespace UnityEngine
 		/// <summary>Drops every object and resets time, input, physics and assets: a new start.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in Objects.ToArray()) g.m_Destroyed = true;
+			foreach (GameObject g in Objects.ToArray())
+			{
+				g.m_Destroyed = true;
+				foreach (Component c in g.m_Components) c.m_Destroyed = true;
+			}
 			Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear(); s_Later.Clear(); s_Loaded.Clear();
 			s_Loading = false; s_Frame = 0; ExceptionCount = 0;
 			Time.Reset(); Input.SetTouches(); Physics.Reset(); Resources.Reset();
@@ -440,12 +444,9 @@ namespace UnityEngine
 		{
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<KeyValuePair<Component, Component>>();
-			bool wasLoading = s_Loading;
-			s_Loading = true;
 			GameObject root = CopyObject(original, null, map, pairs);
 			root.name = original.name + "(Clone)";
 			foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
-			s_Loading = wasLoading;
 			Transform rt = root.transform;
 			if (parent != null) rt.SetParent(parent, false);
 			if (place) { rt.position = position; rt.rotation = rotation; }
