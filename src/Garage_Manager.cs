@@ -122,6 +122,11 @@ public class Garage_Manager : Game_Manager
         m_Aircraft.SetSprite(value);
     }
 
+    public override void CheckGarageButtons()
+    {
+        Aicrafts_buy_menu.insta.CheckGarageButtons();
+    }
+
 
     IEnumerator IDelayedLampOnOff(bool _rise)
     {

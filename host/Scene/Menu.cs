@@ -129,8 +129,8 @@ namespace Host
 			shop.but_Allies = B.Button("but_Allies", board, 0.5f, -0.3f, shop, "BuyAllies");
 			shop.m_allias_price_render = B.Text("Allies_price", shop.but_Allies.transform, 0f, -0.15f);
 			ButtonBase close = B.Button("but_Close_Shop", board, 1.15f, 0.65f, shop, "ClosePanel");
-			shop.m_Panel.m_childsButtons = new[] { shop.but_Adv_5coins, shop.but_NoAds, shop.but_Prophet, shop.but_Allies, close,
-				board.Find("but_1000coins").GetComponent<ButtonBase>(), board.Find("but_5000coins").GetComponent<ButtonBase>() };
+			// The ad, no-ads, Prophet and allies buttons are switched by Shop_Panel from the saved state, not by the panel.
+			shop.m_Panel.m_childsButtons = new[] { close, board.Find("but_1000coins").GetComponent<ButtonBase>(), board.Find("but_5000coins").GetComponent<ButtonBase>() };
 			// The coin icons on the paid buttons pulse when the coins are too few.
 			shop.m_Coin_Scalers = new[] { B.Pulse(B.Obj("Prophet_coin", shop.but_Prophet.transform, -0.1f, -0.15f)), B.Pulse(B.Obj("Allies_coin", shop.but_Allies.transform, -0.1f, -0.15f)) };
 			shop.fader_z_offset = -5f;
