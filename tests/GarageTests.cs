@@ -52,6 +52,8 @@ namespace Tests
 			Assert.True(g.W.buyMenu.gameObject.activeSelf);
 			Assert.True(InputClass.insta.enabled);
 			Assert.Equal((Vector2)g.W.buyMenu.m_UpgradeSubPanel_Mover.m_Point2.position, (Vector2)g.W.buyMenu.m_UpgradeSubPanel_Mover.transform.position);
+			Assert.True(g.W.buyMenu.m_Sparks.activeSelf);
+			Assert.True(g.W.buyMenu.m_Spring_middle.gameObject.activeSelf);
 			Assert.Contains("but_Buy_5, but_Close_Garage", g.S.List());
 			Assert.Contains("Coins,", g.S.List());
 			Assert.Contains("Garage_Aircraft (under", g.S.List());
