@@ -123,16 +123,16 @@ public class Aicrafts_buy_menu : GameObj_Base
         }
         else if (Aircrafts_manager.insta.m_Aircrafts[_prm._int]._price <= Global.player_gold_coins)
         {
-            // The aircraft is marked purchased before the coins are taken, and the flag and
-            // balance are saved together afterwards.
+            // The aircraft is marked purchased before the coins are taken; the flag, the balance and
+            // the newly equipped aircraft are saved together afterwards.
             Aircrafts_manager.insta.m_Aircrafts[_prm._int]._purchased = true;
             m_Aircraft_cost[_prm._int].gameObject.SetActive(false);
 
             Player_Coins_manager.insta.Complite(-Aircrafts_manager.insta.m_Aircrafts[_prm._int]._price);
-            Aircrafts_manager.insta.Save_Progress();
 
             // A new purchase is equipped at once, so the bars below show this aircraft's levels.
             Global.player_current_aircraft = Aircrafts_manager.insta.m_Aircrafts[_prm._int]._type;
+            Aircrafts_manager.insta.Save_Progress();
             m_master_game_manager.SetAircraft(_prm._int);
             Used_Purchased(false);
             UpdateBars(Global.player_current_aircraft);

@@ -92,6 +92,7 @@ public class Garage_Manager : Game_Manager
         else
         {
             Scene_Manager.insta.m_UI_manager.but_Garage.m_Button.m_receiver = this;
+            Scene_Manager.insta.m_UI_manager.but_Options.m_Button.m_receiver = this;
             Scene_Manager.insta.m_UI_manager.but_Options.GetOn(false);
             Scene_Manager.insta.m_UI_manager.but_Garage.GetOn(false);
         }
@@ -151,7 +152,7 @@ public class Garage_Manager : Game_Manager
     }
 
     /// <summary>
-    /// Back from a garage opened on its own screen: the menu buttons leave, the lamps go out and
+    /// Back from a garage opened on its own screen: the menu buttons leave, the lamps flash and
     /// the background slides across over f_SwitchToGarageTime, then the base back action returns
     /// to m_Previous_GameManager.
     /// </summary>
@@ -160,7 +161,7 @@ public class Garage_Manager : Game_Manager
         Scene_Manager.insta.BlockControlCollider(true, this);
         Scene_Manager.insta.m_UI_manager.but_Options.GetAway(true);
         Scene_Manager.insta.m_UI_manager.but_Garage.GetAway(true);
-        StartCoroutine(IDelayedLampOnOff(true));
+        StartCoroutine(IDelayedLampOnOff(false));
         for (float t = 0; t < 1f; t += Time.deltaTime / f_SwitchToGarageTime)
         {
             m_BG.position = new Vector3(Mathf.Lerp(v_BG_X_pos.x, v_BG_X_pos.y, t), m_BG.position.y, m_BG.position.z);
@@ -171,13 +172,13 @@ public class Garage_Manager : Game_Manager
     }
 
     /// <summary>
-    /// Back from a garage opened over another screen: the lamps go out just before the base back
+    /// Back from a garage opened over another screen: the lamps flash just before the base back
     /// action switches the scene.
     /// </summary>
     IEnumerator IDelayBack()
     {
         yield return new WaitForSeconds(Mathf.Max(0f, time_back - 0.25f));
-        StartCoroutine(IDelayedLampOnOff(true));
+        StartCoroutine(IDelayedLampOnOff(false));
     }
 
     public override void BackButton()

@@ -22,8 +22,9 @@ public class MainMenu_Manager : Game_Manager
     public override void ActivateControl()
     {
 
-        // Garage button presses go to this manager while the menu is active.
+        // Garage and options button presses go to this manager while the menu is active.
         Scene_Manager.insta.m_UI_manager.but_Garage.m_Button.m_receiver = this;
+        Scene_Manager.insta.m_UI_manager.but_Options.m_Button.m_receiver = this;
         Scene_Manager.insta.m_UI_manager.but_Options.GetOn(true);
         Scene_Manager.insta.m_UI_manager.but_Garage.GetOn(true);
         m_Harrier.FlyOn();

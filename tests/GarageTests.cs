@@ -82,7 +82,7 @@ namespace Tests
 			g.Restart();
 			g.Do("wait 1");
 			Assert.Contains("coins: 3000\n", g.State());
-			Assert.Contains("(owned: Aircraft_1, Aircraft_2)", g.State());
+			Assert.Contains("aircraft: Aircraft_2 (owned: Aircraft_1, Aircraft_2)", g.State());
 			Assert.DoesNotContain("[exception]", g.Log.ToString());
 		}
 
