@@ -322,6 +322,15 @@ public class Designer_Ammo : MonoBehaviour {
     
     
     
+    void Update()
+    {
+        if (b_LoadToBase)
+        {
+            b_LoadToBase = false;
+            Init_AtStart();
+        }
+    }
+
     /// <summary>
     /// Pushes every tuned value into live objects. It only assigns, so calling it again simply
     /// rewrites the same values. Any null reference or an empty Босс4_Лучи aborts the method at

@@ -177,6 +177,15 @@ public class Designer_Health : MonoBehaviour
     public float Дрон_Босс10_камикадзе_скорость = 0.5f;
     public CCoinRandom Дрон_Босс10_камикадзе_монетки = new CCoinRandom();
 
+    void Update()
+    {
+        if (b_LoadToBase)
+        {
+            b_LoadToBase = false;
+            Init_AtStart();
+        }
+    }
+
     /// <summary>
     /// Copies every designer value into the player and enemy managers; it must run after
     /// m_Scene_manager and its player and enemy managers exist, or the first dereference throws.

@@ -10,6 +10,15 @@ public class Find_Unusual_Obj : MonoBehaviour
     public Material m_search_mat;
 
     public List<ParticleSystem> m_empty_renders = new List<ParticleSystem>();
+
+    void Update ()
+    {
+        if (b_Find)
+        {
+            b_Find = false;
+            FindSprites();
+        }
+    }
 	
     void FindSprites ()
     {

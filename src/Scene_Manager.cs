@@ -89,6 +89,13 @@ public class Scene_Manager : MonoBehaviour {
 		insta = this;
 	}
 
+	void Update () {
+		if (b_CollectObjects) {
+			b_CollectObjects = false;
+			f_CollectAllObjects();
+		}
+	}
+
 	void Start () {
 
 		// Platform services are initialised only when YManager.Create reports true, so repeated

@@ -13,6 +13,15 @@ public class find_empty_sprites : MonoBehaviour
 		
 	}
 
+    void Update ()
+    {
+        if (b_Find)
+        {
+            b_Find = false;
+            FindSprites();
+        }
+    }
+
     void FindSprites ()
     {
         // FindObjectsOfTypeAll also returns inactive, hidden and asset-held renderers, not only

@@ -143,23 +143,39 @@ namespace Host
 			Fingers_Manager f = g.AddComponent<Fingers_Manager>();
 			sm.m_Fingers_manager = f;
 
+			// The tap finger pulses and plays its press frames; a tap anywhere ends it.
 			GameObject touch = B.Obj("Finger_Touch", g.transform);
-			B.Sprite(touch, 0.2f, 0.3f, 95);
+			SpriteRenderer tr = B.Sprite(touch, 0.2f, 0.3f, 95);
 			f.m_Finger_Touch = touch.AddComponent<C_Finger>();
 			f.m_Finger_Touch.activeZone = new Rect(0f, 0f, 1f, 1f);
 			f.m_Finger_Touch.scaleCurve = B.Curve(0f, 1f, 0.5f, 0.8f, 1f, 1f);
+			f.m_Finger_Touch.m_anim = touch.AddComponent<SpriteObjAnimation>();
+			f.m_Finger_Touch.m_anim.m_render = tr;
+			f.m_Finger_Touch.m_anim.m_Frames = new[] { B.Art("finger_up", 0.2f, 0.3f), B.Art("finger_down", 0.2f, 0.3f) };
+			f.m_Finger_Touch.m_anim.f_Frame_time = 0.25f;
 
+			// The slide finger presses, drags and lifts again; a swipe ends it.
 			GameObject slide = B.Obj("Finger_Slide", g.transform);
 			f.m_Finger_Slide = slide.AddComponent<C_FingerSlide>();
 			f.m_Finger_Slide.activeZone = new Rect(0f, 0f, 1f, 1f);
-			f.m_Finger_Slide._fingerOff = B.Obj("Finger_Slide_Off", slide.transform);
-			f.m_Finger_Slide._fingerOn = B.Obj("Finger_Slide_On", slide.transform);
+			f.m_Finger_Slide.m_AutoDisable = true;
+			f.m_Finger_Slide._fingerOff = FingerPose("Finger_Slide_Off", slide.transform, "finger_up");
+			f.m_Finger_Slide._fingerOn = FingerPose("Finger_Slide_On", slide.transform, "finger_down");
 
+			// The figure finger traces its points; a swipe along them ends it.
 			GameObject figure = B.Obj("Finger_Figure", g.transform);
 			f.m_Finger_Figure = figure.AddComponent<C_FingerFigure>();
 			f.m_Finger_Figure.activeZone = new Rect(0f, 0f, 1f, 1f);
-			f.m_Finger_Figure._fingerOff = B.Obj("Finger_Figure_Off", figure.transform);
-			f.m_Finger_Figure._fingerOn = B.Obj("Finger_Figure_On", figure.transform);
+			f.m_Finger_Figure.m_BreakType = CGesture.EType.swipe;
+			f.m_Finger_Figure._fingerOff = FingerPose("Finger_Figure_Off", figure.transform, "finger_up");
+			f.m_Finger_Figure._fingerOn = FingerPose("Finger_Figure_On", figure.transform, "finger_down");
+		}
+
+		static GameObject FingerPose(string name, Transform parent, string art)
+		{
+			GameObject g = B.Obj(name, parent);
+			B.Sprite(g, 0.2f, 0.3f, 95).sprite = B.Art(art, 0.2f, 0.3f);
+			return g;
 		}
 	}
 }

@@ -129,6 +129,8 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(g, c);
+			// A particle system comes with its renderer, as the engine's RequireComponent adds it.
+			if (c is ParticleSystem) Attach(g, new ParticleSystemRenderer());
 			if (c is Behaviour b && !s_Loading && g.m_SeenActive) Wake(b);
 			return c;
 		}
