@@ -16,7 +16,9 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
+		/// <summary>A clock that runs on within a frame too: each reading is 10 microseconds later.</summary>
+		public static float realtimeSinceStartup => (float)(s_Real += 1e-5);
+		static double s_Real;
 		public static float fixedTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount => Engine.FrameCount;
@@ -24,13 +26,13 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			timeScale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = fixedTime = 0f;
+			timeScale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = fixedTime = 0f; s_Real = 0;
 		}
 		internal static void BeginFrame(float step)
 		{
 			unscaledDeltaTime = step;
 			unscaledTime += step;
-			realtimeSinceStartup += step;
+			s_Real += step;
 			s_FrameDelta = deltaTime = step * timeScale;
 			time += deltaTime;
 		}
