@@ -10,7 +10,6 @@ namespace Host
 	public partial class World
 	{
 		public xCorrection menuWindmill;
-		public Popup_Panel_game menuInfo;
 
 		void BuildDecor()
 		{
@@ -75,26 +74,14 @@ namespace Host
 			Rotate_Obj blades = Decor<Rotate_Obj>("Menu_Windmill_Blades", mill.transform, 0f, 0.2f, 0.3f, 0.3f);
 			blades.m_Offset = new Vector3(0f, 0f, -2f);
 
-			// An info sign: its popup scales in over a blocker, a small plane crosses it.
-			GameObject info = B.Obj("Menu_Info", root, 0f, 0.15f, -1f);
-			menuInfo = info.AddComponent<Popup_Panel_game>();
-			B.Sprite(info, 1.6f, 1f, 50);
-			menuInfo.m_TimeScale = info.AddComponent<TimeScale>();
-			menuInfo.m_TimeScale.m_curve = B.Curve(0f, 0f, 0.7f, 1.1f, 1f, 1f);
-			menuInfo.m_TimeScale.m_curve2 = B.Curve(0f, 1f, 1f, 0f);
-			menuInfo.m_Blocker = B.Obj("Menu_Info_Blocker", root, 0f, 0f, -0.9f);
-			B.Box(menuInfo.m_Blocker, 4f, 2.2f);
-			menuInfo.m_childsButtons = new[] { B.Button("but_Menu_Info_Close", info.transform, 0.7f, 0.4f, menuInfo, "DisablePanelWithBlocker") };
-			menuInfo.m_childsButtons[0].transform.localPosition += new Vector3(0f, 0f, -0.01f);
-			menuInfo.m_Manager = menu;
-			MovePosOffset_Local plane = Decor<MovePosOffset_Local>("Menu_Info_Plane", info.transform, -0.5f, 0f, 0.2f, 0.12f);
-			plane.m_Offset = new Vector3(1f, 0f, 0f);
-			plane.f_move_time = 1.5f;
-			plane.b_ToStartPos = false;
-			plane.b_use_Y = true;
-			plane.a_curve_Y = B.Curve(0f, 0f, 0.5f, 0.15f, 1f, 0f);
-			ButtonBase sign = B.Button("but_Menu_Info", root, -1.45f, -0.45f, menuInfo, "EnablePanel", 0.2f, 0.2f);
-			sign.m_gameObj_receiver_spawn = plane;
+			// A wingman waits beside the menu plane; when the plane is tapped it flies a lap and parks again.
+			MovePosOffset_Local wingman = Decor<MovePosOffset_Local>("Menu_Wingman", root, -1.1f, -0.25f, 0.3f, 0.2f);
+			wingman.f_move_time = 1.2f;
+			wingman.f_delay = 0.2f;
+			wingman.b_use_X = wingman.b_use_Y = true;
+			wingman.a_curve_X = B.Curve(0f, 0f, 0.5f, 0.6f, 1f, 0f);
+			wingman.a_curve_Y = B.Curve(0f, 0f, 0.25f, 0.2f, 0.5f, 0.3f, 0.75f, 0.2f, 1f, 0f);
+			menu.m_Harrier.m_Button.m_gameObj_receiver_spawn = wingman;
 		}
 
 		void GarageDecor(Transform root)
