@@ -189,6 +189,15 @@ namespace Host
 			lift.v_Down_Timer = new Vector2(1.5f, 1f);
 			lift.v_Turtle2_Timer = new Vector2(1.5f, 0.5f);
 
+			// A popup that scales in over the level; nothing in the scripts opens it, so it only takes the screen's reset.
+			GameObject popup = B.Obj("Level_Popup", root, 0f, 0f, -2f);
+			Popup_Panel_game panel = popup.AddComponent<Popup_Panel_game>();
+			panel.m_TimeScale = B.Pulse(B.Sprite("Level_Popup_Board", popup.transform, 0f, 0f, 1.6f, 1f).gameObject, 0.3f, 1.1f);
+			panel.m_Manager = level;
+			// A marker that glides between two points when told to; nothing in the scripts tells it.
+			MovePosToPos marker = Decor<MovePosToPos>("Level_Marker", root, 0f, 0f, 0.1f, 0.1f);
+			marker.b_AutoDisable = true;
+
 			// Each aircraft notices enemies coming into view, for its nearest target.
 			foreach (CAircraft a in aircrafts.m_Aircrafts)
 			{
