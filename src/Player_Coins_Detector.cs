@@ -13,7 +13,7 @@ public class Player_Coins_Detector : GameObj_Base
     /// <summary>
     /// The value is used directly as the pickup radius.
     /// </summary>
-    public override void Complite(int _value)
+    public override void Complite(float _value)
     {
         m_collider.radius = _value;
     }

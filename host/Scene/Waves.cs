@@ -1,0 +1,60 @@
+using UnityEngine;
+
+namespace Host
+{
+	/// <summary>
+	/// The ten levels: a wait before each stage, then its waves, each a number of one enemy type
+	/// spawned one after another. Spawn_Manager shuffles a stage's enemies (bosses last); a level is
+	/// won when as many enemies as its waves hold are killed. A boss or special enemy joins a level
+	/// as one more wave, once its type has an entry in BuildEnemies.
+	/// </summary>
+	public partial class World
+	{
+		void BuildWaves()
+		{
+			const EEnemyType grach = EEnemyType.enemy_1_Grach, pegas = EEnemyType.enemy_2_Pegas, sapsan = EEnemyType.enemy_3_Sapsan,
+				elf = EEnemyType.enemy_4_Elf, arrow = EEnemyType.enemy_5_Arrow, ball = EEnemyType.enemy_6_Ball, viking = EEnemyType.enemy_8_Viking;
+			sm.m_Spawn_manager.m_Levels = new[]
+			{
+				Level(ELevel.Level_01, new[] { 1f, 4f, 4f },
+					Wave(0, grach, 3, 2.5f), Wave(1, grach, 2, 2f), Wave(1, pegas, 2, 2.5f), Wave(2, pegas, 3, 2f), Wave(2, grach, 2, 2f)),
+				Level(ELevel.Level_02, new[] { 1f, 4f, 4f },
+					Wave(0, grach, 3, 2f), Wave(0, pegas, 1, 2f), Wave(1, pegas, 3, 2f), Wave(1, sapsan, 1, 2f), Wave(2, sapsan, 3, 2f), Wave(2, grach, 2, 1.5f)),
+				Level(ELevel.Level_03, new[] { 1f, 4f, 4f, 4f },
+					Wave(0, pegas, 3, 2f), Wave(0, sapsan, 1, 2f), Wave(1, sapsan, 2, 2f), Wave(1, elf, 2, 2f), Wave(2, elf, 3, 2f), Wave(2, grach, 3, 1.5f), Wave(3, sapsan, 2, 2f), Wave(3, elf, 2, 2f)),
+				Level(ELevel.Level_04, new[] { 1f, 4f, 4f, 4f },
+					Wave(0, sapsan, 3, 2f), Wave(0, grach, 2, 1.5f), Wave(1, elf, 3, 2f), Wave(1, arrow, 1, 2f), Wave(2, arrow, 3, 2f), Wave(2, pegas, 2, 2f), Wave(3, elf, 2, 2f), Wave(3, arrow, 2, 2f)),
+				Level(ELevel.Level_05, new[] { 1f, 4f, 4f, 4f },
+					Wave(0, elf, 3, 2f), Wave(0, grach, 2, 1.5f), Wave(1, arrow, 3, 2f), Wave(1, ball, 1, 2f), Wave(2, ball, 3, 2f), Wave(2, sapsan, 2, 2f), Wave(3, arrow, 3, 2f), Wave(3, ball, 2, 2f)),
+				Level(ELevel.Level_06, new[] { 1f, 4f, 4f, 4f, 4f },
+					Wave(0, arrow, 3, 2f), Wave(0, grach, 2, 1.5f), Wave(1, ball, 3, 2f), Wave(1, elf, 2, 2f), Wave(2, viking, 2, 2.5f), Wave(2, arrow, 2, 2f),
+					Wave(3, ball, 3, 2f), Wave(3, grach, 3, 1.5f), Wave(4, viking, 3, 2.5f), Wave(4, arrow, 2, 2f)),
+				Level(ELevel.Level_07, new[] { 1f, 4f, 4f, 4f, 4f },
+					Wave(0, ball, 3, 2f), Wave(0, pegas, 2, 1.5f), Wave(1, viking, 2, 2.5f), Wave(1, grach, 3, 1.5f), Wave(2, ball, 3, 2f), Wave(2, sapsan, 2, 2f),
+					Wave(3, viking, 3, 2f), Wave(3, elf, 2, 2f), Wave(4, viking, 2, 2f), Wave(4, ball, 3, 2f)),
+				Level(ELevel.Level_08, new[] { 1f, 4f, 4f, 4f, 4f, 4f },
+					Wave(0, viking, 2, 2f), Wave(0, grach, 3, 1.5f), Wave(1, arrow, 3, 2f), Wave(1, ball, 2, 2f), Wave(2, viking, 3, 2f), Wave(2, elf, 2, 2f),
+					Wave(3, ball, 3, 2f), Wave(3, pegas, 3, 1.5f), Wave(4, viking, 3, 2f), Wave(4, arrow, 2, 2f), Wave(5, viking, 2, 2f), Wave(5, ball, 3, 2f)),
+				Level(ELevel.Level_09, new[] { 1f, 4f, 4f, 4f, 4f, 4f },
+					Wave(0, viking, 3, 2f), Wave(0, sapsan, 2, 1.5f), Wave(1, ball, 3, 2f), Wave(1, arrow, 3, 2f), Wave(2, viking, 3, 2f), Wave(2, grach, 4, 1.5f),
+					Wave(3, ball, 3, 2f), Wave(3, elf, 3, 1.5f), Wave(4, viking, 4, 2f), Wave(4, arrow, 2, 2f), Wave(5, viking, 3, 2f), Wave(5, ball, 3, 2f)),
+				Level(ELevel.Level_10, new[] { 1f, 4f, 4f, 4f, 4f, 4f, 4f },
+					Wave(0, viking, 3, 2f), Wave(0, grach, 4, 1.5f), Wave(1, ball, 4, 2f), Wave(1, arrow, 3, 1.5f), Wave(2, viking, 4, 2f), Wave(2, sapsan, 3, 1.5f),
+					Wave(3, ball, 3, 2f), Wave(3, elf, 3, 1.5f), Wave(4, viking, 4, 2f), Wave(4, pegas, 3, 1.5f), Wave(5, ball, 4, 2f), Wave(5, arrow, 3, 1.5f),
+					Wave(6, viking, 5, 2f), Wave(6, ball, 3, 2f)),
+			};
+		}
+
+		/// <summary>A level: the wait before each stage, and the enemy count to win, which is what its waves hold.</summary>
+		static CLevel Level(ELevel level, float[] delays, params CEnemyWave[] waves)
+		{
+			CLevel l = new CLevel { _name = level.ToString(), _level = level, _enemyWaves = waves, _stage_delays = new CStageDelay[delays.Length] };
+			for (int i = 0; i < delays.Length; i++) l._stage_delays[i] = new CStageDelay { _name = ((EStage)i).ToString(), _stage = (EStage)i, _delay = delays[i] };
+			foreach (CEnemyWave w in waves) l._enemy_on_level += w._enemy_counts;
+			return l;
+		}
+
+		static CEnemyWave Wave(int stage, EEnemyType enemy, int count, float delay) =>
+			new CEnemyWave { _name = enemy + " x" + count, _stage = (EStage)stage, _enemy = enemy, _enemy_counts = count, _spawn_delay = delay };
+	}
+}
