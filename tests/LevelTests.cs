@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>A level as the player meets it: countdown, flight, fire, enemies, coins, presents, allies, strikes, bar and hearts.</summary>
+	public class LevelTests
+	{
+		/// <summary>
+		/// Goes as far as the real taps go, then makes the switch the map's start panel makes on Play
+		/// (with the strikes bought there when asked). The map is being built: until it is, the level
+		/// is entered from the menu. Returns at the countdown's first digit.
+		/// </summary>
+		static void EnterLevel(GameRun g, ELevel island = ELevel.Level_01, bool strikes = false)
+		{
+			g.Do("wait 3");
+			Global.player_choosed_island = island;
+			Global.imba_Air = Global.imba_EMP = strikes;
+			Scene_Manager.insta.SwitchScene(Scene_Manager.insta.m_current_manager.gameObject, Scene_Manager.insta.m_Level_1);
+			g.Do("wait 1.6");
+		}
+
+		/// <summary>A player whose progress was saved before this start.</summary>
+		static GameRun Saved(Action save)
+		{
+			GameRun g = new GameRun();
+			save();
+			g.Restart();
+			return g;
+		}
+
+		/// <summary>Plays frame by frame until done holds, for at most the given seconds.</summary>
+		static bool Until(GameRun g, float seconds, Func<bool> done)
+		{
+			for (int i = Mathf.CeilToInt(seconds / Engine.FrameStep); i > 0; i--)
+			{
+				if (done()) return true;
+				Engine.Frame();
+			}
+			return done();
+		}
+
+		/// <summary>Drags the stick toward a point of the map for a moment, as a player steers.</summary>
+		static void Steer(GameRun g, Vector3 to, float seconds = 0.3f)
+		{
+			Vector2 c = g.W.cam.WorldToScreenPoint(g.W.joystick.transform.position);
+			Vector2 d = ((Vector2)(to - Player(g).transform.position)).normalized * 90f;
+			g.Do(FormattableString.Invariant($"drag Joystick_Marker {c.x + d.x:0},{c.y + d.y:0} {seconds}"));
+		}
+
+		static Player_script Player(GameRun g) => g.W.level.m_Player;
+		static List<Ammo_base> Shots(GameRun g, EAmmoType type) => g.W.sm.m_Ammo_manager.GetAmmo(type)._ammos;
+		static Enemy_base[] Enemies(GameRun g) => g.W.sm.m_Enemy_manager.m_Active_enemys.Where(e => e.gameObject.activeSelf).ToArray();
+		static float Dist(Component a, Vector3 b) => Vector2.Distance(a.transform.position, b);
+		static bool Effect(Transform at, EExplosion type) => at.GetComponentsInChildren<Explosion_base>().Any(x => x.m_explosion == type);
+		static bool Exploded(GameRun g, EExplosion type, Vector3 at) =>
+			g.W.sm.m_Explosion_manager.m_Explosions.First(x => x._type == type)._expl_cached.Any(x => x.gameObject.activeSelf && Dist(x, at) < 0.05f);
+
+		/// <summary>
+		/// Plays until shots of that type have hit the given number of times, for at most the given
+		/// seconds: a shot that met an enemy leaves its hit explosion where it stopped.
+		/// </summary>
+		static (int fired, int hits) Watch(GameRun g, EAmmoType type, float seconds, int hits, Action<Ammo_base> onFired = null)
+		{
+			Dictionary<Ammo_base, Vector3> flying = new Dictionary<Ammo_base, Vector3>();
+			int fired = 0, hit = 0;
+			Until(g, seconds, () =>
+			{
+				foreach (Ammo_base s in Shots(g, type).ToArray())
+				{
+					if (s.gameObject.activeSelf)
+					{
+						if (!flying.ContainsKey(s)) { fired++; onFired?.Invoke(s); }
+						flying[s] = s.transform.position;
+					}
+					else if (flying.Remove(s, out Vector3 at) && Exploded(g, EExplosion.ammo_Hit_1, at)) hit++;
+				}
+				return hit >= hits;
+			});
+			return (fired, hit);
+		}
+
+		static void NoExceptions(GameRun g) => Assert.DoesNotContain("[exception]", g.Log.ToString());
+
+		[Fact]
+		public void Countdown_3_2_1_then_the_first_wave_comes_with_arrows_to_enemies_off_screen()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			Level_Manager l = g.W.level;
+			List<string> digits = new List<string>();
+			Assert.True(Until(g, 4f, () =>
+			{
+				if (l.m_Text_Scale.gameObject.activeSelf && (digits.Count == 0 || digits[^1] != l.m_Text_text.text)) digits.Add(l.m_Text_text.text);
+				return l.b_Playing;
+			}));
+			Assert.Equal(new[] { "3", "2", "1" }, digits);
+			Assert.Contains("countdown_321", g.Log.ToString());
+			Assert.Contains("level: playing", g.State());
+
+			Assert.True(Until(g, 6f, () => Enemies(g).Length > 0));
+			g.Do("wait 0.1");
+			Enemy_base e = Enemies(g)[0];
+			Spawn_arrow arrow = e.m_Arrow;
+			Assert.True(arrow.gameObject.activeSelf);
+			Vector3 seen = g.W.cam.WorldToViewportPoint(e.transform.position), shown = g.W.cam.WorldToViewportPoint(arrow.transform.position);
+			Assert.False(seen.x is >= 0f and <= 1f && seen.y is >= 0f and <= 1f);
+			Assert.True(shown.x is > 0f and < 1f && shown.y is > 0f and < 1f);
+			Vector2 toEnemy = (e.transform.position - Player(g).transform.position).normalized;
+			Assert.True(Vector2.Dot(arrow.transform.up, toEnemy) > 0.99f);
+			// Once the enemy is close to its arrow, on screen, the arrow goes.
+			Assert.True(Until(g, 10f, () => !arrow.gameObject.activeSelf));
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void The_aircraft_flies_with_its_saved_upgrades_steers_by_joystick_goes_on_autopilot_and_turns_at_the_border()
+		{
+			using GameRun g = Saved(() => PlayerPrefs.SetString(Global.str_player_upgrades, "002030"));
+			EnterLevel(g);
+			g.Do("wait 2.5");
+			Player_script p = Player(g);
+			Assert.Equal(0.95f, p.main_Fly_Speed);
+			Assert.Equal(17f, p.f_speed_rotation);
+			Assert.Equal(140, p.main_Armor);
+
+			// A drag to the right of the stick turns the nose right; the camera keeps up.
+			Steer(g, p.transform.position + Vector3.right * 5f, 1f);
+			Assert.True(p.transform.up.x > 0.9f);
+			Assert.Equal(p.transform.position.x, g.W.camTr.position.x, 1);
+			// Five seconds without a touch hand it to the autopilot.
+			g.Do("wait 4.8");
+			Assert.False(p.b_autopilot);
+			g.Do("wait 0.4");
+			Assert.True(p.b_autopilot);
+			// Held to the right it meets the border and turns along it; the camera stops at its range.
+			Steer(g, p.transform.position + Vector3.right * 5f, 8f);
+			Assert.InRange(p.transform.position.x, 3.5f, 4f);
+			Assert.True(Mathf.Abs(p.transform.up.x) < 0.5f);
+			Assert.Equal(p.rect_Camera_range.width, g.W.camTr.position.x, 2);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void It_fires_main_gun_second_gun_and_rockets_on_their_timers_at_enemies_in_range()
+		{
+			using GameRun g = Saved(() => PlayerPrefs.SetString(Global.str_player_upgrades, "100001"));
+			EnterLevel(g);
+			Player_script p = Player(g);
+			Assert.Equal(new[] { EAmmoType.pl_ammo_1, EAmmoType.pl_Weapon_1 }, p.main_Ammos.m_Ammo_points);
+			Assert.Equal(EAmmoType.pl_rocket1, p.main_Rocket);
+
+			EAmmoType[] guns = { EAmmoType.pl_ammo_1, EAmmoType.pl_Weapon_1, EAmmoType.pl_rocket1 };
+			Dictionary<EAmmoType, List<float>> fired = guns.ToDictionary(t => t, t => new List<float>());
+			HashSet<Ammo_base> flying = new HashSet<Ammo_base>();
+			bool aimed = true;
+			Until(g, 40f, () =>
+			{
+				foreach (EAmmoType t in guns)
+					foreach (Ammo_base s in Shots(g, t))
+					{
+						if (!s.gameObject.activeSelf) { flying.Remove(s); continue; }
+						if (!flying.Add(s)) continue;
+						fired[t].Add(Time.time);
+						// Guns aim at an enemy within range; rockets leave along the nose.
+						Vector2 aim = t == EAmmoType.pl_rocket1 ? p.transform.up : Enemies(g).Select(e => (Vector2)(e.transform.position - p.transform.position))
+							.Where(v => v.magnitude < 2.1f).Select(v => v.normalized).OrderByDescending(v => Vector2.Dot(v, s.transform.up)).FirstOrDefault();
+						aimed &= Vector2.Dot(aim, s.transform.up) > 0.97f;
+					}
+				return fired[EAmmoType.pl_rocket1].Count >= 4;
+			});
+			Assert.True(aimed);
+			Assert.True(fired[EAmmoType.pl_ammo_1].Count >= 4 && fired[EAmmoType.pl_Weapon_1].Count >= 2);
+			// Two rockets at once, one from each side, five seconds apart.
+			Assert.True(fired[EAmmoType.pl_rocket1].Count >= 4 && fired[EAmmoType.pl_rocket1][1] == fired[EAmmoType.pl_rocket1][0]);
+			Assert.True(fired[EAmmoType.pl_rocket1][2] - fired[EAmmoType.pl_rocket1][0] >= 4.99f);
+			float Gap(List<float> times) => times.Zip(times.Skip(1), (a, b) => b - a).Min();
+			Assert.True(Gap(fired[EAmmoType.pl_ammo_1]) >= 0.49f && Gap(fired[EAmmoType.pl_Weapon_1]) >= 0.79f);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void A_shot_hits_an_enemy_by_trigger_contact_and_goes_back_to_its_pool()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			List<Ammo_base> pool = Shots(g, EAmmoType.pl_ammo_1);
+			(int fired, int hits) = Watch(g, EAmmoType.pl_ammo_1, 40f, 3);
+			Assert.Equal(3, hits);
+			// The pool is reused: far fewer shot objects than shots.
+			Assert.True(fired > pool.Count + 2);
+			Assert.True(pool.Count(s => s.gameObject.activeSelf) <= 1);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Enemies_close_in_and_fire_hits_bring_smoke_and_fire_and_a_kill_explodes_pays_and_counts()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			Player_script p = Player(g);
+			Assert.True(Until(g, 8f, () => Enemies(g).Length > 0));
+			Enemy_base first = Enemies(g)[0];
+			float d0 = Dist(first, p.transform.position);
+			g.Do("wait 2");
+			Assert.True(Dist(first, p.transform.position) < d0 - 0.5f);
+			Assert.True(Vector2.Dot(first.transform.up, (p.transform.position - first.transform.position).normalized) > 0.8f);
+
+			// A Pegas: its shots, then one hit after another (each takes one of its three points).
+			Enemy_base pegas = null;
+			HealthBarMini bar = null;
+			bool shot = false, smoke = false, fire = false;
+			float barAfterHit = 0f;
+			Vector3 last = Vector3.zero;
+			Assert.True(Until(g, 60f, () =>
+			{
+				shot |= Shots(g, EAmmoType.en_ammo2_1Shot).Any(s => s.gameObject.activeSelf);
+				pegas ??= Enemies(g).FirstOrDefault(e => e.m_Type == EEnemyType.enemy_2_Pegas);
+				if (pegas == null) return false;
+				bar ??= g.W.sm.m_HealthBarMini_manager.m_Bars._bars.First(b => b.gameObject.activeSelf && b.m_Master == pegas.transform);
+				if (!pegas.gameObject.activeSelf) return true;
+				last = pegas.transform.position;
+				if (pegas.i_Health == 2 && !smoke) barAfterHit = bar.f_value;
+				smoke |= pegas.i_Health == 2 && pegas.m_DamagePoints.Any(d => d.gameObject.activeSelf && Effect(d, EExplosion.enemy_Smoked_1));
+				fire |= pegas.i_Health == 1 && pegas.m_DamagePoints.Any(d => Effect(d, EExplosion.enemy_Fired_1));
+				return false;
+			}));
+			Assert.True(shot && smoke && fire);
+			Assert.Equal(2f / 3f, barAfterHit, 3);
+			Assert.True(Exploded(g, EExplosion.enemy_Destroyed_1, last));
+			Assert.Contains(g.W.sm.m_Coin_Manager.m_Coins[0]._coins_cached, c => c.gameObject.activeSelf && Dist(c, last) < 0.15f);
+			Assert.True(g.W.level.m_enemy_counter.First(c => c._type == EEnemyType.enemy_2_Pegas)._counter >= 1);
+			// Its smoke and fire went back to the explosion pools.
+			Assert.DoesNotContain(pegas.m_DamagePoints, d => Effect(d, EExplosion.enemy_Smoked_1));
+			// The player is hit too: armour and its bar go down together.
+			Assert.True(Until(g, 30f, () => p.main_Armor < 100));
+			Assert.Equal(p.main_Armor / 100f, p.m_HealthMinibar.f_value, 3);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Coins_within_the_magnet_fly_to_the_player_are_counted_and_saved()
+		{
+			using GameRun g = Saved(() => PlayerPrefs.SetString(Global.str_player_upgrades, "000300"));
+			EnterLevel(g);
+			Player_script p = Player(g);
+			Assert.Equal(1.1f, p.m_Coin_Detector.m_collider.radius);
+			List<Coin_base> coins = g.W.sm.m_Coin_Manager.m_Coins[0]._coins_cached;
+			Dictionary<Coin_base, float> lying = new Dictionary<Coin_base, float>();
+			bool magnet = true, left = false;
+			Assert.True(Until(g, 40f, () =>
+			{
+				foreach (Coin_base c in coins.ToArray())
+				{
+					if (!c.gameObject.activeSelf) continue;
+					float d = Dist(c, p.transform.position);
+					if (c.m_enabled) { lying[c] = d; left |= d > 1.3f; }
+					// A coin starts towards the player only once inside the magnet.
+					else if (lying.Remove(c, out float was)) magnet &= was < 1.1f + 0.1f;
+				}
+				return Global.player_gold_coins >= 10 && left;
+			}));
+			Assert.True(magnet);
+			g.Do("wait 1");
+			int coinsNow = Global.player_gold_coins;
+			Assert.Contains("coins: " + coinsNow, g.State());
+			Assert.Equal(coinsNow.ToString(), g.W.sm.m_Player_Coins_manager.m_Coins_counter.text);
+			g.Restart();
+			Assert.Contains("coins: " + coinsNow, g.State());
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void A_present_at_a_stage_mark_turns_into_a_bonus_when_shot_and_is_given_when_flown_into()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			Level_Manager l = g.W.level;
+			CEnemy presents = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.Present);
+			// The first stage's three kills bring a present; one that turns out to be coins pays at
+			// once, and the next stage mark brings another.
+			Present_base present = null;
+			int killsAtFirst = -1;
+			Assert.True(Until(g, 90f, () =>
+			{
+				Enemy_base box = presents._enemys.FirstOrDefault(e => e.gameObject.activeSelf);
+				if (box != null && killsAtFirst < 0) killsAtFirst = l.m_enemy_counter.Sum(c => c._counter);
+				present = box != null && box.CompareTag("Present") ? (Present_base)box : null;
+				return present != null;
+			}));
+			Assert.Equal(3, killsAtFirst);
+			int hearts = g.W.sm.m_Heart_progress_bar.m_Hearts_count, armour = Player(g).main_Armor;
+			for (int i = 0; i < 60 && present.gameObject.activeSelf && present.CompareTag("Present"); i++) Steer(g, present.transform.position);
+			Assert.True(Until(g, 3f, () => !present.gameObject.activeSelf));
+			Assert.True(Dist(present, Player(g).transform.position) < 0.3f);
+			bool given = Global.imba_Air || Global.imba_EMP || g.W.sm.m_Heart_progress_bar.m_Hearts_count > hearts || Player(g).main_Armor > armour
+				|| g.W.sm.m_Player_Char_Manager.m_player_bonuses.Any(b => b._obj.gameObject.activeSelf && b._obj.transform.parent == Player(g).transform);
+			Assert.True(given);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Allies_shoot_enemies_in_range_and_the_extra_allies_join_when_bought()
+		{
+			using GameRun g = Saved(() => PlayerPrefs.SetInt(Global.Allias_string, 1));
+			EnterLevel(g);
+			g.Do("wait 2.5");
+			Level_Manager l = g.W.level;
+			Assert.True(l.m_Allias.Concat(l.m_Allias_add).All(a => a.gameObject.activeSelf));
+			Assert.Equal(l.m_Islands[0].GetChild(3).position, l.m_Allias_add[1].transform.position);
+			// Every ally shot leaves from the side facing an enemy in range, and some reach one.
+			bool aimed = true;
+			Assert.Equal(2, Watch(g, EAmmoType.allias_1, 40f, 2, s =>
+			{
+				Allias_script ally = l.m_Allias.Concat(l.m_Allias_add).OrderBy(a => Dist(a, s.transform.position)).First();
+				aimed &= Enemies(g).Any(e => Dist(e, ally.transform.position) <= ally.f_Min_Enemy_Range + 0.1f
+					&& Vector2.Dot(s.transform.up, (e.transform.position - ally.transform.position).normalized) > 0.9f);
+			}).hits);
+			Assert.True(aimed);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Bought_strikes_show_their_buttons_and_a_tap_runs_the_strike()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g, strikes: true);
+			g.Do("wait 3");
+			Assert.Contains("but_Air", g.S.List());
+			Assert.Contains("but_EMP", g.S.List());
+			// With an enemy on screen, the air strike sends its rockets after it.
+			Assert.True(Until(g, 20f, () => Enemies(g).Any(e => Dist(e, g.W.camTr.position) < 0.8f)));
+			g.Do("tap but_Air");
+			Assert.False(Global.imba_Air);
+			Assert.DoesNotContain("but_Air", g.S.List());
+			Assert.Equal(1, Watch(g, EAmmoType.imba_Rocket, 3f, 1).hits);
+			Assert.True(Shots(g, EAmmoType.imba_Rocket).Count >= 5);
+			// The EMP goes off around the aircraft.
+			g.Do("tap but_EMP");
+			Assert.False(Global.imba_EMP);
+			Ammo_base emp = Shots(g, EAmmoType.imba_EMI)[0];
+			Assert.True(emp.gameObject.activeSelf || Exploded(g, EExplosion.ammo_Hit_1, emp.transform.position));
+			Assert.True(Dist(emp, Player(g).transform.position) < 0.5f);
+			Assert.Contains("strikes: air no, emp no", g.State());
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void The_designers_values_reach_their_own_entries_and_the_boss_weapons_wait_for_the_bosses()
+		{
+			using GameRun g = new GameRun();
+			CAmmo[] ammo = g.W.sm.m_Ammo_manager.m_Ammos;
+			Designer_Ammo d = g.W.designerAmmo;
+			// Entry 0 is where a type without an entry would be written: it keeps its own values.
+			Assert.Equal(EAmmoType.pl_ammo_1, ammo[0]._type);
+			Assert.Equal((d.Игрок_Пуля_1_Повреждение, d.Игрок_Пуля_1_Скорость_полёта, d.Игрок_Пуля_1_Задержка_выстрела), (ammo[0]._damage, ammo[0]._ammo_speed, ammo[0]._fire_delay));
+			Assert.Equal(d.Враг2_Пегас_Задержка_выстрела, g.W.sm.m_Ammo_manager.GetAmmo(EAmmoType.en_ammo2_1Shot)._fire_delay);
+			Assert.Equal(d.Босс2_Глория_Задержка_выстрела, g.W.sm.m_Ammo_manager.GetAmmo(EAmmoType.boss_2_ammo)._fire_delay);
+			// Past the missing boss-2 beam nothing is written: the strike rocket keeps its own damage.
+			Assert.Equal(50, g.W.sm.m_Ammo_manager.GetAmmo(EAmmoType.imba_Rocket)._damage);
+			Designer_Health h = g.W.designerHealth;
+			CEnemy pegas = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_2_Pegas);
+			Assert.Equal((h.Враг2_Пегас_жизни, h.Враг2_Пегас_скорость, 4), (pegas._Health, pegas._FlySpeed, pegas._Coins._count));
+			Assert.Equal(h.Игрок_Время_Посоле_смерти_управляемое, g.W.sm.m_Player_Char_Manager.m_Player_AfterDeath_Fly_Controlled);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void The_level_bar_fills_stage_by_stage_and_the_hearts_show_the_aircrafts_hearts()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			g.Do("wait 3");
+			Transform bar = g.W.sm.m_Level_Aircraft_Bar.progress_bar;
+			Assert.True(g.W.sm.m_Level_Aircraft_Bar.gameObject.activeSelf);
+			Assert.Equal(new[] { 3, 7, 12 }, g.W.sm.m_Level_Aircraft_Bar.m_stages);
+			Assert.Equal(0f, bar.localScale.x);
+			// A stage fills one step of the bar as its enemies come.
+			Assert.True(Until(g, 20f, () => bar.localScale.x >= 1f));
+			Assert.True(Until(g, 15f, () => bar.localScale.x > 1f));
+			g.Do("wait 0.3");
+			Assert.Equal(1.25f, bar.localScale.x);
+			// The first aircraft has two hearts.
+			Heart_progress_bar hearts = g.W.sm.m_Heart_progress_bar;
+			Assert.Equal(2, hearts.m_Hearts_count);
+			Assert.Equal(2, hearts.m_Hearts.Count(h => h.gameObject.activeSelf));
+			Assert.Contains("hearts 2", g.State());
+			NoExceptions(g);
+		}
+	}
+}
