@@ -23,6 +23,7 @@ namespace Host
 			level.m_Previous_GameManager = sm.m_Map_Selection;
 			// The level has the pause button, not the back button.
 			level.b_BackButtonAtStart = false;
+			// The pause fade steps back behind the panel, as the shop's does.
 			level.fader_z_offset = -5f;
 			level.boundsMapSprite = B.Sprite("Level_Map_Bounds", level.transform, 0f, 0f, 8f, 5f);
 			level.a_321_sound = B.Clip("countdown_321", 2f);
