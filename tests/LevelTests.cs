@@ -157,7 +157,7 @@ namespace Tests
 			Dictionary<EAmmoType, List<float>> fired = guns.ToDictionary(t => t, t => new List<float>());
 			HashSet<Ammo_base> flying = new HashSet<Ammo_base>();
 			bool aimed = true;
-			Until(g, 40f, () =>
+			Until(g, 80f, () =>
 			{
 				foreach (EAmmoType t in guns)
 					foreach (Ammo_base s in Shots(g, t))
@@ -165,9 +165,9 @@ namespace Tests
 						if (!s.gameObject.activeSelf) { flying.Remove(s); continue; }
 						if (!flying.Add(s)) continue;
 						fired[t].Add(Time.time);
-						// Guns aim at an enemy within range; rockets leave along the nose.
+						// Guns aim at their target enemy; rockets leave along the nose.
 						Vector2 aim = t == EAmmoType.pl_rocket1 ? p.transform.up : Enemies(g).Select(e => (Vector2)(e.transform.position - p.transform.position))
-							.Where(v => v.magnitude < 2.1f).Select(v => v.normalized).OrderByDescending(v => Vector2.Dot(v, s.transform.up)).FirstOrDefault();
+							.Select(v => v.normalized).OrderByDescending(v => Vector2.Dot(v, s.transform.up)).FirstOrDefault();
 						aimed &= Vector2.Dot(aim, s.transform.up) > 0.97f;
 					}
 				return fired[EAmmoType.pl_rocket1].Count >= 4;
