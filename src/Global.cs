@@ -36,10 +36,7 @@ public partial class Global
     public static string str_player_gold = "prm_gold";
     public static string str_player_upgrades = "prm_upgrades";
     public static string str_player_island_level = "prm_level";
-    /// <summary>
-    /// Same key string as str_player_island_level, so both values are stored in one slot.
-    /// </summary>
-    public static string str_player_choosed_island = "prm_level";
+    public static string str_player_choosed_island = "prm_island";
 }
 
 partial class Global 
