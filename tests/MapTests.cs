@@ -41,6 +41,10 @@ namespace Tests
 			Map_Selection_Manager m = g.W.map;
 			Assert.Equal(m.m_Island_Levels[3].transform.position.x, X(g), 3);
 			Assert.Same(m.m_Island_Levels[3], m.m_Aircraft.m_Target_Island);
+			// Smoke hides the islands not yet won; it clears from the one open to play next.
+			Assert.False(m.m_Island_Levels[3].m_Smoke[0].gameObject.activeSelf);
+			Assert.True(m.m_Island_Levels[4].m_Smoke[1].isStopped);
+			Assert.True(m.m_Island_Levels[5].m_Smoke[0].isPlaying);
 			Assert.Equal(m.boundsMapSprite.bounds.min.x + 16f / 9f, m.v_Camera_Borders.x, 3);
 			Assert.Equal(m.boundsMapSprite.bounds.max.x - 16f / 9f, m.v_Camera_Borders.z, 3);
 
@@ -144,6 +148,64 @@ namespace Tests
 			Assert.True(Global.imba_Air);
 			Assert.False(Global.imba_EMP);
 			Assert.Equal(10, PlayerPrefs.GetInt("prm_gold"));
+		}
+
+		[Fact]
+		public void First_visits_point_at_the_first_island_until_it_is_picked_then_at_the_garage_once_there_are_coins_each_saved_once_done()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3", OpenMap, "wait 4");
+			Map_Selection_Manager m = g.W.map;
+			TimeScale circle = g.W.sm.m_TutorialCircle;
+			Until(g, () => circle.gameObject.activeSelf);
+			Assert.Equal(m.m_Island_Levels[0].transform.position, circle.transform.position);
+			Assert.False(m.m_Island_Levels[1].m_Collider.enabled);
+			Assert.False(g.W.ui.but_Garage.m_Button.b_activated);
+			g.Do("tap but_BackToMenu", "wait 1");
+			Assert.Contains("screen: Map_Selection", g.State());
+			g.Do("tap Island_1", "wait 1");
+			Assert.Equal(1, PlayerPrefs.GetInt("Tutor2"));
+			Assert.False(circle.gameObject.activeSelf);
+			Assert.True(m.m_Island_Levels[9].m_Collider.enabled);
+			Assert.True(g.W.ui.but_Garage.m_Button.b_activated);
+
+			// Five coins for an ad in the shop, then the next visit points at the garage.
+			g.Do("tap but_Close_Start", "wait 1.5", "tap Coins", "wait 1.5", "tap but_Adv_5coins", "wait 2", "tap but_Close_Shop", "wait 2.5",
+				"tap but_BackToMenu", "wait 4", OpenMap, "wait 5");
+			Assert.Contains("coins: 5", g.State());
+			Assert.True(circle.gameObject.activeSelf);
+			Assert.Equal((Vector2)g.W.ui.but_Garage.transform.position, (Vector2)circle.transform.position);
+			Assert.False(m.m_Island_Levels[0].m_Collider.enabled);
+			g.Do("tap but_Garage", "wait 1");
+			Assert.Equal(1, PlayerPrefs.GetInt("Tutor3"));
+			Assert.True(m.m_Island_Levels[0].m_Collider.enabled);
+			Assert.True(g.W.buyMenu.m_Panel.m_Mover.gameObject.activeInHierarchy);
+			Assert.DoesNotContain("[exception]", g.Log.ToString());
+
+			g.Restart();
+			g.Do("wait 3", OpenMap, "wait 5");
+			Assert.False(circle.gameObject.activeSelf);
+			Assert.True(m.m_Island_Levels[1].m_Collider.enabled);
+		}
+
+		[Fact]
+		public void The_garage_button_opens_the_buy_menu_over_the_map_closing_gives_control_back_and_back_returns_to_the_menu()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3", OpenMap, "wait 4");
+			g.Do(FirstIsland);
+			g.Do("tap but_Garage", "wait 2");
+			GameObject board = g.W.buyMenu.m_Panel.m_Mover.gameObject;
+			Assert.True(board.activeInHierarchy);
+			Assert.Contains("screen: Map_Selection", g.State());
+			Assert.Contains("Island_1 (under", g.S.List());
+			g.Do("tap " + g.W.buyMenu.m_CloseButton.name, "wait 3");
+			Assert.False(board.activeInHierarchy);
+			Assert.False(Blocked(g));
+			Assert.Contains("tappable: but_BackToMenu, but_Garage, Coins, Island_1,", g.S.List());
+			g.Do("tap but_BackToMenu", "wait 4");
+			Assert.Contains("screen: MainMenu", g.State());
+			Assert.DoesNotContain("[exception]", g.Log.ToString());
 		}
 	}
 }
