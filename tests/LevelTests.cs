@@ -10,17 +10,15 @@ namespace Tests
 	public class LevelTests
 	{
 		/// <summary>
-		/// Goes as far as the real taps go, then makes the switch the map's start panel makes on Play
-		/// (with the strikes bought there when asked). The map is being built: until it is, the level
-		/// is entered from the menu. Returns at the countdown's first digit.
+		/// A new player's way into the first island's level: menu plane, map, island, start panel
+		/// (buying both strikes when asked), Play. Returns at the countdown's first digit.
 		/// </summary>
-		static void EnterLevel(GameRun g, ELevel island = ELevel.Level_01, bool strikes = false)
+		static void EnterLevel(GameRun g, bool strikes = false)
 		{
-			g.Do("wait 3");
-			Global.player_choosed_island = island;
-			Global.imba_Air = Global.imba_EMP = strikes;
-			Scene_Manager.insta.SwitchScene(Scene_Manager.insta.m_current_manager.gameObject, Scene_Manager.insta.m_Level_1);
-			g.Do("wait 1.6");
+			// Menu plane to the map; the first island is where the plane waits, so its tap opens the start panel.
+			g.Do("wait 3", "tap Harrier_Menu", "wait 4", "tap Island_1", "wait 1");
+			if (strikes) g.Do("tap but_Buy_Air", "tap but_Buy_EMP");
+			g.Do("tap but_Play", "wait 2.5");
 		}
 
 		/// <summary>A player whose progress was saved before this start.</summary>
@@ -326,7 +324,7 @@ namespace Tests
 		[Fact]
 		public void Bought_strikes_show_their_buttons_and_a_tap_runs_the_strike()
 		{
-			using GameRun g = new GameRun();
+			using GameRun g = MapTests.WithPrefs("prm_gold=i80");
 			EnterLevel(g, strikes: true);
 			g.Do("wait 3");
 			Assert.Contains("but_Air", g.S.List());
