@@ -47,5 +47,20 @@ namespace Tests
 			Assert.Contains("[ads] exit asked", g.Log.ToString());
 			Assert.True(g.S.Ended);
 		}
+	
+		[Fact]
+		public void The_menu_plane_flies_away_to_the_map_with_an_interstitial_and_back_returns_to_the_menu()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3", "tap Harrier_Menu", "wait 4");
+			Assert.Contains("screen: Map_Selection", g.State());
+			Assert.Equal(1, YPlugins.Core.YSDK.InterstitialsShown);
+			// The first visit's hint holds the back button until the first island is picked.
+			g.Do("tap Island_1", "wait 1", "tap but_Close_Start", "wait 1.5", "tap but_BackToMenu", "wait 3");
+			Assert.Contains("screen: MainMenu", g.State());
+			Assert.Equal(2, YPlugins.Core.YSDK.InterstitialsShown);
+			Assert.Contains("tappable: but_Options, but_Garage, Harrier_Menu", g.S.List());
+			Assert.DoesNotContain("[exception]", g.Log.ToString());
+		}
 	}
 }

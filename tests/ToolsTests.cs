@@ -20,6 +20,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Designers_push_their_values_into_the_game_once_their_flag_is_set()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 0.1", "set Designer_Health Враг1_Грач_жизни 77", "set Designer_Ammo Игрок_Пуля_1_Повреждение 9", "wait 0.1");
+			Assert.NotEqual(77, g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_1_Grach)._Health);
+			g.Do("set Designer_Health b_LoadToBase true", "set Designer_Ammo b_LoadToBase true", "wait 0.1");
+			Assert.Equal(77, g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_1_Grach)._Health);
+			Assert.Equal(9, g.W.sm.m_Ammo_manager.GetAmmo(EAmmoType.pl_ammo_1)._damage);
+			g.Do("set Designer_Health Враг1_Грач_жизни 5", "wait 0.1");
+			// Read once per setting of the flag.
+			Assert.Equal(77, g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_1_Grach)._Health);
+		}
+
+		[Fact]
 		public void Find_unusual_obj_lists_particle_systems_with_the_searched_material()
 		{
 			using GameRun g = new GameRun();
