@@ -25,6 +25,7 @@ namespace Tests
 		static Player_script Player(GameRun g) => g.W.level.m_Player;
 		static int Kills(GameRun g) => g.W.level.m_enemy_counter.Sum(c => c._counter);
 		static bool Shown(GameRun g) => g.W.finalPanel.m_Panel.m_enabled;
+		static bool[] Hearts(GameRun g) => g.W.sm.m_Heart_progress_bar.m_Hearts.Select(h => h.gameObject.activeSelf).ToArray();
 		static Enemy_base[] Enemies(GameRun g) => g.W.sm.m_Enemy_manager.m_Active_enemys.Where(e => e.gameObject.activeSelf).ToArray();
 
 		/// <summary>What a tap can reach now, leaving out what lies under something else.</summary>
@@ -97,6 +98,7 @@ namespace Tests
 			g.Do("wait 0.6");
 			Assert.Equal(2, g.W.sm.m_Explosion_manager.m_Explosions.First(x => x._type == EExplosion.player_Destroyed)._expl_cached.Count(x => x.gameObject.activeSelf));
 			Assert.Contains("player_killed", g.Log.ToString());
+			Assert.Equal(new[] { true, false }, Hearts(g).Take(2));
 			Assert.NotEqual(fell, p.transform.position);
 			// The wreck drifts, then hides; after three seconds the aircraft is back where it fell.
 			Assert.True(Until(g, 3f, () => p.m_enabled));
@@ -141,6 +143,8 @@ namespace Tests
 			Assert.Equal(0, g.W.sm.m_Heart_progress_bar.m_Hearts_count);
 			g.Do("wait 1");
 			Assert.Equal(1, g.W.sm.m_Heart_progress_bar.m_Hearts_count);
+			g.Do("wait 0.3");
+			Assert.Equal(new[] { true, false }, Hearts(g).Take(2));
 			Assert.True(Until(g, 1f, () => l.m_Text_Scale.gameObject.activeSelf));
 			Assert.True(Until(g, 3f, () => !l.m_Text_Scale.gameObject.activeSelf));
 			Assert.False(g.W.sm.m_Find.isGameSuspended);
