@@ -52,7 +52,7 @@ public class Heart_progress_bar : GameObj_Base
 		// path.
 		if (value > 0 && m_Hearts_count < m_Hearts.Length - 1)
 			m_Hearts[m_Hearts_count - 1].StartScale(true);
-		else if (value < 0 && m_Hearts_count > 0)
+		else if (value < 0 && m_Hearts_count >= 0)
 		{
 			// After the decrement this index is the heart just lost.
 			m_Hearts[m_Hearts_count].StartScale(false);

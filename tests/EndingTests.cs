@@ -134,6 +134,7 @@ namespace Tests
 			Assert.Contains("level_lost_", g.Log.ToString());
 			Assert.True(g.W.sm.m_Find.isGameSuspended);
 			g.Do("wait 1");
+			Assert.DoesNotContain(true, Hearts(g));
 			Assert.Equal("but_AdvLife, but_Restart, but_ReturnToMap", Tappable(g));
 			Assert.Equal(Counted(g), Tallies(g));
 
