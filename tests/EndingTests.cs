@@ -201,7 +201,7 @@ namespace Tests
 			Assert.Contains("islands: unlocked Level_02", g.State());
 			NoExceptions(g);
 		}
-	
+
 		[Fact]
 		public void Leaving_a_level_clears_its_pools_HUD_and_strikes_and_keeps_the_allies_bonus()
 		{
