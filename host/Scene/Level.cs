@@ -23,8 +23,8 @@ namespace Host
 			level.m_Previous_GameManager = sm.m_Map_Selection;
 			// The level has the pause button, not the back button.
 			level.b_BackButtonAtStart = false;
-			// The pause fade steps back behind the panel, as the shop's does.
-			level.fader_z_offset = -5f;
+			// The dimming fader moves back between the game and the pause panel.
+			level.fader_z_offset = 6.5f;
 			level.boundsMapSprite = B.Sprite("Level_Map_Bounds", level.transform, 0f, 0f, 8f, 5f);
 			level.a_321_sound = B.Clip("countdown_321", 2f);
 			level.m_Win_sounds = new[] { B.Clip("level_win_1", 2f), B.Clip("level_win_2", 2f) };

@@ -133,7 +133,8 @@ namespace Host
 			shop.m_Panel.m_childsButtons = new[] { close, board.Find("but_1000coins").GetComponent<ButtonBase>(), board.Find("but_5000coins").GetComponent<ButtonBase>() };
 			// The coin icons on the paid buttons pulse when the coins are too few.
 			shop.m_Coin_Scalers = new[] { B.Pulse(B.Obj("Prophet_coin", shop.but_Prophet.transform, -0.1f, -0.15f)), B.Pulse(B.Obj("Allies_coin", shop.but_Allies.transform, -0.1f, -0.15f)) };
-			shop.fader_z_offset = -5f;
+			// The dimming fader moves back between the screen and the shop.
+			shop.fader_z_offset = 6.5f;
 			ui.m_coin_manager.m_Button.m_gameObj_receiver_spawn = shop;
 		}
 
