@@ -17,13 +17,7 @@ namespace Host
 			// Opened from the menu as a screen of its own: its buttons come on and the garage button opens the buy menu.
 			garage.b_SwitchScene = false;
 			garage.m_BG = B.Sprite("Garage_BG", garage.transform, 0.154f, 0f, 3.8f, 2f).transform;
-			GameObject plane = B.Obj("Garage_Aircraft", garage.transform, 0f, -0.1f, -0.5f);
-			garage.m_Aircraft = plane.AddComponent<Harrier_Menu>();
-			Harrier_Menu h = garage.m_Aircraft;
-			h.m_Button = B.Button(plane, garage, "StartGame", 0.6f, 0.4f);
-			h.m_AirRender = B.Sprite("Garage_Air", plane.transform, 0f, 0f, 0.6f, 0.4f);
-			h.m_AirRender_Shadow = B.Sprite("Garage_Air_Shadow", plane.transform, 0.05f, -0.1f, 0.6f, 0.4f);
-			h.m_AirSprites = AirSprites();
+			Harrier_Menu h = garage.m_Aircraft = Plane("Garage_Aircraft", garage, 0f);
 			h.m_Fly_On_X = B.Curve(0f, 0f, 1f, 0f);
 			h.m_Fly_On_Y = B.Curve(0f, -1.5f, 1f, -0.1f);
 			h.m_Fly_On_Angle = B.Curve(0f, 0f, 1f, 0f);

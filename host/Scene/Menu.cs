@@ -26,13 +26,7 @@ namespace Host
 			ui.but_Options.m_Button.m_receiver = menu;
 
 			// The menu plane: tap it to take off for the map.
-			GameObject plane = B.Obj("Harrier_Menu", menu.transform, 0.2f, -0.1f, -0.5f);
-			menu.m_Harrier = plane.AddComponent<Harrier_Menu>();
-			Harrier_Menu h = menu.m_Harrier;
-			h.m_Button = B.Button(plane, menu, "StartGame", 0.6f, 0.4f);
-			h.m_AirRender = B.Sprite("Air", plane.transform, 0f, 0f, 0.6f, 0.4f);
-			h.m_AirRender_Shadow = B.Sprite("Air_Shadow", plane.transform, 0.05f, -0.1f, 0.6f, 0.4f);
-			h.m_AirSprites = AirSprites();
+			Harrier_Menu h = menu.m_Harrier = Plane("Harrier_Menu", menu, 0.2f);
 			h.m_Fly_On_X = B.Curve(0f, -3f, 1f, 0f);
 			h.m_Fly_On_Y = B.Curve(0f, -0.4f, 1f, -0.1f);
 			h.m_Fly_On_Angle = B.Curve(0f, -0.5f, 1f, 0f);
@@ -43,6 +37,18 @@ namespace Host
 			h.m_Fly_Away_Scale = B.Curve(0f, 1f, 1f, 0.5f);
 			h.f_Fly_On_time = 1.5f;
 			h.m_FlyOn_sound = B.Clip("plane_fly_on", 1.5f);
+		}
+
+		/// <summary>A screen's plane: tap it to take off (the manager's StartGame); it shows the current aircraft.</summary>
+		static Harrier_Menu Plane(string name, Game_Manager screen, float x)
+		{
+			GameObject plane = B.Obj(name, screen.transform, x, -0.1f, -0.5f);
+			Harrier_Menu h = plane.AddComponent<Harrier_Menu>();
+			h.m_Button = B.Button(plane, screen, "StartGame", 0.6f, 0.4f);
+			h.m_AirRender = B.Sprite(name + "_Air", plane.transform, 0f, 0f, 0.6f, 0.4f);
+			h.m_AirRender_Shadow = B.Sprite(name + "_Shadow", plane.transform, 0.05f, -0.1f, 0.6f, 0.4f);
+			h.m_AirSprites = AirSprites();
+			return h;
 		}
 
 		/// <summary>One picture and shadow for each of the five aircraft.</summary>
