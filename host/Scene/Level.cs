@@ -25,6 +25,10 @@ namespace Host
 			level.b_BackButtonAtStart = false;
 			// The pause fade steps back behind the panel, as the shop's does.
 			level.fader_z_offset = -5f;
+			// The final panel's Restart and Exit start the level's back action beside their own switch.
+			// Its switch to the map must wait past the fade (fadeMiddle 0.75 s), which turns the level off:
+			// at an equal 0.75 s its wait often ends a frame first, and a Restart lands on the map.
+			level.time_back = 1f;
 			level.boundsMapSprite = B.Sprite("Level_Map_Bounds", level.transform, 0f, 0f, 8f, 5f);
 			level.a_321_sound = B.Clip("countdown_321", 2f);
 			level.m_Win_sounds = new[] { B.Clip("level_win_1", 2f), B.Clip("level_win_2", 2f) };
