@@ -17,7 +17,7 @@ namespace Host
 		void BuildEnemies()
 		{
 			Enemy_Manager em = sm.m_Enemy_manager;
-			em.m_Enemys = new[]
+			List<CEnemy> all = new List<CEnemy>
 			{
 				Enemy(Present()),
 				// The Grach rams: it fires only when it is on top of the player.
@@ -29,6 +29,8 @@ namespace Host
 				Enemy(Plain(EEnemyType.enemy_6_Ball, EAmmoType.en_ammo6_1shot, 1.6f, 0.34f)),
 				Enemy(Plain(EEnemyType.enemy_8_Viking, EAmmoType.en_ammo8_emi, 1.8f, 0.38f)),
 			};
+			all.AddRange(BuildSpecials());
+			em.m_Enemys = all.ToArray();
 
 			GameObject arrow = B.Obj("Spawn_Arrow", sm.m_Spawn_manager.transform, 0f, 0f, -1f);
 			B.Sprite(arrow, 0.12f, 0.12f, 60);
@@ -65,9 +67,11 @@ namespace Host
 		}
 
 		/// <summary>A plain enemy: flies at the player, turns, and fires from its nose when the player is within range.</summary>
-		Enemy_base Plain(EEnemyType type, EAmmoType ammo, float range, float size)
+		Enemy_base Plain(EEnemyType type, EAmmoType ammo, float range, float size) => Plain<Enemy_base>(type, ammo, range, size);
+
+		T Plain<T>(EEnemyType type, EAmmoType ammo, float range, float size) where T : Enemy_base
 		{
-			Enemy_base e = Body<Enemy_base>(type, size);
+			T e = Body<T>(type, size);
 			e.tag = "Enemy";
 			e.m_Ammo_type = ammo;
 			e.m_Ammo_shoot_sound = ESound.s_game_Cannon;
@@ -104,6 +108,8 @@ namespace Host
 				Explosion<Explosion_base>(EExplosion.enemy_Destroyed_1, 0.5f, 0.8f),
 				Explosion<Explosion_base>(EExplosion.player_Destroyed, 0.6f, 0.8f),
 				Explosion<Explosion_base>(EExplosion.ammo_Hit_1, 0.1f, 0.25f),
+				Explosion<Explosion_base>(EExplosion.boss_Destroyed_1, 1f, 1.5f),
+				Explosion<Explosion_base>(EExplosion.bomb_Boom_1, 0.5f, 0.5f),
 			};
 		}
 
