@@ -58,13 +58,13 @@ namespace Tests
 			Player(g).transform.position = new Vector3(p.x, p.y, Player(g).transform.position.z);
 		};
 
-		/// <summary>The times at which the aircraft lost exactly this much armour at once, while it is checked each frame.</summary>
+		/// <summary>The frames in which the aircraft lost at least this much armour, while it is checked each frame (the other hits it takes are smaller).</summary>
 		static Action Hits(GameRun g, int damage, List<float> times)
 		{
 			int last = Player(g).main_Armor;
 			return () =>
 			{
-				if (last - Player(g).main_Armor == damage) times.Add(Time.time);
+				if (last - Player(g).main_Armor >= damage) times.Add(Time.time);
 				last = Player(g).main_Armor;
 			};
 		}
@@ -142,6 +142,253 @@ namespace Tests
 			Assert.True(Until(30f, () => allies.All(a => a.m_enabled && !a.m_Shell_shaker.gameObject.activeSelf && a.m_Shadow.activeSelf)));
 			Assert.Contains(g.W.sm.m_Enemy_manager.m_Active_enemys, e => e.gameObject.activeSelf && !e.b_Boss);
 			Assert.True(Until(2f, () => !b.gameObject.activeSelf));
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Gloriya_lights_its_orb_grows_a_beam_that_hurts_the_aircraft_in_it_on_its_delay_and_hatches_minions()
+		{
+			using GameRun g = Island(3);
+			Boss2_Gloriya b = Met<Boss2_Gloriya>(g, EEnemyType.Boss_2_Gloriya, 200f);
+			Boss2_Weapon beam = b.m_Weapon[0];
+			SpriteRenderer orb = b.m_Shar_Blinkers[0].m_render;
+			// The orb fades in while the charge glows; then the beam grows to its full length.
+			Assert.True(Until(10f, () => orb.gameObject.activeSelf));
+			float lit = Time.time;
+			Assert.True(b.m_preWeapon_PS[0].activeSelf && orb.color.a < 0.1f);
+			Assert.True(Until(1f, () => beam.gameObject.activeSelf));
+			Near(0.75f, Time.time - lit, 0.03f);
+			Assert.Equal(1f, orb.color.a);
+			Assert.False(b.m_preWeapon_PS[0].activeSelf);
+			Assert.True(Until(0.3f, () => beam.transform.localScale.y == 25f));
+			Assert.Contains("boss_laser_loop", g.Log.ToString());
+
+			// Held in it, the aircraft loses the beam's damage once every check delay while it burns.
+			List<float> hits = new List<float>();
+			float on = Time.time, off = 0f;
+			Action hold = Hold(g, () => beam.transform.position + Vector3.down * 0.8f), count = Hits(g, 4, hits);
+			Assert.True(Until(4f, () => !beam.m_enabled, () => { hold(); count(); }));
+			off = Time.time;
+			Assert.InRange(off - on, 2f, 3.05f);
+			Near(on + 0.25f, hits[0], 0.04f);
+			Ticks(hits, 0.25f);
+			Assert.InRange(hits.Count, (int)((off - on) / 0.25f) - 1, (int)((off - on) / 0.25f));
+			// It shrinks away and the orb goes out.
+			Assert.True(Until(0.6f, () => !beam.gameObject.activeSelf));
+			Assert.False(orb.gameObject.activeSelf);
+
+			// A minion waits in the opening hatch, then leaves it to fight.
+			Enemy_base minion = null;
+			Assert.True(Until(6f, () => (minion = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_9_dron)._enemys.FirstOrDefault(e => e.transform.parent == b.m_Enemy_Spawn_Point)) != null));
+			Assert.False(minion.m_enabled || g.W.sm.m_Enemy_manager.m_Active_enemys.Contains(minion));
+			Assert.True(Until(0.3f, () => b.m_Luk_left.localPosition.x <= b.m_Enemy_Spawn_Point.localPosition.x - 0.25f));
+			Assert.Equal(b.m_Enemy_Spawn_Point.localPosition.x + 0.25f, b.m_Luk_right.localPosition.x, 3);
+			Assert.True(Until(0.3f, () => minion.m_enabled));
+			Assert.Contains(minion, g.W.sm.m_Enemy_manager.m_Active_enemys);
+			Assert.Same(g.W.sm.m_Enemy_manager.transform, minion.transform.parent);
+			Assert.True(Until(0.3f, () => b.m_Luk_left.localPosition.x == b.m_Enemy_Spawn_Point.localPosition.x));
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Kasatka_spins_swings_its_gun_and_sweeps_beams_that_hurt_the_aircraft_they_cross_on_their_delay()
+		{
+			using GameRun g = Island(4);
+			Boss3_Kasatka b = Met<Boss3_Kasatka>(g, EEnemyType.Boss_3_Kasatka, 200f);
+			Boss_3_Weapon beam = b.m_Weapon[0];
+			// Its body turns the way it flies and its gun swings to and fro, spraying its shots.
+			float body = b.m_Body_sprite.eulerAngles.z, lastX = b.transform.position.x;
+			HashSet<int> gun = new HashSet<int>();
+			bool spins = true;
+			Assert.True(Until(12f, () => beam.m_enabled, () =>
+			{
+				float dx = b.transform.position.x - lastX, turn = Mathf.DeltaAngle(body, b.m_Body_sprite.eulerAngles.z);
+				if (Mathf.Abs(dx) > 1e-5f) spins &= Mathf.Sign(turn) == Mathf.Sign(dx) && Mathf.Abs(turn) > 0.3f;
+				lastX = b.transform.position.x;
+				body = b.m_Body_sprite.eulerAngles.z;
+				gun.Add(Mathf.RoundToInt(Mathf.DeltaAngle(0f, b.m_ShootGunRotator.transform.eulerAngles.z) / 10f));
+			}));
+			Assert.True(spins);
+			Assert.True(gun.Contains(3) && gun.Contains(-3) && gun.Contains(4) && gun.Contains(-4) && gun.All(a => Mathf.Abs(a) <= 4), string.Join(",", gun));
+
+			// Held where the beam points as it sweeps, the aircraft is hurt once every check delay.
+			List<float> hits = new List<float>();
+			float on = Time.time, swing = 0f;
+			Action hold = Hold(g, () => beam.transform.position - beam.transform.up * 0.8f), count = Hits(g, 4, hits);
+			Assert.True(Until(4f, () => !beam.m_enabled, () => { hold(); count(); swing = Mathf.Max(swing, Mathf.Abs(Mathf.DeltaAngle(0f, beam.transform.eulerAngles.z))); }));
+			float off = Time.time;
+			Assert.InRange(off - on, 2f, 3.05f);
+			Assert.InRange(swing, 30f, 35.01f);
+			// The sweep takes as long as the burn, so the beam is back where it began.
+			Assert.InRange(Mathf.Abs(Mathf.DeltaAngle(0f, beam.transform.eulerAngles.z)), 0f, 3f);
+			Near(on + 0.25f, hits[0], 0.04f);
+			Ticks(hits, 0.25f);
+			Assert.True(hits.Count >= (int)((off - on) / 0.25f) - 1);
+			Assert.True(Until(0.6f, () => !beam.gameObject.activeSelf));
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Omega_fades_out_untouchable_and_unaimed_then_comes_back_and_fires_homing_missiles()
+		{
+			using GameRun g = Island(4);
+			Enemy7_Omega e = Met<Enemy7_Omega>(g, EEnemyType.enemy_7_Omega, 60f);
+			SpriteRenderer art = e.m_Blinker.m_render[0];
+			HealthBarMini bar = g.W.sm.m_HealthBarMini_manager.m_Bars._bars.First(x => x.gameObject.activeSelf && x.m_Master == e.transform);
+			Assert.True(e.m_Collider.enabled && e.m_activated);
+			// Between two and four seconds on, it slips out of sight in a blink: no collider, no bar, no target.
+			float seen = Time.time;
+			Assert.True(Until(4.1f, () => !e.m_Collider.enabled));
+			Assert.InRange(Time.time - seen, 1.9f, 4.1f);
+			Assert.False(e.m_activated);
+			Assert.True(Until(0.2f, () => art.color.a == 0f));
+			Assert.False(bar.gameObject.activeSelf);
+			// Then, as long again at most, it fades back in and can be hit.
+			float gone = Time.time;
+			Assert.True(Until(4.2f, () => e.m_Collider.enabled));
+			Assert.InRange(Time.time - gone, 2f, 4.2f);
+			Assert.True(e.m_activated && art.color.a == 1f && bar.gameObject.activeSelf);
+			// Its missiles turn after the aircraft.
+			Ammo_base m = null;
+			Assert.True(Until(20f, () => (m = Shots(g, EAmmoType.en_7_missile).FirstOrDefault(s => s.gameObject.activeSelf)) != null));
+			Assert.True(m.b_Find_timer);
+			g.Do("wait 0.3");
+			Assert.True(!m.gameObject.activeSelf || Vector2.Dot(m.transform.up, ((Vector2)(Player(g).transform.position - m.transform.position)).normalized) > 0.9f);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Anakonda_bombs_on_its_way_drops_drones_at_the_island_flies_back_out_and_comes_again()
+		{
+			using GameRun g = Island(5);
+			Enemy_8_Anakonda e = Met<Enemy_8_Anakonda>(g, EEnemyType.enemy_9_Anakonda, 90f);
+			Vector3 from = e.transform.position, island = g.W.sm.m_Island_Center_Point.position;
+			// The aircraft waits on its way to the island. Each bomb flies ahead and bursts half a
+			// second later, hurting the aircraft only within its radius.
+			Vector3 at = island + (from - island).normalized * 1.2f, wait = at;
+			Action hold = Hold(g, () => at);
+			List<Ammo_base> bombs = Shots(g, EAmmoType.en_9_bomb);
+			foreach (float aside in new[] { 0.3f, 0.8f })
+			{
+				// Bombs thrown off the screen are taken back at once: it waits for one in sight.
+				Ammo_base bomb = null;
+				Ammo_base[] flying = bombs.Where(x => x.gameObject.activeSelf).ToArray();
+				Assert.True(Until(20f, () => Dist(e, at) < 2f && (bomb = bombs.FirstOrDefault(x => x.gameObject.activeSelf && !flying.Contains(x))) != null,
+					() => { hold(); flying = bombs.Where(x => x.gameObject.activeSelf).ToArray(); }), $"{e.gameObject.activeSelf} {e.i_Health} {Dist(e, at)} {e.transform.position} {at} {from} {Player(g).b_Killed} {Time.time}");
+				float thrown = Time.time;
+				Vector3 burst = bomb.transform.position + bomb.transform.up * bomb.f_Speed * 0.5f;
+				at = burst + Vector3.right * aside;
+				List<float> hits = new List<float>();
+				Action count = Hits(g, 20, hits);
+				Assert.True(Until(1f, () => !bomb.gameObject.activeSelf, () => { hold(); count(); }));
+				Near(0.5f, Time.time - thrown, 0.04f);
+				Assert.True(Exploded(g, EExplosion.bomb_Boom_1, burst, 0.1f));
+				g.Do("wait 0.02");
+				count();
+				Assert.Equal(aside < 0.5f ? 1 : 0, hits.Count);
+				at = wait;
+			}
+
+			// The aircraft keeps to the far corner. At the island it lets out its drones one by one from its nose.
+			at = new Vector3(-Mathf.Sign(from.x) * 3.2f, -Mathf.Sign(from.y) * 1.8f, 0f);
+			List<Enemy_base> drones = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_9_dron)._enemys;
+			List<float> dropped = new List<float>();
+			Enemy_base[] before = drones.Where(d => d.gameObject.activeSelf).ToArray();
+			Assert.True(Until(30f, () => dropped.Count == 3, () =>
+			{
+				hold();
+				foreach (Enemy_base d in drones.Where(d => d.gameObject.activeSelf && !before.Contains(d)))
+				{
+					dropped.Add(Time.time);
+					Assert.True(Dist(e, island) < 0.5f && Dist(d, e.m_Fire_Points[0].position) < 0.05f);
+				}
+				before = drones.Where(d => d.gameObject.activeSelf).ToArray();
+			}));
+			Ticks(dropped, 1.5f);
+			// Then it flies back out where it came from, stays away two seconds and comes again.
+			Assert.True(Until(30f, () => !e.m_Blinker.m_render[0].enabled, hold));
+			Assert.True(Dist(e, from) <= 0.36f && !e.m_enabled);
+			float hid = Time.time;
+			Assert.True(Until(2.1f, () => e.m_enabled, hold));
+			Near(2f, Time.time - hid, 0.03f);
+			Assert.True(Dist(e, from) < 0.02f && e.m_Blinker.m_render[0].enabled && e.m_Arrow.gameObject.activeSelf);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void Rocket_boss_spins_as_it_flies_and_fires_homing_rockets_from_both_sides_every_few_seconds()
+		{
+			using GameRun g = Island(7, "224040");
+			Boss_6_with_rocket b = Met<Boss_6_with_rocket>(g, EEnemyType.Boss_6, 300f);
+			List<Ammo_base> rockets = Shots(g, EAmmoType.boss_6_missile);
+			// None during its entrance.
+			g.Do("wait 1.5");
+			Assert.DoesNotContain(rockets, r => r.gameObject.activeSelf);
+			List<float> volleys = new List<float>();
+			Ammo_base[] before = new Ammo_base[0];
+			bool pairs = true, homing = true;
+			float body = b.m_Body_sprite.eulerAngles.z, lastX = b.transform.position.x, spin = 0f;
+			Assert.True(Until(20f, () => volleys.Count == 3 || b.i_Health == 0, () =>
+			{
+				Ammo_base[] now = rockets.Where(r => r.gameObject.activeSelf).ToArray(), fresh = now.Except(before).ToArray();
+				if (fresh.Length > 0)
+				{
+					volleys.Add(Time.time);
+					pairs &= fresh.Length == 2 && b.m_Missile_Points.All(p => fresh.Any(r => Dist(r, p.position) < 0.05f));
+				}
+				// A quarter second on, each rocket has turned toward the aircraft.
+				foreach (Ammo_base r in now.Where(r => Time.time - volleys.Last() > 0.3f && Time.time - volleys.Last() < 0.5f))
+					homing &= Vector2.Dot(r.transform.up, ((Vector2)(Player(g).transform.position - r.transform.position)).normalized) > 0.9f;
+				before = now;
+				float dx = b.transform.position.x - lastX;
+				if (Mathf.Abs(dx) > 1e-5f) spin = Mathf.Max(spin, Mathf.DeltaAngle(body, b.m_Body_sprite.eulerAngles.z) * Mathf.Sign(dx) / Engine.FrameStep);
+				lastX = b.transform.position.x;
+				body = b.m_Body_sprite.eulerAngles.z;
+			}));
+			Assert.True(volleys.Count >= 2 && pairs && homing, $"{volleys.Count} {pairs} {homing}");
+			for (int i = 1; i < volleys.Count; i++) Assert.InRange(volleys[i] - volleys[i - 1], 2.99f, 5.01f);
+			Near(25f, spin, 1f);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void EMI_boss_aims_at_the_aircraft_charges_a_bomb_that_bursts_at_the_screen_centre_within_its_radius_and_hatches_kamikazes()
+		{
+			using GameRun g = Island(10, "224040");
+			Boss_8 b = Met<Boss_8>(g, EEnemyType.Boss_9, 300f);
+			Vector3 centre = g.W.camTr.position, at = centre;
+			Action hold = Hold(g, () => at);
+			List<Ammo_base> emi = Shots(g, EAmmoType.boss_9_emi);
+			// Its guns aim at the aircraft.
+			Ammo_base shot = null;
+			Assert.True(Until(5f, () => (shot = Shots(g, EAmmoType.boss_9_ammo).FirstOrDefault(s => s.gameObject.activeSelf)) != null));
+			Assert.True(Vector2.Dot(shot.transform.up, ((Vector2)(Player(g).transform.position - shot.transform.position)).normalized) > 0.99f);
+			// The charge glows a second, then the bomb leaves for the screen's centre and bursts there:
+			// at the centre the aircraft is hurt, off to the side it is not.
+			foreach (Vector3 aside in new[] { Vector3.zero, new Vector3(0.9f, -0.3f, 0f) })
+			{
+				at = centre + aside;
+				Assert.True(Until(6f, () => b.m_preWeapon_PS.activeSelf, hold));
+				float charged = Time.time;
+				Ammo_base bomb = null;
+				Assert.True(Until(1.1f, () => (bomb = emi.FirstOrDefault(x => x.gameObject.activeSelf)) != null, hold));
+				Near(1f, Time.time - charged, 0.03f);
+				Assert.False(b.m_preWeapon_PS.activeSelf);
+				Assert.True(Dist(bomb, b.m_Weapon_Point.position) < 0.05f);
+				List<float> hits = new List<float>();
+				Action count = Hits(g, 15, hits);
+				Assert.True(Until(2f, () => !bomb.gameObject.activeSelf, () => { hold(); count(); }));
+				Assert.True(Dist(bomb, centre) <= 0.25f && Exploded(g, EExplosion.bomb_Boom_1, bomb.transform.position));
+				g.Do("wait 0.02");
+				count();
+				Assert.Equal(aside == Vector3.zero ? 1 : 0, hits.Count);
+			}
+			// A kamikaze waits in the hatch, then leaves it to fight.
+			Enemy_base minion = null;
+			Assert.True(Until(6f, () => (minion = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.boss_9_enemy_Kamikadze)._enemys.FirstOrDefault(e => e.transform.parent == b.m_Enemy_Spawn_Point)) != null));
+			Assert.False(minion.m_enabled);
+			Assert.True(Until(0.8f, () => minion.m_enabled));
+			Assert.Contains(minion, g.W.sm.m_Enemy_manager.m_Active_enemys);
 			NoExceptions(g);
 		}
 	}
