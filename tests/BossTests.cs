@@ -356,6 +356,8 @@ namespace Tests
 		{
 			using GameRun g = Island(10, "224040");
 			Boss_8 b = Met<Boss_8>(g, EEnemyType.Boss_9, 300f);
+			// Before it, the Grom (an Anakonda of its own) was met and downed.
+			Assert.Equal(1, g.W.level.m_enemy_counter.First(c => c._type == EEnemyType.enemy_10_Grom)._counter);
 			Vector3 centre = g.W.camTr.position, at = centre;
 			Action hold = Hold(g, () => at);
 			List<Ammo_base> emi = Shots(g, EAmmoType.boss_9_emi);

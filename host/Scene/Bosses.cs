@@ -186,6 +186,7 @@ namespace Host
 			AudioSource s = b.gameObject.AddComponent<AudioSource>();
 			s.clip = B.Clip("boss_laser_loop", 1f);
 			s.loop = true;
+			s.playOnAwake = false;
 			return s;
 		}
 

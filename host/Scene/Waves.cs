@@ -5,9 +5,9 @@ namespace Host
 	/// <summary>
 	/// The ten levels: a wait before each stage, then its waves, each a number of one enemy type
 	/// spawned one after another. Spawn_Manager shuffles a stage's enemies (bosses last); a level is
-	/// won when as many enemies as its waves hold are killed. Island N's level ends with boss N-1
-	/// (the last island's with bosses 9 and 10); the first boss comes mid-level, so the allies it
-	/// sends into their shells come out again.
+	/// won when as many enemies as its waves hold are killed. Islands 2 to 10 bring bosses 1 to 9 and
+	/// the last island boss 10 as well; bosses 1 and 9 come mid-level, so the allies they send into
+	/// their shells come out again. A level kills at most seven kinds, as the final panel shows.
 	/// </summary>
 	public partial class World
 	{
