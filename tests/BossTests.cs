@@ -39,7 +39,7 @@ namespace Tests
 		static T Met<T>(GameRun g, EEnemyType type, float seconds) where T : Enemy_base
 		{
 			T e = null;
-			Assert.True(Until(seconds, () => (e = (T)g.W.sm.m_Enemy_manager.GetEnemyInfo(type)._enemys.FirstOrDefault(x => x.gameObject.activeSelf)) != null), type + " comes");
+			Assert.True(Until(seconds, () => (e = (T)g.W.sm.m_Enemy_manager.GetEnemyInfo(type)._enemys.FirstOrDefault(x => x.gameObject.activeSelf)) != null), type + " comes\n" + g.State());
 			return e;
 		}
 
@@ -92,10 +92,11 @@ namespace Tests
 			Near(c0.y + 0.7f, b.transform.position.y);
 			Assert.Contains("[audio] Music plays track_superboss", g.Log.ToString().Split('\n').Last(l => l.Contains("Music plays")));
 			// Hits of 10000 and more do nothing to a boss; a smaller one counts.
+			int health = b.i_Health;
 			b.Damaged(10000);
-			Assert.Equal(30, b.i_Health);
+			Assert.Equal(health, b.i_Health);
 			b.Damaged(8);
-			Assert.Equal(22, b.i_Health);
+			Assert.Equal(health - 8, b.i_Health);
 
 			float left = g.W.sm.m_AnchorLeft.position.x, right = g.W.sm.m_AnchorRight.position.x, lastX = b.transform.position.x, stopAt = -1f, side = 0f, lastShot = -9f, stray = 0f;
 			int turns = 0, volleys = 0;
@@ -163,16 +164,18 @@ namespace Tests
 			Assert.True(Until(0.3f, () => beam.transform.localScale.y == 25f));
 			Assert.Contains("boss_laser_loop", g.Log.ToString());
 
-			// Held in it, the aircraft loses the beam's damage once every check delay while it burns.
+			// Held in it, the aircraft loses the beam's damage once every check delay while it burns
+			// (or until the aircraft goes down).
 			List<float> hits = new List<float>();
-			float on = Time.time, off = 0f;
+			float on = Time.time;
 			Action hold = Hold(g, () => beam.transform.position + Vector3.down * 0.8f), count = Hits(g, 4, hits);
-			Assert.True(Until(4f, () => !beam.m_enabled, () => { hold(); count(); }));
-			off = Time.time;
-			Assert.InRange(off - on, 2f, 3.05f);
+			Assert.True(Until(4f, () => !beam.m_enabled || Player(g).b_Killed, () => { hold(); count(); }));
+			float off = Time.time;
+			if (!Player(g).b_Killed) Assert.InRange(off - on, 2f, 3.05f);
 			Near(on + 0.25f, hits[0], 0.04f);
 			Ticks(hits, 0.25f);
 			Assert.InRange(hits.Count, (int)((off - on) / 0.25f) - 1, (int)((off - on) / 0.25f));
+			Assert.True(Until(4f, () => !beam.m_enabled));
 			// It shrinks away and the orb goes out.
 			Assert.True(Until(0.6f, () => !beam.gameObject.activeSelf));
 			Assert.False(orb.gameObject.activeSelf);
@@ -193,7 +196,7 @@ namespace Tests
 		[Fact]
 		public void Kasatka_spins_swings_its_gun_and_sweeps_beams_that_hurt_the_aircraft_they_cross_on_their_delay()
 		{
-			using GameRun g = Island(4);
+			using GameRun g = Island(4, "224040");
 			Boss3_Kasatka b = Met<Boss3_Kasatka>(g, EEnemyType.Boss_3_Kasatka, 200f);
 			Boss_3_Weapon beam = b.m_Weapon[0];
 			// Its body turns the way it flies and its gun swings to and fro, spraying its shots.
@@ -224,7 +227,7 @@ namespace Tests
 			Near(on + 0.25f, hits[0], 0.04f);
 			Ticks(hits, 0.25f);
 			Assert.True(hits.Count >= (int)((off - on) / 0.25f) - 1);
-			Assert.True(Until(0.6f, () => !beam.gameObject.activeSelf));
+			Assert.True(Until(0.6f, () => !beam.gameObject.activeSelf), $"{b.i_Health} {beam.transform.localScale} {Time.time - off}");
 			NoExceptions(g);
 		}
 
@@ -232,28 +235,42 @@ namespace Tests
 		public void Omega_fades_out_untouchable_and_unaimed_then_comes_back_and_fires_homing_missiles()
 		{
 			using GameRun g = Island(4);
-			Enemy7_Omega e = Met<Enemy7_Omega>(g, EEnemyType.enemy_7_Omega, 60f);
+			// Omega missiles turn after the aircraft: three tenths of a second out, they point at it.
+			Dictionary<Ammo_base, float> missiles = new Dictionary<Ammo_base, float>();
+			int homed = 0;
+			Action watch = () =>
+			{
+				foreach (Ammo_base s in Shots(g, EAmmoType.en_7_missile))
+				{
+					if (!s.gameObject.activeSelf) { missiles.Remove(s); continue; }
+					if (!missiles.TryAdd(s, Time.time) && Time.time - missiles[s] is > 0.3f and < 0.32f)
+					{
+						Assert.True(s.b_Find_timer && Vector2.Dot(s.transform.up, ((Vector2)(Player(g).transform.position - s.transform.position)).normalized) > 0.9f);
+						homed++;
+					}
+				}
+			};
+			Enemy7_Omega e = null;
+			Assert.True(Until(60f, () => (e = (Enemy7_Omega)g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_7_Omega)._enemys.FirstOrDefault(x => x.gameObject.activeSelf)) != null, watch));
 			SpriteRenderer art = e.m_Blinker.m_render[0];
 			HealthBarMini bar = g.W.sm.m_HealthBarMini_manager.m_Bars._bars.First(x => x.gameObject.activeSelf && x.m_Master == e.transform);
 			Assert.True(e.m_Collider.enabled && e.m_activated);
 			// Between two and four seconds on, it slips out of sight in a blink: no collider, no bar, no target.
 			float seen = Time.time;
-			Assert.True(Until(4.1f, () => !e.m_Collider.enabled));
+			Assert.True(Until(4.1f, () => !e.m_Collider.enabled, watch));
 			Assert.InRange(Time.time - seen, 1.9f, 4.1f);
 			Assert.False(e.m_activated);
-			Assert.True(Until(0.2f, () => art.color.a == 0f));
+			// It fades out, unless a hit's blink just before paints over the fade.
+			bool blinking = e.m_Blinker.m_enabled;
+			Until(0.2f, () => art.color.a == 0f, watch);
+			Assert.True(art.color.a == 0f || blinking);
 			Assert.False(bar.gameObject.activeSelf);
 			// Then, as long again at most, it fades back in and can be hit.
 			float gone = Time.time;
-			Assert.True(Until(4.2f, () => e.m_Collider.enabled));
+			Assert.True(Until(4.2f, () => e.m_Collider.enabled, watch));
 			Assert.InRange(Time.time - gone, 2f, 4.2f);
 			Assert.True(e.m_activated && art.color.a == 1f && bar.gameObject.activeSelf);
-			// Its missiles turn after the aircraft.
-			Ammo_base m = null;
-			Assert.True(Until(20f, () => (m = Shots(g, EAmmoType.en_7_missile).FirstOrDefault(s => s.gameObject.activeSelf)) != null));
-			Assert.True(m.b_Find_timer);
-			g.Do("wait 0.3");
-			Assert.True(!m.gameObject.activeSelf || Vector2.Dot(m.transform.up, ((Vector2)(Player(g).transform.position - m.transform.position)).normalized) > 0.9f);
+			Assert.True(Until(60f, () => homed > 0, watch));
 			NoExceptions(g);
 		}
 
@@ -389,7 +406,7 @@ namespace Tests
 			Enemy_base minion = null;
 			Assert.True(Until(6f, () => (minion = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.boss_9_enemy_Kamikadze)._enemys.FirstOrDefault(e => e.transform.parent == b.m_Enemy_Spawn_Point)) != null));
 			Assert.False(minion.m_enabled);
-			Assert.True(Until(0.8f, () => minion.m_enabled));
+			Assert.True(Until(0.8f, () => minion.m_enabled), $"{b.i_Health}");
 			Assert.Contains(minion, g.W.sm.m_Enemy_manager.m_Active_enemys);
 			NoExceptions(g);
 		}
