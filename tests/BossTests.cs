@@ -227,7 +227,7 @@ namespace Tests
 			Near(on + 0.25f, hits[0], 0.04f);
 			Ticks(hits, 0.25f);
 			Assert.True(hits.Count >= (int)((off - on) / 0.25f) - 1);
-			Assert.True(Until(0.6f, () => !beam.gameObject.activeSelf), $"{b.i_Health} {beam.transform.localScale} {Time.time - off}");
+			Assert.True(Until(0.6f, () => !beam.gameObject.activeSelf));
 			NoExceptions(g);
 		}
 
@@ -291,7 +291,7 @@ namespace Tests
 				Ammo_base bomb = null;
 				Ammo_base[] flying = bombs.Where(x => x.gameObject.activeSelf).ToArray();
 				Assert.True(Until(20f, () => Dist(e, at) < 2f && (bomb = bombs.FirstOrDefault(x => x.gameObject.activeSelf && !flying.Contains(x))) != null,
-					() => { hold(); flying = bombs.Where(x => x.gameObject.activeSelf).ToArray(); }), $"{e.gameObject.activeSelf} {e.i_Health} {Dist(e, at)} {e.transform.position} {at} {from} {Player(g).b_Killed} {Time.time}");
+					() => { hold(); flying = bombs.Where(x => x.gameObject.activeSelf).ToArray(); }));
 				float thrown = Time.time;
 				Vector3 burst = bomb.transform.position + bomb.transform.up * bomb.f_Speed * 0.5f;
 				at = burst + Vector3.right * aside;
@@ -406,7 +406,7 @@ namespace Tests
 			Enemy_base minion = null;
 			Assert.True(Until(6f, () => (minion = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.boss_9_enemy_Kamikadze)._enemys.FirstOrDefault(e => e.transform.parent == b.m_Enemy_Spawn_Point)) != null));
 			Assert.False(minion.m_enabled);
-			Assert.True(Until(0.8f, () => minion.m_enabled), $"{b.i_Health}");
+			Assert.True(Until(0.8f, () => minion.m_enabled));
 			Assert.Contains(minion, g.W.sm.m_Enemy_manager.m_Active_enemys);
 			NoExceptions(g);
 		}
