@@ -205,7 +205,8 @@ namespace Tests
 		[Fact]
 		public void Leaving_a_level_clears_its_pools_HUD_and_strikes_and_keeps_the_allies_bonus()
 		{
-			using GameRun g = MapTests.WithPrefs("prm_gold=i80", "prm_allias=i1");
+			// A player who has had the garage hint, so coins picked up now leave the islands open on the map.
+			using GameRun g = MapTests.WithPrefs("prm_gold=i80", "prm_allias=i1", "Tutor3=i1");
 			EnterLevel(g, strikes: true);
 			Transform[] pools = { g.W.sm.m_Enemy_manager.transform, g.W.sm.m_Ammo_manager.transform, g.W.sm.m_Coin_Manager.transform, g.W.sm.m_HealthBarMini_manager.transform, g.W.sm.m_Explosion_manager.transform, g.W.sm.m_Spawn_manager.transform };
 			int Live() => pools.Sum(t => t.GetComponentsInChildren<GameObj_Base>().Count(c => c.transform != t));
