@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -25,16 +26,6 @@ namespace Tests
 		}
 
 		/// <summary>Plays frame by frame until done holds, for at most the given seconds; each runs before every frame.</summary>
-		static bool Until(float seconds, Func<bool> done, Action each = null)
-		{
-			for (int i = Mathf.CeilToInt(seconds / Engine.FrameStep); i > 0 && !done(); i--)
-			{
-				each?.Invoke();
-				Engine.Frame();
-			}
-			return done();
-		}
-
 		static T Boss<T>(GameRun g, EEnemyType type) where T : Enemy_base => (T)g.W.sm.m_Enemy_manager.GetEnemyInfo(type)._enemys[0];
 		static T Met<T>(GameRun g, EEnemyType type, float seconds) where T : Enemy_base
 		{
@@ -43,13 +34,7 @@ namespace Tests
 			return e;
 		}
 
-		static List<Ammo_base> Shots(GameRun g, EAmmoType type) => g.W.sm.m_Ammo_manager.GetAmmo(type)._ammos;
-		static Player_script Player(GameRun g) => g.W.level.m_Player;
 		static void Near(float want, float got, float tol = 0.06f) => Assert.InRange(got, want - tol, want + tol);
-		static float Dist(Component a, Vector3 b) => Vector2.Distance(a.transform.position, b);
-		static bool Exploded(GameRun g, EExplosion type, Vector3 at, float within = 0.05f) =>
-			g.W.sm.m_Explosion_manager.m_Explosions.First(x => x._type == type)._expl_cached.Any(x => x.gameObject.activeSelf && Dist(x, at) < within);
-		static void NoExceptions(GameRun g) => Assert.DoesNotContain("[exception]", g.Log.ToString());
 
 		/// <summary>Holds the aircraft at a point each frame, as if it flew there.</summary>
 		static Action Hold(GameRun g, Func<Vector3> at) => () =>

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -16,17 +17,8 @@ namespace Tests
 			g.Do("tap but_Play", "wait 2.5");
 		}
 
-		static bool Until(GameRun g, float seconds, Func<bool> done)
-		{
-			for (int i = Mathf.CeilToInt(seconds / Engine.FrameStep); i > 0 && !done(); i--) Engine.Frame();
-			return done();
-		}
-
-		static Player_script Player(GameRun g) => g.W.level.m_Player;
-		static int Kills(GameRun g) => g.W.level.m_enemy_counter.Sum(c => c._counter);
 		static bool Shown(GameRun g) => g.W.finalPanel.m_Panel.m_enabled;
 		static bool[] Hearts(GameRun g) => g.W.sm.m_Heart_progress_bar.m_Hearts.Select(h => h.gameObject.activeSelf).ToArray();
-		static Enemy_base[] Enemies(GameRun g) => g.W.sm.m_Enemy_manager.m_Active_enemys.Where(e => e.gameObject.activeSelf).ToArray();
 
 		/// <summary>What a tap can reach now, leaving out what lies under something else.</summary>
 		static string Tappable(GameRun g) => string.Join(", ", g.S.List().Trim().Substring(10).Split(", ").Where(n => !n.Contains("(under")));
@@ -40,7 +32,6 @@ namespace Tests
 		/// <summary>The kills by type as the level counts them, for the types killed.</summary>
 		static string[] Counted(GameRun g) => g.W.level.m_enemy_counter.Where(c => c._counter > 0).Select(c => c._counter.ToString()).ToArray();
 
-		static void NoExceptions(GameRun g) => Assert.DoesNotContain("[exception]", g.Log.ToString());
 
 		[Fact]
 		public void Pause_fades_and_suspends_the_game_with_the_kills_so_far_continue_resumes_restart_restarts_map_leaves()
@@ -48,7 +39,7 @@ namespace Tests
 			using GameRun g = new GameRun();
 			EnterLevel(g);
 			Level_Manager l = g.W.level;
-			Assert.True(Until(g, 30f, () => Kills(g) > 0 && Enemies(g).Length > 0));
+			Assert.True(Until(30f, () => Kills(g) > 0 && Enemies(g).Length > 0));
 			g.Do("tap but_Pause", "wait 0.6");
 			Assert.Equal(0.5f, g.W.sm.m_fader.m_render.color.a, 2);
 			Assert.True(g.W.sm.m_Find.isGameSuspended);
@@ -74,7 +65,7 @@ namespace Tests
 			Assert.Contains("screen: Level_1", g.State());
 			Assert.Equal(0, Kills(g));
 			Assert.True(l.m_Text_Scale.gameObject.activeSelf);
-			Assert.True(Until(g, 4f, () => l.b_Playing));
+			Assert.True(Until(4f, () => l.b_Playing));
 
 			g.Do("wait 1", "tap but_Pause", "wait 1", "tap but_ReturnToMap", "wait 3");
 			Assert.Contains("screen: Map_Selection", g.State());
@@ -86,7 +77,7 @@ namespace Tests
 		{
 			using GameRun g = new GameRun();
 			EnterLevel(g);
-			Assert.True(Until(g, 4f, () => g.W.level.b_Playing));
+			Assert.True(Until(4f, () => g.W.level.b_Playing));
 			g.Do("wait 1");
 			Player_script p = Player(g);
 			int full = p.main_Armor;
@@ -101,7 +92,7 @@ namespace Tests
 			Assert.Equal(new[] { true, false }, Hearts(g).Take(2));
 			Assert.NotEqual(fell, p.transform.position);
 			// The wreck drifts, then hides; after three seconds the aircraft is back where it fell.
-			Assert.True(Until(g, 3f, () => p.m_enabled));
+			Assert.True(Until(3f, () => p.m_enabled));
 			Assert.True(Vector2.Distance(fell, p.transform.position) < 0.5f);
 			Assert.Equal(full, p.main_Armor);
 			Assert.True(p.m_Blinker.m_render[0].enabled);
@@ -126,11 +117,11 @@ namespace Tests
 			EnterLevel(g);
 			Level_Manager l = g.W.level;
 			Player_script p = Player(g);
-			Assert.True(Until(g, 30f, () => Kills(g) > 0));
+			Assert.True(Until(30f, () => Kills(g) > 0));
 			Shot(p);
-			Assert.True(Until(g, 9f, () => !p.b_Killed));
+			Assert.True(Until(9f, () => !p.b_Killed));
 			Shot(p);
-			Assert.True(Until(g, 3.5f, () => Shown(g)));
+			Assert.True(Until(3.5f, () => Shown(g)));
 			Assert.Contains("level_lost_", g.Log.ToString());
 			Assert.True(g.W.sm.m_Find.isGameSuspended);
 			g.Do("wait 1");
@@ -146,15 +137,15 @@ namespace Tests
 			Assert.Equal(1, g.W.sm.m_Heart_progress_bar.m_Hearts_count);
 			g.Do("wait 0.3");
 			Assert.Equal(new[] { true, false }, Hearts(g).Take(2));
-			Assert.True(Until(g, 1f, () => l.m_Text_Scale.gameObject.activeSelf));
-			Assert.True(Until(g, 3f, () => !l.m_Text_Scale.gameObject.activeSelf));
+			Assert.True(Until(1f, () => l.m_Text_Scale.gameObject.activeSelf));
+			Assert.True(Until(3f, () => !l.m_Text_Scale.gameObject.activeSelf));
 			Assert.False(g.W.sm.m_Find.isGameSuspended);
-			Assert.True(Until(g, 6f, () => !p.b_Killed));
+			Assert.True(Until(6f, () => !p.b_Killed));
 			Assert.True(p.m_enabled);
 
 			// Only once a level: the next loss offers it greyed, and a tap shows no ad.
 			Shot(p);
-			Assert.True(Until(g, 3.5f, () => Shown(g)));
+			Assert.True(Until(3.5f, () => Shown(g)));
 			g.Do("wait 1");
 			Assert.Equal(Color.gray, g.W.finalPanel.but_AdvLife.m_Spr_Render.color);
 			g.Do("tap but_AdvLife", "wait 1.5");
@@ -172,13 +163,13 @@ namespace Tests
 			EnterLevel(g);
 			Level_Manager l = g.W.level;
 			int count = g.W.sm.m_Spawn_manager.m_Levels[0]._enemy_on_level;
-			Assert.True(Until(g, 90f, () => Kills(g) >= count));
+			Assert.True(Until(90f, () => Kills(g) >= count));
 			Assert.False(l.b_Playing);
 			Assert.False(Player(g).b_Player_vulnerable);
 			g.Do("wait 1");
 			Assert.False(Shown(g));
 			Assert.All(new[] { g.W.ui.but_Pause, g.W.ui.m_Hearts, g.W.ui.Level_Progress_Bar, g.W.ui.m_coin_manager }, m => Assert.False(m.gameObject.activeSelf));
-			Assert.True(Until(g, 2.5f, () => Shown(g)));
+			Assert.True(Until(2.5f, () => Shown(g)));
 			Assert.Contains("level_win_", g.Log.ToString());
 			float y = Player(g).transform.position.y;
 			g.Do("wait 1.5");
@@ -194,7 +185,7 @@ namespace Tests
 			// A replayed older island unlocks nothing.
 			g.Do("tap Island_1", "wait 3", "tap but_Play", "wait 2.5");
 			Assert.Equal(ELevel.Level_01, Global.player_choosed_island);
-			Assert.True(Until(g, 90f, () => Kills(g) >= count));
+			Assert.True(Until(90f, () => Kills(g) >= count));
 			g.Do("wait 4");
 			Assert.Equal(1, Global.player_island_level);
 			g.Restart();
@@ -210,7 +201,7 @@ namespace Tests
 			EnterLevel(g, strikes: true);
 			Transform[] pools = { g.W.sm.m_Enemy_manager.transform, g.W.sm.m_Ammo_manager.transform, g.W.sm.m_Coin_Manager.transform, g.W.sm.m_HealthBarMini_manager.transform, g.W.sm.m_Explosion_manager.transform, g.W.sm.m_Spawn_manager.transform };
 			int Live() => pools.Sum(t => t.GetComponentsInChildren<GameObj_Base>().Count(c => c.transform != t));
-			Assert.True(Until(g, 30f, () => Kills(g) > 0 && Enemies(g).Length > 0 && g.W.sm.m_Coin_Manager.GetComponentsInChildren<Coin_base>().Length > 0));
+			Assert.True(Until(30f, () => Kills(g) > 0 && Enemies(g).Length > 0 && g.W.sm.m_Coin_Manager.GetComponentsInChildren<Coin_base>().Length > 0));
 			Assert.Contains("strikes: air yes, emp yes, allies yes", g.State());
 			g.Do("tap but_Pause", "wait 1", "tap but_ReturnToMap", "wait 3");
 			Assert.Contains("screen: Map_Selection", g.State());

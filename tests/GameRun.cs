@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Host;
@@ -86,5 +87,29 @@ namespace Tests
 			UnityPurchasing.AnswerPaidForTests(false);
 			if (Directory.Exists(m_Dir)) Directory.Delete(m_Dir, true);
 		}
+	}
+
+	/// <summary>What the level tests look at and how they let play run.</summary>
+	static class Play
+	{
+		/// <summary>Plays frame by frame until done holds, for at most the given seconds.</summary>
+		public static bool Until(float seconds, Func<bool> done, Action each = null)
+		{
+			for (int i = Mathf.CeilToInt(seconds / Engine.FrameStep); i > 0 && !done(); i--)
+			{
+				each?.Invoke();
+				Engine.Frame();
+			}
+			return done();
+		}
+
+		public static Player_script Player(GameRun g) => g.W.level.m_Player;
+		public static List<Ammo_base> Shots(GameRun g, EAmmoType type) => g.W.sm.m_Ammo_manager.GetAmmo(type)._ammos;
+		public static Enemy_base[] Enemies(GameRun g) => g.W.sm.m_Enemy_manager.m_Active_enemys.Where(e => e.gameObject.activeSelf).ToArray();
+		public static int Kills(GameRun g) => g.W.level.m_enemy_counter.Sum(c => c._counter);
+		public static float Dist(Component a, Vector3 b) => Vector2.Distance(a.transform.position, b);
+		public static bool Exploded(GameRun g, EExplosion type, Vector3 at, float within = 0.05f) =>
+			g.W.sm.m_Explosion_manager.m_Explosions.First(x => x._type == type)._expl_cached.Any(x => x.gameObject.activeSelf && Dist(x, at) < within);
+		public static void NoExceptions(GameRun g) => Assert.DoesNotContain("[exception]", g.Log.ToString());
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -22,10 +23,10 @@ namespace Tests
 			Countdown(g);
 		}
 
-		static void Countdown(GameRun g) => Assert.True(Until(g, 5f, () => g.W.level.m_Text_Scale.gameObject.activeInHierarchy));
+		static void Countdown(GameRun g) => Assert.True(Until(5f, () => g.W.level.m_Text_Scale.gameObject.activeInHierarchy));
 
 		/// <summary>Plays on until the countdown is over and the aircraft flies.</summary>
-		static void Fly(GameRun g) => Assert.True(Until(g, 5f, () => Player(g).m_enabled));
+		static void Fly(GameRun g) => Assert.True(Until(5f, () => Player(g).m_enabled));
 
 		/// <summary>Plays the level again from the pause panel, as a player does after a poor run; returns at the countdown.</summary>
 		static void Replay(GameRun g)
@@ -44,16 +45,6 @@ namespace Tests
 		}
 
 		/// <summary>Plays frame by frame until done holds, for at most the given seconds.</summary>
-		static bool Until(GameRun g, float seconds, Func<bool> done)
-		{
-			for (int i = Mathf.CeilToInt(seconds / Engine.FrameStep); i > 0; i--)
-			{
-				if (done()) return true;
-				Engine.Frame();
-			}
-			return done();
-		}
-
 		/// <summary>Drags the stick toward a point of the map for a moment, as a player steers.</summary>
 		static void Steer(GameRun g, Vector3 to, float seconds = 0.3f)
 		{
@@ -62,15 +53,8 @@ namespace Tests
 			g.Do(FormattableString.Invariant($"drag Joystick_Marker {c.x + d.x:0},{c.y + d.y:0} {seconds}"));
 		}
 
-		static Player_script Player(GameRun g) => g.W.level.m_Player;
-		static List<Ammo_base> Shots(GameRun g, EAmmoType type) => g.W.sm.m_Ammo_manager.GetAmmo(type)._ammos;
-		static Enemy_base[] Enemies(GameRun g) => g.W.sm.m_Enemy_manager.m_Active_enemys.Where(e => e.gameObject.activeSelf).ToArray();
-		static float Dist(Component a, Vector3 b) => Vector2.Distance(a.transform.position, b);
 		static bool OnScreen(GameRun g, Component c) => g.W.cam.WorldToViewportPoint(c.transform.position) is Vector3 v && v.x is > 0f and < 1f && v.y is > 0f and < 1f;
-		static int Kills(GameRun g) => g.W.level.m_enemy_counter.Sum(c => c._counter);
 		static bool Effect(Transform at, EExplosion type) => at.GetComponentsInChildren<Explosion_base>().Any(x => x.m_explosion == type);
-		static bool Exploded(GameRun g, EExplosion type, Vector3 at) =>
-			g.W.sm.m_Explosion_manager.m_Explosions.First(x => x._type == type)._expl_cached.Any(x => x.gameObject.activeSelf && Dist(x, at) < 0.05f);
 
 		/// <summary>
 		/// Plays until shots of that type have hit the given number of times, for at most the given
@@ -80,7 +64,7 @@ namespace Tests
 		{
 			Dictionary<Ammo_base, Vector3> flying = new Dictionary<Ammo_base, Vector3>();
 			int fired = 0, hit = 0;
-			Until(g, seconds, () =>
+			Until(seconds, () =>
 			{
 				foreach (Ammo_base s in Shots(g, type).ToArray())
 				{
@@ -96,7 +80,6 @@ namespace Tests
 			return (fired, hit);
 		}
 
-		static void NoExceptions(GameRun g) => Assert.DoesNotContain("[exception]", g.Log.ToString());
 
 		[Fact]
 		public void Countdown_3_2_1_then_the_first_wave_comes_with_arrows_to_enemies_off_screen()
@@ -105,7 +88,7 @@ namespace Tests
 			EnterLevel(g);
 			Level_Manager l = g.W.level;
 			List<string> digits = new List<string>();
-			Assert.True(Until(g, 4f, () =>
+			Assert.True(Until(4f, () =>
 			{
 				if (l.m_Text_Scale.gameObject.activeSelf && (digits.Count == 0 || digits[^1] != l.m_Text_text.text)) digits.Add(l.m_Text_text.text);
 				return l.b_Playing;
@@ -114,7 +97,7 @@ namespace Tests
 			Assert.Contains("countdown_321", g.Log.ToString());
 			Assert.Contains("level: playing", g.State());
 
-			Assert.True(Until(g, 6f, () => Enemies(g).Length > 0));
+			Assert.True(Until(6f, () => Enemies(g).Length > 0));
 			g.Do("wait 0.1");
 			Enemy_base e = Enemies(g)[0];
 			Spawn_arrow arrow = e.m_Arrow;
@@ -125,7 +108,7 @@ namespace Tests
 			Vector2 toEnemy = (e.transform.position - Player(g).transform.position).normalized;
 			Assert.True(Vector2.Dot(arrow.transform.up, toEnemy) > 0.99f);
 			// Once the enemy is close to its arrow, on screen, the arrow goes.
-			Assert.True(Until(g, 10f, () => !arrow.gameObject.activeSelf));
+			Assert.True(Until(10f, () => !arrow.gameObject.activeSelf));
 			NoExceptions(g);
 		}
 
@@ -175,7 +158,7 @@ namespace Tests
 				if (run > 0) Replay(g);
 				fired = guns.ToDictionary(t => t, t => new List<float>());
 				HashSet<Ammo_base> flying = new HashSet<Ammo_base>();
-				Until(g, 80f, () =>
+				Until(80f, () =>
 				{
 					// A fire-speed bonus flown into shortens the guns' delays while it lasts: no timing then.
 					bool faster = g.W.sm.m_Player_Char_Manager.m_player_bonuses.Any(b => b._bonus == EPlayerBonus.fireSpeed && b._obj.gameObject.activeSelf);
@@ -223,7 +206,7 @@ namespace Tests
 			using GameRun g = new GameRun();
 			EnterLevel(g);
 			Player_script p = Player(g);
-			Assert.True(Until(g, 8f, () => Enemies(g).Length > 0));
+			Assert.True(Until(8f, () => Enemies(g).Length > 0));
 			Enemy_base first = Enemies(g)[0];
 			float d0 = Dist(first, p.transform.position);
 			g.Do("wait 2");
@@ -236,7 +219,7 @@ namespace Tests
 			bool shot = false, smoke = false, fire = false;
 			float barAfterHit = 0f;
 			Vector3 last = Vector3.zero;
-			Assert.True(Until(g, 60f, () =>
+			Assert.True(Until(60f, () =>
 			{
 				shot |= Shots(g, EAmmoType.en_ammo2_1Shot).Any(s => s.gameObject.activeSelf);
 				pegas ??= Enemies(g).FirstOrDefault(e => e.m_Type == EEnemyType.enemy_2_Pegas);
@@ -257,7 +240,7 @@ namespace Tests
 			// Its smoke and fire went back to the explosion pools.
 			Assert.DoesNotContain(pegas.m_DamagePoints, d => Effect(d, EExplosion.enemy_Smoked_1));
 			// The player is hit too: armour and its bar go down together.
-			Assert.True(Until(g, 30f, () => p.main_Armor < 100));
+			Assert.True(Until(30f, () => p.main_Armor < 100));
 			Assert.Equal(p.main_Armor / 100f, p.m_HealthMinibar.f_value, 3);
 			NoExceptions(g);
 		}
@@ -272,7 +255,7 @@ namespace Tests
 			List<Coin_base> coins = g.W.sm.m_Coin_Manager.m_Coins[0]._coins_cached;
 			Dictionary<Coin_base, float> lying = new Dictionary<Coin_base, float>();
 			bool magnet = true, left = false;
-			Assert.True(Until(g, 40f, () =>
+			Assert.True(Until(40f, () =>
 			{
 				foreach (Coin_base c in coins.ToArray())
 				{
@@ -308,7 +291,7 @@ namespace Tests
 			for (int run = 0; present == null && run < 4; run++)
 			{
 				if (run > 0) Replay(g);
-				Assert.True(Until(g, 90f, () =>
+				Assert.True(Until(90f, () =>
 				{
 					Enemy_base box = presents._enemys.FirstOrDefault(e => e.gameObject.activeSelf);
 					if (box != null && killsAtFirst < 0) killsAtFirst = Kills(g);
@@ -325,7 +308,7 @@ namespace Tests
 				if (to.magnitude < 0.5f && Vector2.Angle(Player(g).transform.up, to) > 45f) g.Do("wait 0.3");
 				else Steer(g, present.transform.position);
 			}
-			Assert.True(Until(g, 3f, () => !present.gameObject.activeSelf || !present.CompareTag("Present")));
+			Assert.True(Until(3f, () => !present.gameObject.activeSelf || !present.CompareTag("Present")));
 			// It went out at the aircraft, unless its object already fell again as the next present.
 			Assert.True(Dist(present, Player(g).transform.position) < 0.3f || present.gameObject.activeSelf);
 			bool given = Global.imba_Air || Global.imba_EMP || g.W.sm.m_Heart_progress_bar.m_Hearts_count > hearts || Player(g).main_Armor > armour
@@ -365,7 +348,7 @@ namespace Tests
 			Assert.Contains("but_EMP", g.S.List());
 			// With enemies about, one on screen, the air strike sends its ten rockets in one after
 			// another, and they turn after the enemies. (Whether one hits races the aircraft's guns.)
-			Assert.True(Until(g, 60f, () => Enemies(g).Length > 1 && Enemies(g).Any(e => OnScreen(g, e))));
+			Assert.True(Until(60f, () => Enemies(g).Length > 1 && Enemies(g).Any(e => OnScreen(g, e))));
 			g.Do("tap but_Air");
 			Assert.Contains("strikes: air no, emp yes", g.State());
 			Assert.DoesNotContain("but_Air", g.S.List());
@@ -373,7 +356,7 @@ namespace Tests
 			HashSet<Ammo_base> flying = new HashSet<Ammo_base>();
 			int fired = 0;
 			bool after = false;
-			Until(g, 3f, () =>
+			Until(3f, () =>
 			{
 				foreach (Ammo_base r in Shots(g, EAmmoType.imba_Rocket))
 				{
@@ -390,7 +373,7 @@ namespace Tests
 			Assert.InRange(fired, strike.i_Airstrike_rocket_count - 3, strike.i_Airstrike_rocket_count);
 			Assert.True(after);
 			// The EMP goes off around the aircraft and stands there until an enemy (not a present) meets it.
-			Assert.True(Until(g, 30f, () => Enemies(g).All(e => e is Present_base || Dist(e, Player(g).transform.position) > 2f)));
+			Assert.True(Until(30f, () => Enemies(g).All(e => e is Present_base || Dist(e, Player(g).transform.position) > 2f)));
 			g.Do("tap but_EMP");
 			Assert.False(Global.imba_EMP);
 			Ammo_base emp = Shots(g, EAmmoType.imba_EMI)[0];
@@ -429,8 +412,8 @@ namespace Tests
 			Assert.Equal(new[] { 3, 7, 12 }, g.W.sm.m_Level_Aircraft_Bar.m_stages);
 			Assert.Equal(0f, bar.localScale.x);
 			// A stage fills one step of the bar as its enemies come.
-			Assert.True(Until(g, 20f, () => bar.localScale.x >= 1f));
-			Assert.True(Until(g, 15f, () => bar.localScale.x > 1f));
+			Assert.True(Until(20f, () => bar.localScale.x >= 1f));
+			Assert.True(Until(15f, () => bar.localScale.x > 1f));
 			g.Do("wait 0.3");
 			Assert.Equal(1.25f, bar.localScale.x);
 			// The first aircraft has two hearts.
