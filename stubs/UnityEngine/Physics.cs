@@ -142,9 +142,13 @@ namespace UnityEngine
 			var now = new HashSet<(Component, Component)>();
 			var events = new List<(Component, Component, bool)>();
 			Collider2D[] live2 = s_Colliders2D.FindAll(c => c.Live).ToArray();
+			// A circle round each collider rules out most pairs before the exact test.
+			Vector2[] centre = Array.ConvertAll(live2, c => c.WorldCenter);
+			float[] reach = Array.ConvertAll(live2, c => c is CircleCollider2D cc ? cc.WorldRadius : ((BoxCollider2D)c).HalfSize.magnitude);
 			for (int i = 0; i < live2.Length; i++)
 				for (int j = i + 1; j < live2.Length; j++)
-					if (Pairs(live2[i], live2[j], live2[i].isTrigger || live2[j].isTrigger) && Overlap(live2[i], live2[j]))
+					if ((centre[i] - centre[j]).sqrMagnitude <= (reach[i] + reach[j]) * (reach[i] + reach[j])
+						&& Pairs(live2[i], live2[j], live2[i].isTrigger || live2[j].isTrigger) && Overlap(live2[i], live2[j]))
 						now.Add((live2[i], live2[j]));
 			Collider[] live3 = s_Colliders.FindAll(c => c.Live).ToArray();
 			for (int i = 0; i < live3.Length; i++)
