@@ -72,7 +72,7 @@ public class Aicrafts_buy_menu : GameObj_Base
             m_Panel.DisablePanel();
     }
 
-    void Used_Purchased(bool _price)
+    public void Used_Purchased(bool _price)
     {
         for (int i = 0; i < m_Aircraft_used.Length; i++)
         {
@@ -109,13 +109,13 @@ public class Aicrafts_buy_menu : GameObj_Base
                     if (_prm._int == i)
                     {
                         Global.player_current_aircraft = Aircrafts_manager.insta.m_Aircrafts[i]._type;
+                        Aircrafts_manager.insta.Save_Progress();
 
                         m_master_game_manager.SetAircraft(_prm._int);
-
-                        UpdateBars(Global.player_current_aircraft);
                     }
                 }
             }
+            UpdateBars(Global.player_current_aircraft);
 
             // Passing false leaves the price labels alone; only the used/buy text, colours and
             // markers are refreshed.
@@ -242,11 +242,6 @@ public class Aicrafts_buy_menu : GameObj_Base
     /// </summary>
     public void SelectAir(CButton_Prm _prm)
     {
-        bool b_buy = Aircrafts_manager.insta.m_Aircrafts[_prm._int]._purchased;
-        for (int i = 0; i < m_upgrade_buttons.Length; i++)
-        {
-            m_upgrade_buttons[i].SetActive(b_buy);
-        }
         UpdateBars(Aircrafts_manager.insta.m_Aircrafts[_prm._int]._type);
 
     }
@@ -329,6 +324,11 @@ public class Aicrafts_buy_menu : GameObj_Base
 
     public void UpdateBars(EAircraftType _selectedAir)
     {
+        bool b_buy = Aircrafts_manager.insta.GetAircraftInfo(_selectedAir)._purchased;
+        for (int i = 0; i < m_upgrade_buttons.Length; i++)
+        {
+            m_upgrade_buttons[i].SetActive(b_buy);
+        }
         for (int i = 0; i < m_UpgradeBars.Length; i++)
         {
             m_UpgradeBars[i].Init_Upgrade(_selectedAir);

@@ -60,6 +60,10 @@ public class Boss_base : Enemy_base
       m_renders[i].enabled = true;
     m_Fly_Speed = f_default_speed;
     i_Health = i_default_health;
+    b_Less50 = false;
+    b_Less25 = false;
+    for (int i = 0; i < m_CororChangers.Length; i++)
+      m_CororChangers[i].Play();
     // The boss starts above the camera, at 1 plus m_Offset.z, and then descends to 1 plus
     // m_Offset.y in ISpawnMove.
     transf.position = new Vector3(_pos.x, Scene_Manager.insta.m_Camera_tr.position.y + 1f + m_Offset.z, _pos.z);

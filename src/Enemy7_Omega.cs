@@ -56,7 +56,7 @@ public class Enemy7_Omega : Enemy_base
         }
         if (b_HealthBar == true)
         {
-            m_HealthMinibar.Obj.SetActive(false);
+            m_HealthMinibar.Off();
         }
 
         yield return new WaitForSeconds(Random.Range(v_Hide_Time.x, v_Hide_Time.y));
@@ -88,7 +88,8 @@ public class Enemy7_Omega : Enemy_base
         m_activated = true;
         if (b_HealthBar == true)
         {
-            m_HealthMinibar.Obj.SetActive(true);
+            // The bar went back to the pool while hidden, so a free one is taken.
+            m_HealthMinibar = Scene_Manager.insta.m_HealthBarMini_manager.SpawnBar(transf, m_Offset_HealthBar);
         }
         // The cycle is only restarted while the object is active, since StartCoroutine on an
         // inactive object throws.

@@ -103,18 +103,17 @@ public class Enemy_Manager : MonoBehaviour
                     if (!m_Enemys[i]._enemys[j].Obj.activeSelf)
                     {
                         _enemy_echo = m_Enemys[i]._enemys[j];
+                        // Only aircraft flagged m_active_list get fresh stats, an arrow and a
+                        // layer step; the others are respawned with whatever values they already
+                        // hold. The stats come before Spawn, as for a new aircraft, so Spawn
+                        // varies the new speed.
+                        if (m_Enemys[i]._enemys[j].m_active_list)
+                            m_Enemys[i]._enemys[j].NewParams(m_Enemys[i]._Health, m_Enemys[i]._FlySpeed, m_Enemys[i]._Coins);
                         // The current layer counter is passed to Spawn before it is incremented,
                         // so each listed aircraft gets its own, rising value starting at -24000.
                         m_Enemys[i]._enemys[j].Spawn(_pos, i_enemy_Layer);
-                        // Only aircraft flagged m_active_list get fresh stats, an arrow and a
-                        // layer step; the others are respawned with whatever values they already
-                        // hold.
                         if (m_Enemys[i]._enemys[j].m_active_list)
                         {
-                            // A reused aircraft gets NewParams after Spawn, while a new one gets
-                            // it before Spawn, so Spawn must not depend on the new values when
-                            // recycling.
-                            m_Enemys[i]._enemys[j].NewParams(m_Enemys[i]._Health, m_Enemys[i]._FlySpeed, m_Enemys[i]._Coins);
                             if (_activeEnemy) m_Active_enemys.Add(m_Enemys[i]._enemys[j]);
                             i_enemy_Layer++;
 

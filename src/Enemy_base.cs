@@ -368,7 +368,8 @@ public class Enemy_base : GameObj_Base
         {
             m_HealthMinibar.Off();
         }
-        if (m_Arrow != null)
+        // The arrow may have gone on its own and been lent to another enemy since.
+        if (m_Arrow != null && m_Arrow.m_Enemy == this)
         {
             m_Arrow.Deactivate();
         }

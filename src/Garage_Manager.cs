@@ -48,8 +48,7 @@ public class Garage_Manager : Game_Manager
         m_Aircraft.Obj.SetActive(false);
         Scene_Manager.insta.BlockControlCollider(true, this);
 
-        // Kept as an index into Aircrafts_manager.insta.m_Aircrafts, which the Prophet purchase
-        // branch reads back.
+        // Kept as an index into Aircrafts_manager.insta.m_Aircrafts.
         i_current_aircraft = (int)Global.player_current_aircraft;
         StartCoroutine("IDelayedGenerator");
     }
@@ -261,7 +260,7 @@ public class Garage_Manager : Game_Manager
             CButton_Prm btn = new CButton_Prm();
             btn._int = 4 - i_current_aircraft;
             Scene_Manager.insta.ItemPlaced_Big(m_Aircraft.transf.position, ESound.s_Magic_1);
-            Global.player_current_aircraft = Aircrafts_manager.insta.m_Aircrafts[i_current_aircraft]._type;
+            Aicrafts_buy_menu.insta.Used_Purchased(true);
             Aircrafts_manager.insta.Save_Progress();
         }
         else if (_string == Global.str_Garage)       

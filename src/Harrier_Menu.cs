@@ -156,8 +156,7 @@ public class Harrier_Menu : GameObj_Base
     }
     IEnumerator IMove(bool _On)
     {
-        // Fly-away also uses f_Fly_On_time; f_Fly_Off_time is not read here.
-        for (float t = 0; t < 1f; t += Time.deltaTime / f_Fly_On_time)
+        for (float t = 0; t < 1f; t += Time.deltaTime / (_On ? f_Fly_On_time : f_Fly_Off_time))
         {
             if (_On)
             {

@@ -48,9 +48,7 @@ public class Heart_progress_bar : GameObj_Base
 	public void AddHeart(int value)
 	{
 		m_Hearts_count += value;
-		// Growth stops one short of the last icon, so the final heart slot is never shown by this
-		// path.
-		if (value > 0 && m_Hearts_count < m_Hearts.Length - 1)
+		if (value > 0 && m_Hearts_count <= m_Hearts.Length)
 			m_Hearts[m_Hearts_count - 1].StartScale(true);
 		else if (value < 0 && m_Hearts_count >= 0)
 		{

@@ -50,7 +50,8 @@ public class Player_Bonus : GameObj_Base
             m_enabled = true;
         }
 
-        if (m_bonus == EPlayerBonus.firePower)
+        // Taken again while it runs, only the timer restarts, so the values from before it are kept.
+        if (m_bonus == EPlayerBonus.firePower && !Obj.activeSelf)
         {
             // Originals are stored per ammo point so Complite can undo the change exactly.
             f_default_values = new float[Scene_Manager.insta.m_current_manager.m_Player.main_Ammos.m_Ammo_points.Length];
@@ -63,7 +64,7 @@ public class Player_Bonus : GameObj_Base
                 Scene_Manager.insta.m_Ammo_manager.m_Ammos[_Ammo_number]._damage = Mathf.RoundToInt(f_default_values[i] * m_Value);
             }
         }
-        else if (m_bonus == EPlayerBonus.fireSpeed)
+        else if (m_bonus == EPlayerBonus.fireSpeed && !Obj.activeSelf)
         {
             f_default_values = new float[Scene_Manager.insta.m_current_manager.m_Player.main_Ammos.m_Ammo_points.Length];
             for (int i = 0; i < f_default_values.Length; i++)

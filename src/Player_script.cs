@@ -371,7 +371,7 @@ public class Player_script : TouchReceiver
                     if (_fake_pos.x > 0) _dir += new Vector2(v_Current_speed.x > 0 ? -_koef : v_Current_speed.x, _fake_pos.y == 0 ? (v_Current_speed.y > 0 ? 1 : -1) : (transf.position.y > 0 ? -1 : 1)) * _fake_pos.x;
                     if (_fake_pos.x < 0) _dir += new Vector2(v_Current_speed.x < 0 ? _koef : v_Current_speed.x, _fake_pos.y == 0 ? (v_Current_speed.y > 0 ? 1 : -1) : (transf.position.y > 0 ? -1 : 1)) * -_fake_pos.x;
                     if (_fake_pos.y > 0) _dir += new Vector2(_fake_pos.x == 0 ? (v_Current_speed.x > 0 ? 1 : -1 ) : (transf.position.x > 0 ? -1 : 1), v_Current_speed.y > 0 ? -_koef : v_Current_speed.y) * _fake_pos.y;
-                    if (_fake_pos.y < 0) _dir += new Vector2(_fake_pos.x == 0 ? (v_Current_speed.x > 0 ? 1 : -1) : (transf.position.x > 0 ? -1 : 1), v_Current_speed.y < 0 ? -_koef : v_Current_speed.y) * -_fake_pos.y;
+                    if (_fake_pos.y < 0) _dir += new Vector2(_fake_pos.x == 0 ? (v_Current_speed.x > 0 ? 1 : -1) : (transf.position.x > 0 ? -1 : 1), v_Current_speed.y < 0 ? _koef : v_Current_speed.y) * -_fake_pos.y;
                     v_Current_speed = _dir.normalized;
                 }
             }
@@ -730,9 +730,7 @@ public class Player_script : TouchReceiver
 
             _add_speed = 1.25f + t * 2;
 
-            // Only the target rotation is set here; with m_enabled false, Update writes it to the
-            // transform only while b_Killed is true.
-            q_target_rotation = Quaternion.Lerp(transf.rotation, rot1, t * 10);
+            transf.rotation = Quaternion.Lerp(transf.rotation, rot1, t * 10);
 
             yield return null;
         }

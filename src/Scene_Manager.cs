@@ -489,17 +489,12 @@ public class Scene_Manager : MonoBehaviour {
 		{
 			_newTrack = EMusic.comix;
 		}
-		
-		if(lastTrack != _newTrack)
-		{
-			m_sound_manager.StartTrack (_newTrack, lastTrack);
-			lastTrack = _newTrack;
-		}
+
+		// The switch has faded the music out, so the track is started again even when it is the same.
+		m_sound_manager.StartTrack (_newTrack, lastTrack);
+		lastTrack = _newTrack;
 	}
 
-	/// <summary>
-	/// Unlike the overload above, this always restarts, even when the track is the same.
-	/// </summary>
 	public void SetNewTrack(EMusic _newTrack)
 	{
 		m_sound_manager.StartTrack (_newTrack, lastTrack);

@@ -250,11 +250,16 @@ namespace Tests
 			Until(0.2f, () => art.color.a == 0f, watch);
 			Assert.True(art.color.a == 0f || blinking);
 			Assert.False(bar.gameObject.activeSelf);
-			// Then, as long again at most, it fades back in and can be hit.
+			// Meanwhile the pool lends its bar to the next aircraft that comes.
+			HealthBarMini lent = null;
+			for (int i = 0; i < 50 && lent != bar; i++) lent = g.W.sm.m_HealthBarMini_manager.SpawnBar(Player(g).transform, Vector3.zero);
+			Assert.Same(bar, lent);
+			// Then, as long again at most, it fades back in with a bar of its own and can be hit.
 			float gone = Time.time;
 			Assert.True(Until(4.2f, () => e.m_Collider.enabled, watch));
 			Assert.InRange(Time.time - gone, 2f, 4.2f);
-			Assert.True(e.m_activated && art.color.a == 1f && bar.gameObject.activeSelf);
+			Assert.True(e.m_activated && art.color.a == 1f && g.W.sm.m_HealthBarMini_manager.m_Bars._bars.Any(x => x.gameObject.activeSelf && x.m_Master == e.transform));
+			Assert.Same(Player(g).transform, lent.m_Master);
 			Assert.True(Until(60f, () => homed > 0, watch));
 			NoExceptions(g);
 		}

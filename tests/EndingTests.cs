@@ -111,6 +111,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void A_heart_won_back_shows_its_icon_up_to_the_last()
+		{
+			// The Prophet has five hearts.
+			using GameRun g = MapTests.WithPrefs("prm_air_purchased=s10001", "prm_air_current=i4");
+			EnterLevel(g);
+			Assert.True(Until(4f, () => g.W.level.b_Playing));
+			g.Do("wait 1");
+			Shot(Player(g));
+			g.Do("wait 0.6");
+			Assert.Equal(new[] { true, true, true, true, false, false }, Hearts(g));
+			// Hearts given back, as a heart present gives them.
+			g.W.sm.m_Heart_progress_bar.AddHeart(1);
+			g.W.sm.m_Heart_progress_bar.AddHeart(1);
+			g.Do("wait 0.3");
+			Assert.Equal(new[] { true, true, true, true, true, true }, Hearts(g));
+			NoExceptions(g);
+		}
+
+		[Fact]
 		public void With_no_hearts_left_the_loss_panel_shows_tallies_and_its_buttons_an_ad_gives_one_more_life_once_map_leaves()
 		{
 			using GameRun g = new GameRun();
@@ -171,10 +190,13 @@ namespace Tests
 			Assert.All(new[] { g.W.ui.but_Pause, g.W.ui.m_Hearts, g.W.ui.Level_Progress_Bar, g.W.ui.m_coin_manager }, m => Assert.False(m.gameObject.activeSelf));
 			Assert.True(Until(2.5f, () => Shown(g)));
 			Assert.Contains("level_win_", g.Log.ToString());
+			// Heading down as it wins, the aircraft turns up and climbs away.
+			Player(g).transform.rotation = Quaternion.Euler(0f, 0f, 180f);
 			float y = Player(g).transform.position.y;
 			g.Do("wait 1.5");
 			Assert.Equal(Counted(g), Tallies(g));
 			Assert.Equal("but_ReturnToMap", Tappable(g));
+			Assert.True(Player(g).transform.up.y > 0.99f);
 			Assert.True(Player(g).transform.position.y > y + 1f, "the aircraft flies away");
 			g.Do("wait 2");
 			Assert.False(Player(g).gameObject.activeSelf);

@@ -71,9 +71,11 @@ namespace Tests
 			Assert.Contains("aircraft: Aircraft_1 (owned: Aircraft_1)", g.State());
 
 			BuyCoins(g, 1);
-			g.Do("tap but_Buy_2", "wait 0.5");
+			// Previewed first, its upgrade buttons hidden; bought, they are its own.
+			g.Do("tap but_Air_2", "tap but_Buy_2", "wait 0.5");
 			Assert.Contains("coins: 3000\n", g.State());
 			Assert.Contains("aircraft: Aircraft_2 (owned: Aircraft_1, Aircraft_2)", g.State());
+			Assert.Contains("but_Up_FirePower", g.S.List());
 			Assert.Equal("air_Aircraft_2", g.W.garage.m_Aircraft.m_AirRender.sprite.name);
 			Assert.Equal("used", g.W.buyMenu.m_Aircraft_used_buy[1].text);
 			Assert.False(g.W.buyMenu.m_Aircraft_cost[1].gameObject.activeSelf);
@@ -106,6 +108,24 @@ namespace Tests
 			Assert.Contains("aircraft: Aircraft_1", g.State());
 			g.Do("tap but_Air_2");
 			Assert.Contains("but_Up_FirePower", g.S.List());
+			Assert.DoesNotContain("[exception]", g.Log.ToString());
+
+			g.Restart();
+			Assert.Contains("aircraft: Aircraft_1 (owned: Aircraft_1, Aircraft_2)", g.State());
+		}
+
+		[Fact]
+		public void The_Prophet_bought_in_the_shop_over_the_garage_is_owned_and_the_aircraft_in_use_stays()
+		{
+			using GameRun g = MapTests.WithPrefs("prm_gold=i102000", "Tutor1=i1");
+			ToGarage(g);
+			g.Do("tap but_Garage", "wait 2.5", "tap but_Buy_2", "wait 0.5", "tap Coins", "wait 1", "tap but_Prophet", "wait 1");
+			Assert.Contains("aircraft: Aircraft_2 (owned: Aircraft_1, Aircraft_2, Prothet)", g.State());
+			Assert.Equal("air_Aircraft_2", g.W.garage.m_Aircraft.m_AirRender.sprite.name);
+			Assert.Equal("used", g.W.buyMenu.m_Aircraft_used_buy[4].text);
+			Assert.False(g.W.buyMenu.m_Aircraft_cost[4].gameObject.activeSelf);
+			g.Restart();
+			Assert.Contains("aircraft: Aircraft_2 (owned: Aircraft_1, Aircraft_2, Prothet)", g.State());
 			Assert.DoesNotContain("[exception]", g.Log.ToString());
 		}
 
@@ -161,8 +181,12 @@ namespace Tests
 
 			g.Restart();
 			ToGarage(g);
+			// The garage keeps the menu's music, and the menu plays it again.
+			Assert.True(g.W.sound.m_Music.isPlaying);
+			int before = g.Log.ToString().Length;
 			g.Do("tap but_BackToMenu", "wait 4");
 			Assert.Contains("screen: MainMenu", g.State());
+			Assert.Contains("plays track_mainMenu", g.Log.ToString().Substring(before));
 			Assert.Contains("tappable: but_Options, but_Garage, Harrier_Menu", g.S.List());
 			Assert.DoesNotContain("[exception]", g.Log.ToString());
 		}

@@ -109,6 +109,33 @@ namespace Tests
 			Assert.True(Vector2.Dot(arrow.transform.up, toEnemy) > 0.99f);
 			// Once the enemy is close to its arrow, on screen, the arrow goes.
 			Assert.True(Until(10f, () => !arrow.gameObject.activeSelf));
+			// Lent to the next enemy off screen, it stays when the first one dies.
+			Enemy_base next = Enemies(g).First(x => x != e);
+			for (int i = 0; i < 20 && arrow.m_Enemy != next; i++) g.W.sm.m_Spawn_manager.SpawnArrow(next);
+			Assert.True(e.m_enabled);
+			e.Damaged(e.i_Health);
+			Assert.False(e.m_enabled);
+			Assert.True(arrow.gameObject.activeSelf);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void An_enemy_that_comes_again_from_its_pool_gets_its_own_speed_within_a_tenth_of_its_table_speed()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			CEnemy grach = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_1_Grach);
+			HashSet<Enemy_base> flying = new HashSet<Enemy_base>(), seen = new HashSet<Enemy_base>();
+			List<float> again = new List<float>();
+			Assert.True(Until(120f, () =>
+			{
+				foreach (Enemy_base e in grach._enemys)
+					if (!e.gameObject.activeSelf) flying.Remove(e);
+					else if (flying.Add(e) && !seen.Add(e)) again.Add(e.m_Fly_Speed);
+				return again.Count >= 3;
+			}));
+			Assert.All(again, s => Assert.InRange(s, grach._FlySpeed * 0.9f, grach._FlySpeed * 1.1f));
+			Assert.True(again.Distinct().Count() > 1);
 			NoExceptions(g);
 		}
 
@@ -232,13 +259,15 @@ namespace Tests
 				fire |= pegas.i_Health == 1 && pegas.m_DamagePoints.Any(d => Effect(d, EExplosion.enemy_Fired_1));
 				return false;
 			}));
-			Assert.True(shot && smoke && fire);
+			Assert.True(smoke && fire);
 			Assert.Equal(2f / 3f, barAfterHit, 3);
 			Assert.True(Exploded(g, EExplosion.enemy_Destroyed_1, last));
 			Assert.Contains(g.W.sm.m_Coin_Manager.m_Coins[0]._coins_cached, c => c.gameObject.activeSelf && Dist(c, last) < 0.15f);
 			Assert.True(g.W.level.m_enemy_counter.First(c => c._type == EEnemyType.enemy_2_Pegas)._counter >= 1);
 			// Its smoke and fire went back to the explosion pools.
 			Assert.DoesNotContain(pegas.m_DamagePoints, d => Effect(d, EExplosion.enemy_Smoked_1));
+			// Pegas shots fly, if not before this one fell then later.
+			Assert.True(shot || Until(30f, () => Shots(g, EAmmoType.en_ammo2_1Shot).Any(s => s.gameObject.activeSelf)));
 			// The player is hit too: armour and its bar go down together.
 			Assert.True(Until(30f, () => p.main_Armor < 100));
 			Assert.Equal(p.main_Armor / 100f, p.m_HealthMinibar.f_value, 3);
@@ -318,6 +347,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void A_bonus_taken_again_while_it_runs_ends_with_the_fire_from_before_it()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			Fly(g);
+			Player_Char_Manager c = g.W.sm.m_Player_Char_Manager;
+			CAmmo gun = g.W.sm.m_Ammo_manager.GetAmmo(Player(g).main_Ammos.m_Ammo_points[0]);
+			int damage = gun._damage;
+			float delay = gun._fire_delay;
+			// Two presents of each, the second while the first runs, as Present_base gives them.
+			c.SpawnBonus(EPlayerBonus.firePower);
+			c.SpawnBonus(EPlayerBonus.fireSpeed);
+			g.Do("wait 1");
+			c.SpawnBonus(EPlayerBonus.firePower);
+			c.SpawnBonus(EPlayerBonus.fireSpeed);
+			Assert.Equal(damage * 2, gun._damage);
+			Assert.Equal(delay * 0.5f, gun._fire_delay);
+			Assert.True(Until(12f, () => !c.m_player_bonuses.Any(b => b._obj.gameObject.activeSelf)));
+			Assert.Equal(damage, gun._damage);
+			Assert.Equal(delay, gun._fire_delay);
+			NoExceptions(g);
+		}
+
+		[Fact]
 		public void Allies_shoot_enemies_in_range_and_the_extra_allies_join_when_bought()
 		{
 			using GameRun g = Saved(() => PlayerPrefs.SetInt(Global.Allias_string, 1));
@@ -331,7 +384,8 @@ namespace Tests
 			Assert.Equal(2, Watch(g, EAmmoType.allias_1, 40f, 2, s =>
 			{
 				Allias_script ally = l.m_Allias.Concat(l.m_Allias_add).OrderBy(a => Dist(a, s.transform.position)).First();
-				aimed &= Enemies(g).Any(e => Dist(e, ally.transform.position) <= ally.f_Min_Enemy_Range + 0.1f
+				// An ally keeps its target while it flies, a present shot into a bonus too.
+				aimed &= g.W.sm.m_Enemy_manager.m_Enemys.SelectMany(x => x._enemys).Any(e => e.gameObject.activeSelf && Dist(e, ally.transform.position) <= ally.f_Min_Enemy_Range + 0.1f
 					&& Vector2.Dot(s.transform.up, (e.transform.position - ally.transform.position).normalized) > 0.9f);
 			}).hits);
 			Assert.True(aimed);

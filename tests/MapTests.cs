@@ -78,7 +78,9 @@ namespace Tests
 			Assert.Same(island, a.m_Target_Island);
 			Assert.False(a.b_Targeting);
 			Until(g, () => a.b_Targeting);
-			Assert.True(((Vector2)(a.transform.position - island.transform.position)).magnitude < 0.3f);
+			// It is at the island's box (0.5 by 0.4), its own radius (0.06) beyond at most.
+			Vector2 d = a.transform.position - island.transform.position;
+			Assert.True(Mathf.Abs(d.x) < 0.32f && Mathf.Abs(d.y) < 0.27f);
 			Until(g, () => !Blocked(g));
 			Assert.Equal(island.transform.position.x, X(g), 0);
 
