@@ -491,8 +491,7 @@ public class Scene_Manager : MonoBehaviour {
 		}
 
 		// The switch has faded the music out, so the track is started again even when it is the same.
-		m_sound_manager.StartTrack (_newTrack, lastTrack);
-		lastTrack = _newTrack;
+		SetNewTrack(_newTrack);
 	}
 
 	public void SetNewTrack(EMusic _newTrack)
