@@ -41,6 +41,8 @@ public class CGesture
 		endPoint = end;
 		timeTap = time;
 		tapCount = cap;
+		// Start and end points make a finished gesture.
+		phase = TouchPhase.Ended;
 
 		SetType();
 	}

@@ -50,9 +50,10 @@ public class C_Finger : TouchReceiver
         }
         // The first pulse starts part way through the curve by start_Time_Offset; later pulses
         // start at 0.
-        StartCoroutine(DelayedScale(m_Time, start_Time_Offset));
+        m_Scale = StartCoroutine(DelayedScale(m_Time, start_Time_Offset));
     }
 
+    private Coroutine m_Scale;
     private int i_DisableCountTarget;
     private int i_DisableCount;
 
@@ -84,6 +85,9 @@ public class C_Finger : TouchReceiver
         transf.position = new Vector3(_first_pos.position.x, _first_pos.position.y, -3f);
         m_sender = _sender;
         m_function = _func;
+        // Pulses without limit, whatever counter an earlier start left.
+        i_DisableCountTarget = 0;
+        i_DisableCount = 0;
         Start_Finger();
 
         StartCoroutine("IDelayedChangePos");
@@ -139,8 +143,10 @@ public class C_Finger : TouchReceiver
 
     private void OnTapped()
     {
+        // Pending delayed taps and later gestures find the hint already tapped.
+        if (m_toched) return;
         m_toched = true;
-        StopCoroutine(DelayedScale(m_Time, 0));
+        StopCoroutine(m_Scale);
         
         if ((m_sender != null) && (m_function != null))
         {
@@ -174,7 +180,7 @@ public class C_Finger : TouchReceiver
         {
             if ((m_toched == false) && (m_loop == true))
             {
-                StartCoroutine(DelayedScale(m_Time, 0f));
+                m_Scale = StartCoroutine(DelayedScale(m_Time, 0f));
             }
         }
         else
@@ -189,7 +195,7 @@ public class C_Finger : TouchReceiver
             {
                 if ((m_toched == false) && (m_loop == true))
                 {
-                    StartCoroutine(DelayedScale(m_Time, 0f));
+                    m_Scale = StartCoroutine(DelayedScale(m_Time, 0f));
                 }
             }
         }

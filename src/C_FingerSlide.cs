@@ -43,7 +43,7 @@ public class C_FingerSlide : TouchReceiver
 			SoundManager.insta.PlaySound(ESound.s_FingerHelp);
 		}
 
-		StartCoroutine(DelayedSwipe());
+		StartCoroutine("DelayedSwipe");
 	}
 
 	/// <summary>
@@ -97,9 +97,10 @@ public class C_FingerSlide : TouchReceiver
 
 	void OnSwiped()
 	{
+		// Pending delayed taps and later gestures find the hint already ended.
+		if (m_swiped) return;
 		m_swiped = true;
-		// Stops the loop through the m_swiped check at the end of DelayedSwipe.
-		StopCoroutine(DelayedSwipe());
+		StopCoroutine("DelayedSwipe");
 
 		if (m_sender != null && m_function != null)
 		{
@@ -139,6 +140,6 @@ public class C_FingerSlide : TouchReceiver
 
 		yield return new WaitForSeconds(m_Time.z);
 
-		if (!m_swiped) StartCoroutine(DelayedSwipe());
+		if (!m_swiped) StartCoroutine("DelayedSwipe");
 	}
 }

@@ -14,6 +14,10 @@ public class InputClass : MonoBehaviour
 	CGesture _gesture = new CGesture();
 	float m_TouchTime = 0;
 	/// <summary>
+	/// When the mouse button went down; SendGesture overwrites _gesture.timeTap with each event's time.
+	/// </summary>
+	float m_MouseDownTime = 0;
+	/// <summary>
 	/// Seconds. A tap this soon after the last one becomes doubleTap and resets the timer, so a
 	/// third tap begins a new pair.
 	/// </summary>
@@ -43,6 +47,7 @@ public class InputClass : MonoBehaviour
 			_gesture.deltaPos = Vector2.zero;
 			_gesture.phase = TouchPhase.Began;
 			_gesture.timeTap = Time.time;
+			m_MouseDownTime = Time.time;
 			SendGesture(_gesture.startPoint, _gesture.startPoint, _gesture.timeTap, 1, _gesture.phase, _gesture.deltaPos, 0);
 			_verify = true;
 			}
@@ -51,7 +56,7 @@ public class InputClass : MonoBehaviour
 			_gesture.deltaPos = (Vector2)Input.mousePosition - _gesture.endPoint;
 			_gesture.endPoint = Input.mousePosition;
 			_gesture.phase = TouchPhase.Moved;
-			SendGesture (_gesture.startPoint, _gesture.endPoint, Time.time - _gesture.timeTap, 1, _gesture.phase, _gesture.deltaPos, 0);
+			SendGesture (_gesture.startPoint, _gesture.endPoint, Time.time - m_MouseDownTime, 1, _gesture.phase, _gesture.deltaPos, 0);
 			_verify = true;
 			}
 		else if (Input.GetMouseButtonUp(0))
@@ -61,8 +66,8 @@ public class InputClass : MonoBehaviour
 			// Typed before phase is set to Ended, so SetType still sees the previous phase here.
 			_gesture.SetType();
 			_gesture.phase = TouchPhase.Ended;
-			_gesture.timeTap = Time.time - _gesture.timeTap;
-			SendGesture (_gesture.startPoint, _gesture.endPoint, Time.time - _gesture.timeTap, 1, _gesture.phase, _gesture.deltaPos, 0);
+			_gesture.timeTap = Time.time - m_MouseDownTime;
+			SendGesture (_gesture.startPoint, _gesture.endPoint, _gesture.timeTap, 1, _gesture.phase, _gesture.deltaPos, 0);
 			_verify = true;
 			}
 

@@ -61,7 +61,7 @@ public class Popup_Panel_game : GameObj_Base
         m_TimeScale.m_AutoDisable = false;
         m_TimeScale.StartScale();
 
-        StartCoroutine(IDelayedScale());
+        StartCoroutine("IDelayedScale");
     }
 
     IEnumerator IDelayedScale()
@@ -80,6 +80,8 @@ public class Popup_Panel_game : GameObj_Base
 
     public void DisablePanel()
     {
+        StopCoroutine("IDelayedScale");
+
         // отключение кнопок из иерархии
         for (int i = 0; i < m_childsButtons.Length; ++i)
             m_childsButtons[i].b_activated = false;

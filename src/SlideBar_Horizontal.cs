@@ -60,6 +60,7 @@ public class SlideBar_Horizontal : TouchReceiver
 
 		m_Icon_on.SetActive(f_volume != 0 ? true : false);
 		m_Icon_off.SetActive(f_volume == 0 ? true : false);
+		n_Handler_On.SetActive(f_volume != 0 ? true : false);
 	}
 
 	public override void OnGesture (CGesture gesture) {
@@ -71,8 +72,7 @@ public class SlideBar_Horizontal : TouchReceiver
 			f_volume = (pos.x - slide_X_Range.x) / slide_X_Range.z;
 
 			Vector3 new_pos = new Vector3(slide_X_Range.x + f_volume * slide_X_Range.z, m_Handler_tr.position.y, m_Handler_tr.position.z);
-			// The handle eases toward the new spot while f_volume already holds the final value.
-			m_Handler_tr.position = Vector3.Lerp(m_Handler_tr.position, new_pos, Time.deltaTime * 15f);
+			m_Handler_tr.position = new_pos;
 
 			m_Icon_on.SetActive(f_volume != 0 ? true : false);
 			m_Icon_off.SetActive(f_volume == 0 ? true : false);

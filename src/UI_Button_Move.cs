@@ -154,8 +154,9 @@ public class UI_Button_Move : GameObj_Base {
 	IEnumerator IMoveOn (bool _delay) {
 		if (e_State == EState.Away)
 			transf.localPosition = endPos;
+		// A leaving or coming button waits where it was stopped.
 		if (e_State == EState.GetAway)
-			transf.localPosition = transf.position;
+			transf.localPosition = transf.localPosition;
 		
 		e_State = EState.GetOn;
 		b_snd_moveOn = false;
@@ -198,6 +199,7 @@ public class UI_Button_Move : GameObj_Base {
 			return;
 		// else
 		if (e_State == EState.On || e_State == EState.GetOn){
+			StopAllCoroutines();
 			StartCoroutine(IMoveAway(_delay));
 			
 			if (m_GameObjects.Length > 0){
@@ -215,8 +217,9 @@ public class UI_Button_Move : GameObj_Base {
 
 		if (e_State == EState.On)
 			transf.localPosition = screenPos;
+		// A leaving or coming button waits where it was stopped.
 		if (e_State == EState.GetOn)
-			transf.localPosition = transf.position;
+			transf.localPosition = transf.localPosition;
 		
 		e_State = EState.GetAway;
 		if (_delay)

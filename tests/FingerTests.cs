@@ -67,6 +67,40 @@ namespace Tests
 			Assert.Contains("screen: Map_Selection", g.State());
 		}
 
+		class Calls : MonoBehaviour { public int n; void Done() { n++; } }
+
+		[Fact]
+		public void A_hint_with_a_touch_time_calls_its_sender_once_however_many_touches_follow()
+		{
+			using GameRun g = new GameRun();
+			Calls slid = new GameObject("slid").AddComponent<Calls>(), tapped = new GameObject("tapped").AddComponent<Calls>();
+			C_FingerSlide s = Start(g, EFinger.Slide, slid, "Done", Point(-1f, -0.5f), Point(-0.2f, -0.5f)).m_Finger_Slide;
+			s.f_TouchTime = 0.5f;
+			s.m_AutoDisable = false;
+			g.Do("tap Finger_Slide", "tap Finger_Slide", "wait 1", "drag 280,180 568,180 0.3", "wait 1");
+			Assert.Equal(1, slid.n);
+			s.gameObject.SetActive(false);
+			C_Finger t = Start(g, EFinger.Touch, tapped, "Done", Point(-1f, -0.6f)).m_Finger_Touch;
+			t.f_TouchTime = 0.5f;
+			t.m_AutoDisable = false;
+			g.Do("tap Finger_Touch", "tap Finger_Touch", "wait 1");
+			Assert.Equal(1, tapped.n);
+		}
+
+		[Fact]
+		public void A_double_touch_hint_keeps_pulsing_after_a_single_one_that_hid_itself_after_one_pulse()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3");
+			Fingers_Manager m = g.W.sm.m_Fingers_manager;
+			m.StartFinger(new CFingerPrms { _finger = EFinger.Touch, _points = new[] { Point(-1f, -0.6f) }, _time = new Vector3(0.15f, 0.6f, 1f) });
+			g.Do("wait 1");
+			Assert.False(m.m_Finger_Touch.gameObject.activeSelf);
+			m.StartFinger(new CFingerPrms { _finger = EFinger.Touch, _points = new[] { Point(-1f, -0.6f), Point(1f, -0.6f) } });
+			g.Do("wait 2");
+			Assert.True(m.m_Finger_Touch.gameObject.activeSelf);
+		}
+
 		[Fact]
 		public void Figure_hint_traces_its_points_until_a_swipe()
 		{

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -37,6 +38,18 @@ namespace Tests
 			Assert.Contains("volume: music 0.50, sound 0.00", g.State());
 			Assert.Contains("plays track_mainMenu (loop) at volume 0.50", g.Log.ToString());
 			Assert.Equal(0.5f, g.W.sound.m_Music.volume, 2);
+		}
+
+		[Fact]
+		public void A_side_button_sent_away_while_it_comes_on_leaves_and_cannot_be_tapped_on_its_way()
+		{
+			using GameRun g = new GameRun();
+			UI_Button_Move b = g.W.ui.but_Options;
+			Vector3 away = b.transform.localPosition;
+			Assert.True(Play.Until(3f, () => b.transform.localPosition != away));
+			g.Do("wait 0.2");
+			b.GetAway(false);
+			Assert.True(Play.Until(1f, () => !b.gameObject.activeSelf, () => Assert.DoesNotContain("but_Options", g.S.List())));
 		}
 
 		[Fact]

@@ -22,6 +22,27 @@ namespace Tests
 			Assert.Equal(CGesture.EType.none, down.type);
 		}
 
+		class Seen : TouchReceiver { public float time; public override void OnGesture(CGesture g) => time = g.timeTap; }
+
+		[Fact]
+		public void A_held_mouse_button_reports_how_long_it_is_held_in_every_frame_and_at_release()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3");
+			Seen seen = new GameObject("seen").AddComponent<Seen>();
+			InputClass.insta.AddController(seen);
+			float down = 0f;
+			foreach (TouchPhase p in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Moved, TouchPhase.Moved, TouchPhase.Ended })
+			{
+				Input.SetTouches(new Touch { position = new Vector2(20f, 20f), phase = p });
+				Engine.Frame();
+				Assert.True(InputClass.insta.MouseCheck());
+				if (p == TouchPhase.Began) down = Time.time;
+				else Assert.Equal(Time.time - down, seen.time, 4);
+			}
+			Input.SetTouches();
+		}
+
 		[Fact]
 		public void A_timer_counts_down_once_and_a_negative_time_never_starts()
 		{
