@@ -77,15 +77,16 @@ public class Allias_script : GameObj_Base
             {
                 if (m_Weapon_Timer.Update(Find.dt))
                 {
-                    // A pooled enemy that was deactivated is dropped and a new target searched.
-                    if (m_Enemy == null || (m_Enemy != null && !m_Enemy.Obj.activeSelf))
+                    // A target that was deactivated, died or walked out of range is dropped and a
+                    // new one searched.
+                    if (m_Enemy == null || (m_Enemy != null && !m_Enemy.Obj.activeSelf) || m_Enemy.i_Health <= 0
+                        || ((Vector2)m_Enemy.transf.position - (Vector2)transf.position).magnitude > f_Min_Enemy_Range)
                     {
                         FindEnemy();
                     }
                     if (m_Enemy != null && m_Enemy.Obj.activeSelf)
                     {
-                        // The current target is rechecked for range each tick; if it walked out,
-                        // nothing fires but the timer still restarts.
+                        // With no enemy in range nothing fires, but the timer still restarts.
                         if (((Vector2)m_Enemy.transf.position - (Vector2)transf.position).magnitude <= f_Min_Enemy_Range)
                         {
                             //find direction

@@ -22,6 +22,7 @@ public class Boss2_Gloriya : Boss_base
   CTimer t_Enemy_Delay;
   public Vector3 m_Enemy_Spawn_Delay = new Vector3(2f, 4f, 0.2f);
   Enemy_base m_enemy;
+  int i_enemy_order;
   public float f_Luk_X_offset = 0.25f;
   public Transform m_Luk_left;
   public Transform m_Luk_right;
@@ -133,7 +134,7 @@ public class Boss2_Gloriya : Boss_base
   IEnumerator IDelayedSpawnEnemy()
   {
     // The minion sequence matches Boss_8's, with 0.2 seconds as the default hatch time.
-    int i_enemy_order = m_enemy.m_Blinker.m_render[0].sortingOrder;
+    i_enemy_order = m_enemy.m_Blinker.m_render[0].sortingOrder;
     for (int i = 0; i < m_enemy.m_Blinker.m_render.Length; i++)
       m_enemy.m_Blinker.m_render[i].sortingOrder = m_renders[0].sortingOrder;
     m_enemy.m_enabled = false;
@@ -316,6 +317,15 @@ public class Boss2_Gloriya : Boss_base
       t_Enemy_Delay.Stop();
     StopCoroutine("IWeaponFire");
     StopCoroutine("IDelayedSpawnEnemy");
+    // A minion still in the opening hatch is let out, as the hatch would have done.
+    if (m_enemy != null && m_enemy.transf.parent == m_Enemy_Spawn_Point)
+    {
+      Scene_Manager.insta.m_Enemy_manager.m_Active_enemys.Add(m_enemy);
+      m_enemy.m_enabled = true;
+      m_enemy.transf.SetParent(m_enemy.m_parent);
+      for (int i = 0; i < m_enemy.m_Blinker.m_render.Length; i++)
+        m_enemy.m_Blinker.m_render[i].sortingOrder = i_enemy_order;
+    }
     for (int i = 0; i < m_preWeapon_PS.Length; i++)
       m_preWeapon_PS[i].SetActive(false);
     for (int i = 0; i < m_Shar_Blinkers.Length; i++)
@@ -323,6 +333,7 @@ public class Boss2_Gloriya : Boss_base
 
     for (int i = 0; i < m_Weapon.Length; i++)
       m_Weapon[i].Obj.SetActive(false);
+    m_Laser_sound.Stop();
 
   }
 }

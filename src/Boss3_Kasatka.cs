@@ -327,5 +327,6 @@ public class Boss3_Kasatka : Boss_base
         {
             m_Weapon[k].Obj.SetActive(false);
         }
+        m_Laser_sound.Stop();
     }
 }

@@ -17,6 +17,7 @@ public class Boss_8 : Boss_base
   CTimer t_Enemy_Delay;
   public Vector3 m_Enemy_Spawn_Delay = new Vector3(2f, 4f, 0.25f);
   Enemy_base m_enemy;
+  int i_enemy_order;
   public float f_Luk_X_offset = 0.25f;
   public Transform m_Luk_left;
   public Transform m_Luk_right;
@@ -129,7 +130,7 @@ public class Boss_8 : Boss_base
   {
     // The minion is drawn at the boss's first sorting order so it appears inside the hull while
     // the hatch opens. Its own order is saved and restored on release.
-    int i_enemy_order = m_enemy.m_Blinker.m_render[0].sortingOrder;
+    i_enemy_order = m_enemy.m_Blinker.m_render[0].sortingOrder;
     for (int i = 0; i < m_enemy.m_Blinker.m_render.Length; i++)
       m_enemy.m_Blinker.m_render[i].sortingOrder = m_renders[0].sortingOrder;
     m_enemy.m_enabled = false;
@@ -205,6 +206,15 @@ public class Boss_8 : Boss_base
     // t_Enemy_Delay exists only when m_Enemy_Spawn is positive.
     if (m_Enemy_Spawn > 0)
       t_Enemy_Delay.Stop();
+    // A minion still in the opening hatch is let out, as the hatch would have done.
+    if (m_enemy != null && m_enemy.transf.parent == m_Enemy_Spawn_Point)
+    {
+      Scene_Manager.insta.m_Enemy_manager.m_Active_enemys.Add(m_enemy);
+      m_enemy.m_enabled = true;
+      m_enemy.transf.SetParent(m_enemy.m_parent);
+      for (int i = 0; i < m_enemy.m_Blinker.m_render.Length; i++)
+        m_enemy.m_Blinker.m_render[i].sortingOrder = i_enemy_order;
+    }
     // The base is called last because it deactivates the object and stops all coroutines.
     base.Killed();
   }

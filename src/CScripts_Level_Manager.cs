@@ -357,9 +357,9 @@ public class Level_Manager : Game_Manager
 
     void Verify_KilledAll()
     {
-        // Uses >= so the win still fires if kills pass the target; b_Playing is cleared, but each
-        // later kill can restart IWin.
-        if (i_enemy_killed >= Scene_Manager.insta.m_Spawn_manager.m_Levels[(int)Global.player_choosed_island]._enemy_on_level)
+        // Kills are counted one at a time, so only the kill that reaches the target starts IWin;
+        // a later one (once b_Playing is back, after a life won by an ad) starts nothing.
+        if (i_enemy_killed == Scene_Manager.insta.m_Spawn_manager.m_Levels[(int)Global.player_choosed_island]._enemy_on_level)
         {
             b_Playing = false;
             StartCoroutine("IWin");

@@ -208,7 +208,7 @@ public class Enemy_base : GameObj_Base
 
             // The timer restarts after each elapse even when no shot was fired, so an enemy out of
             // range still waits a full delay once it comes in range.
-            if (t_Shoot_delay.active && m_Ammo_type != EAmmoType.none && t_Shoot_delay.Update(Find.dt))
+            if (m_Ammo_type != EAmmoType.none && t_Shoot_delay.active && t_Shoot_delay.Update(Find.dt))
             {
                 if (!m_Player.b_Killed)
                 {
@@ -229,10 +229,11 @@ public class Enemy_base : GameObj_Base
                                 }
                                 else
                                 {
-                                    Quaternion tRot = transf.rotation * m_Fire_Points[i].rotation;
+                                    // The fire point's world rotation already holds the enemy's.
+                                    Quaternion tRot = m_Fire_Points[i].rotation;
                                     float tAn = tRot.eulerAngles.z;
-                                    // Fire direction comes from the combined z rotation, where 0
-                                    // degrees points along +x.
+                                    // Fire direction comes from its z rotation, where 0 degrees
+                                    // points along +x.
                                     tDir = new Vector2(Mathf.Cos(tAn * Mathf.Deg2Rad), Mathf.Sin(tAn * Mathf.Deg2Rad));
                                 }
                                 Scene_Manager.insta.m_Ammo_manager.SpawnAmmo(m_Ammo_type, m_Fire_Points[i], tDir);
@@ -260,7 +261,7 @@ public class Enemy_base : GameObj_Base
                                 }
                                 else
                                 {
-                                    Quaternion tRot = transf.rotation * m_Fire_Points_sec[i].rotation;
+                                    Quaternion tRot = m_Fire_Points_sec[i].rotation;
                                     float tAn = tRot.eulerAngles.z;
                                     tDir = new Vector2(Mathf.Cos(tAn * Mathf.Deg2Rad), Mathf.Sin(tAn * Mathf.Deg2Rad));
                                 }
@@ -350,7 +351,7 @@ public class Enemy_base : GameObj_Base
         }
         if (m_enemy_Chopper_fly_sound != null)
         {
-            SoundManager.insta.StopSoundLoop_2();
+            SoundManager.insta.StopSoundLoop_3();
         }
 
         if (m_Ammo_type != EAmmoType.none)

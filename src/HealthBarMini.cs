@@ -109,7 +109,7 @@ public class HealthBarMini : GameObj_Base
 		m_enabled = false;
 	}
 
-	public void ForceHide() { StartCoroutine("IForceHide"); }
+	public void ForceHide() { StopCoroutine("IDelayedHide"); StopCoroutine("IUnHide"); StartCoroutine("IForceHide"); }
 	IEnumerator IForceHide()
 	{
 		i_stage = 1;
@@ -117,10 +117,10 @@ public class HealthBarMini : GameObj_Base
 		i_stage = 2;
 		float _alfa = f_Alfa;
 
-		// Hiding
-		for (float t = f_Alfa; t < 1f; t += Find.dt / f_TimeHide)
+		// Hiding from the current alpha, in its share of f_TimeHide
+		for (float t = 0; t < 1f; t += Find.dt / (f_TimeHide * _alfa))
 		{
-			f_Alfa = Mathf.Lerp(1, _alfa, t);
+			f_Alfa = Mathf.Lerp(_alfa, 0, t);
 			SetAlfaToRenders();
 			yield return null;
 		}

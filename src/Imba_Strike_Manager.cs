@@ -86,8 +86,8 @@ public class Imba_Strike_Manager : GameObj_Base
         // to down:
         if (flag < 0.5f)
         {
-            // Half of the rockets start just below the bottom edge, from the left anchor to 0.25
-            // past camera centre.
+            // Half of the rockets start just above the top edge (the left anchor is the screen's
+            // top-left corner), from the left anchor to 0.25 past camera centre.
             _pos.x = UnityEngine.Random.Range(left, right);
             _pos.y = down + 0.2f;
         }
@@ -95,8 +95,8 @@ public class Imba_Strike_Manager : GameObj_Base
         else
         {
             _pos.y = UnityEngine.Random.Range(down, up);
-            // The other half start just left of the left anchor, between the bottom anchor and
-            // camera height.
+            // The other half start just left of the left anchor, between the top edge and camera
+            // height.
             _pos.x = left - 0.2f;
         }
 

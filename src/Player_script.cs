@@ -812,8 +812,8 @@ public class Player_script : TouchReceiver
     void TouchBeginInit(Vector2 _startTouch)
     {
         m_touch_pos.Clear();
-        // Fills the history with the start point so the first averages are not skewed by an empty
-        // list.
+        // Fills the history with the first drag direction so the first averages are not skewed by
+        // an empty list.
         for (int i = 0; i < i_touch_count_max; i++)
         {
             m_touch_pos.Add(_startTouch);
@@ -841,7 +841,7 @@ public class Player_script : TouchReceiver
         {
             if (!b_touch_init)
             {
-                m_touch_pos.Clear();
+                TouchBeginInit(_dir);
             }
 
             if(b_INotPress)

@@ -137,7 +137,7 @@ public class Present_base : Enemy_base {
 		if (Scene_Manager.insta.m_current_manager.m_Player.m_HealthMinibar.f_value < 0.75f)
 			m_bonus.Add (EPlayerBonus.armor);
 
-		int _random = Mathf.RoundToInt(Random.value * (m_bonus.Count - 1));
+		int _random = Random.Range(0, m_bonus.Count);
 
 		// Coins pay out at once and the box hides, so it never becomes a pickup.
 		if (m_bonus[_random] == EPlayerBonus.coins){

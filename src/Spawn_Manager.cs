@@ -190,7 +190,8 @@ public class Spawn_Manager : MonoBehaviour
                         CEnemyList _new = new CEnemyList();
                         _new._enemy = m_Levels[i_current_level]._enemyWaves[j]._enemy;
                         _new._spawn_delay = m_Levels[i_current_level]._enemyWaves[j]._spawn_delay;
-                        m_EnemyTempList.Add(_new);
+                        // Inserted ahead of the bosses counted so far, so bosses stay at the end.
+                        m_EnemyTempList.Insert(m_EnemyTempList.Count - _bosses, _new);
 
                         // count bosses:
                         bool _type = m_Levels[i_current_level]._enemyWaves[j]._enemy.ToString()[0] == 'e' ? false : true;

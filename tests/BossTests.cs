@@ -175,6 +175,13 @@ namespace Tests
 			Assert.Contains(minion, g.W.sm.m_Enemy_manager.m_Active_enemys);
 			Assert.Same(g.W.sm.m_Enemy_manager.transform, minion.transform.parent);
 			Assert.True(Until(0.3f, () => b.m_Luk_left.localPosition.x == b.m_Enemy_Spawn_Point.localPosition.x));
+			// Shot down while the next one waits in the hatch, it lets that one out to fight.
+			Enemy_base next = null;
+			Assert.True(Until(6f, () => (next = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_9_dron)._enemys.FirstOrDefault(e => e.transform.parent == b.m_Enemy_Spawn_Point)) != null));
+			b.Damaged(b.i_Health);
+			Assert.True(next.m_enabled && g.W.sm.m_Enemy_manager.m_Active_enemys.Contains(next));
+			Assert.Same(g.W.sm.m_Enemy_manager.transform, next.transform.parent);
+			Assert.NotEqual(b.m_renders[0].sortingOrder, next.m_Blinker.m_render[0].sortingOrder);
 			NoExceptions(g);
 		}
 
@@ -398,6 +405,12 @@ namespace Tests
 			Assert.False(minion.m_enabled);
 			Assert.True(Until(0.8f, () => minion.m_enabled));
 			Assert.Contains(minion, g.W.sm.m_Enemy_manager.m_Active_enemys);
+			// Shot down while the next one waits in the hatch, it lets that one out to fight.
+			Enemy_base next = null;
+			Assert.True(Until(6f, () => (next = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.boss_9_enemy_Kamikadze)._enemys.FirstOrDefault(e => e.transform.parent == b.m_Enemy_Spawn_Point)) != null));
+			b.Damaged(b.i_Health);
+			Assert.True(next.m_enabled && g.W.sm.m_Enemy_manager.m_Active_enemys.Contains(next));
+			Assert.Same(g.W.sm.m_Enemy_manager.transform, next.transform.parent);
 			NoExceptions(g);
 		}
 	}

@@ -393,6 +393,76 @@ namespace Tests
 		}
 
 		[Fact]
+		public void An_ally_whose_target_leaves_its_range_fires_at_an_enemy_inside_it()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			Allias_script ally = g.W.level.m_Allias[0];
+			float delay = g.W.sm.m_Ammo_manager.GetAmmo(EAmmoType.allias_1)._fire_delay;
+			Assert.True(Until(30f, () => Enemies(g).Length >= 2));
+			// Two enemies held where they are led, too tough to fall meanwhile.
+			Enemy_base a = Enemies(g)[0], b = Enemies(g)[1];
+			a.i_Health = b.i_Health = 10000;
+			Vector3 at = ally.transform.position, aAt = at + Vector3.right * 0.8f, bAt = at + Vector3.left * 3.5f;
+			Action hold = () => { a.transform.position = aAt; b.transform.position = bAt; };
+			bool FiredAt(Enemy_base e) => Shots(g, EAmmoType.allias_1).Any(s => s.gameObject.activeSelf && Dist(s, at) < 0.25f
+				&& Vector2.Dot(s.transform.up, (e.transform.position - at).normalized) > 0.95f);
+			Assert.True(Until(delay * 2f, () => FiredAt(a), hold));
+			// The first walks out of range, the second comes in: the ally turns to it.
+			aAt = at + Vector3.right * 3.5f;
+			bAt = at + Vector3.left * 0.8f;
+			Assert.True(Until(delay * 2f, () => FiredAt(b), hold));
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void A_chopper_without_a_gun_sounds_its_rotor_and_falls_silent_when_shot_down()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			// Fitted so in the inspector before any comes.
+			g.Do("set enemy_1_Grach m_Ammo_type none");
+			g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_1_Grach)._prefab.m_enemy_Chopper_fly_sound = new AudioClip("chopper_loop", 1f);
+			Enemy_base[] Choppers() => Enemies(g).Where(e => e.m_Type == EEnemyType.enemy_1_Grach).ToArray();
+			Assert.True(Until(30f, () => Choppers().Length > 0));
+			g.Do("wait 1");
+			Assert.True(SoundManager.insta.m_Sound_Loop_3.isPlaying);
+			foreach (Enemy_base e in Choppers()) e.Damaged(e.i_Health);
+			Assert.False(SoundManager.insta.m_Sound_Loop_3.isPlaying);
+			NoExceptions(g);
+		}
+
+		[Fact]
+		public void An_enemy_not_aiming_at_the_player_fires_both_guns_where_their_points_face()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			// Set so in the inspector before any comes: no aiming, and a second gun at the nose.
+			Enemy_base pegas = g.W.sm.m_Enemy_manager.GetEnemyInfo(EEnemyType.enemy_2_Pegas)._prefab;
+			pegas.b_Player_Direction = false;
+			pegas.m_Ammo_type_sec = pegas.m_Ammo_type;
+			pegas.m_Fire_Points_sec = pegas.m_Fire_Points;
+			HashSet<Ammo_base> seen = new HashSet<Ammo_base>();
+			int fired = 0;
+			bool along = true;
+			Assert.True(Until(120f, () =>
+			{
+				foreach (Ammo_base s in Shots(g, pegas.m_Ammo_type))
+				{
+					if (!s.gameObject.activeSelf) { seen.Remove(s); continue; }
+					Transform point = Enemies(g).Where(e => e.m_Type == EEnemyType.enemy_2_Pegas).Select(e => e.m_Fire_Points[0]).OrderBy(p => Dist(s, p.position)).FirstOrDefault();
+					if (!seen.Add(s) || point == null || Dist(s, point.position) > 0.1f) continue;
+					// A z angle of 0 points along x: the shot leaves along the point's right.
+					along &= Vector2.Dot(s.transform.up, point.right) > 0.99f;
+					fired++;
+				}
+				return fired >= 8;
+			}));
+			Assert.True(along);
+			NoExceptions(g);
+		}
+
+		[Fact]
 		public void Bought_strikes_show_their_buttons_and_a_tap_runs_the_strike()
 		{
 			using GameRun g = MapTests.WithPrefs("prm_gold=i80");
