@@ -75,7 +75,7 @@ public class Find : MonoBehaviour
         }
 
         dt = Time.deltaTime * timeMultiplierPause;
-        tt = Time.time * Find.timeMultiplierPause;
+        tt += dt;
     }
 
     void FixedUpdate()

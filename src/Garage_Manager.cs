@@ -131,10 +131,10 @@ public class Garage_Manager : Game_Manager
     IEnumerator IDelayedLampOnOff(bool _rise)
     {
         Color col1 = m_Lamp_Renders[0].color;
-        // col1 is set twice, so with _rise the lerp runs from alpha 1 to 0.
-        col1.a = (_rise) ? 0 : 1;
-        Color col2 = col1;
+        // col1 is set twice, so with _rise the lerp runs from alpha 0 to 1.
         col1.a = (_rise) ? 1 : 0;
+        Color col2 = col1;
+        col1.a = (_rise) ? 0 : 1;
         for (float t = 0; t < 1f; t += Time.deltaTime / 0.25f)
         {
             for (int i = 0; i < m_Lamp_Renders.Length; i++)
@@ -160,7 +160,7 @@ public class Garage_Manager : Game_Manager
         Scene_Manager.insta.BlockControlCollider(true, this);
         Scene_Manager.insta.m_UI_manager.but_Options.GetAway(true);
         Scene_Manager.insta.m_UI_manager.but_Garage.GetAway(true);
-        StartCoroutine(IDelayedLampOnOff(false));
+        StartCoroutine(IDelayedLampOnOff(true));
         for (float t = 0; t < 1f; t += Time.deltaTime / f_SwitchToGarageTime)
         {
             m_BG.position = new Vector3(Mathf.Lerp(v_BG_X_pos.x, v_BG_X_pos.y, t), m_BG.position.y, m_BG.position.z);
@@ -177,7 +177,7 @@ public class Garage_Manager : Game_Manager
     IEnumerator IDelayBack()
     {
         yield return new WaitForSeconds(Mathf.Max(0f, time_back - 0.25f));
-        StartCoroutine(IDelayedLampOnOff(false));
+        StartCoroutine(IDelayedLampOnOff(true));
     }
 
     public override void BackButton()

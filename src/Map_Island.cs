@@ -36,6 +36,7 @@ public class Map_Island : GameObj_Base {
 			int NumParticlesAlive = m_Smoke[i].GetParticles(_p);
 			for (int j = 0; j < NumParticlesAlive; j++) {
                 _p[j].startLifetime = 2f;
+                _p[j].remainingLifetime = Mathf.Min(_p[j].remainingLifetime, 2f);
 			}
 			m_Smoke[i].SetParticles(_p, NumParticlesAlive);
 		}

@@ -156,11 +156,12 @@ public class Map_Island_Aircraft : TouchReceiver {
 		if (gesture.phase == TouchPhase.Began) {
             StopCoroutine("IStopScrollSpeed");
             StopCoroutine("INewIsland");
+            f_Rotate_Speed = f_default_rot_speed;
         } else if (gesture.phase == TouchPhase.Ended || gesture.phase == TouchPhase.Canceled) {
 			Vector2 idist = (gesture.endPoint - gesture.startPoint);
 			// On release the swipe's x distance, clamped to the range, becomes momentum that fades
 			// to 0 over 0.35 s.
-			StartCoroutine(IStopScrollSpeed(Mathf.Clamp(idist.x, v_Max_Delta_Range.x, v_Max_Delta_Range.y)));
+			StartCoroutine("IStopScrollSpeed", Mathf.Clamp(idist.x, v_Max_Delta_Range.x, v_Max_Delta_Range.y));
 		}
 		
 		if (gesture.type == CGesture.EType.swipe) {

@@ -11,12 +11,10 @@ public class MovePosToPos : GameObj_Base {
 	public GameObj_Base				m_script_at_end;
 
 	public void Play(Vector3 _point1, Vector3 _point2){
-		m_Pos_start = _point1;
-		// These z assignments change only the parameters after the stored copies were taken, so
-		// the stored ends keep their original z.
 		_point1.z = m_Offset.z;
-		m_Pos_end = _point2;
+		m_Pos_start = _point1;
 		_point2.z = m_Offset.z;
+		m_Pos_end = _point2;
 		transf.position = m_Pos_start;
 		if(!Obj.activeSelf)
 			Obj.SetActive(true);

@@ -85,9 +85,7 @@ public class SinRotate2 : GameObj_Base
 
         zAngle += (b_SystemTimer ? Time.deltaTime : Find.dt) * zSpeed;
 
-        // zAngle is converted to degrees before Mathf.Sin, which takes radians, so the phase moves
-        // about 57 times faster than zSpeed alone would suggest.
-        float t = startRot.z + Mathf.Sin(zAngle * Mathf.Rad2Deg) * zAmpl;
+        float t = startRot.z + Mathf.Sin(zAngle) * zAmpl;
 
         if (b_follower)
             m_Follower. SetFloat(t);

@@ -55,6 +55,7 @@ public class SoundManager : MonoBehaviour {
 	public float time_fade_sound = 0.25f;
 
 	private List<AudioClip> m_tracks = new List<AudioClip>();
+	private int i_fade_count = 0;
 
 	public List<AudioSource> m_AudioSources = new List<AudioSource>();
 
@@ -100,9 +101,9 @@ public class SoundManager : MonoBehaviour {
 	public void StopSoundLoop()
 	{
 		i_Sound_Loop_try--;
-		// The loop stops only when at most one request remains. SetDefaulVolume resets the
-		// counters on each scene switch.
-		if (!m_Sound_Loop.isPlaying || i_Sound_Loop_try > 1) {
+		// The loop stops only when no request remains. SetDefaulVolume resets the counters on each
+		// scene switch.
+		if (!m_Sound_Loop.isPlaying || i_Sound_Loop_try > 0) {
 			return;
 		}
 
@@ -129,7 +130,7 @@ public class SoundManager : MonoBehaviour {
 	public void StopSoundLoop_2()
 	{
 		i_Sound_Loop_2_try--;
-		if (!m_Sound_Loop_2.isPlaying || i_Sound_Loop_2_try > 1) {
+		if (!m_Sound_Loop_2.isPlaying || i_Sound_Loop_2_try > 0) {
 			return;
 		}
 		
@@ -156,7 +157,7 @@ public class SoundManager : MonoBehaviour {
 	public void StopSoundLoop_3()
 	{
 		i_Sound_Loop_3_try--;
-		if (!m_Sound_Loop_3.isPlaying || i_Sound_Loop_3_try > 1) {
+		if (!m_Sound_Loop_3.isPlaying || i_Sound_Loop_3_try > 0) {
 			return;
 		}
 		
@@ -248,9 +249,7 @@ public class SoundManager : MonoBehaviour {
 
 		if(m_tracks.Count > 0)
 		{
-			// Rounding makes the end indices half as likely as the others: with 3 clips the
-			// chances are 25%, 50% and 25%.
-			m_Music.clip = m_tracks[Mathf.RoundToInt(UnityEngine.Random.value * (float)(m_tracks.Count - 1))];
+			m_Music.clip = m_tracks[UnityEngine.Random.Range(0, m_tracks.Count)];
 		}
 
 		StartCoroutine(IAudioFade(true, true));
@@ -265,14 +264,23 @@ public class SoundManager : MonoBehaviour {
 
 	/// <summary>
 	/// The fade is time-based, using time_fade_music. With _restartMusic set, the clip is started
-	/// when rising and stopped when falling.
+	/// from silence as the rise begins and stopped when the fall ends, unless a later fade has
+	/// started meanwhile.
 	/// </summary>
 	public IEnumerator IAudioFade(bool _rize, bool _restartMusic)
 	{
+		int _fade = ++i_fade_count;
 		float m_volume1 = m_Music.volume;
 		float m_volume2 = (_rize ? Global.f_Music_volume : 0f);
 
 		float t = 0f;
+
+		if(_restartMusic && _rize)
+		{
+			m_volume1 = 0f;
+			m_Music.volume = 0f;
+			m_Music.Play();
+		}
 
 		while(t < 1f)
 		{
@@ -283,16 +291,9 @@ public class SoundManager : MonoBehaviour {
 
 		m_Music.volume = m_volume2;
 
-		if(_restartMusic)
+		if(_restartMusic && !_rize && _fade == i_fade_count)
 		{
-			if(_rize)
-			{
-				m_Music.Play();
-			}
-			else
-			{
-				m_Music.Stop();
-			}
+			m_Music.Stop();
 		}
 	}
 
@@ -333,13 +334,17 @@ public class SoundManager : MonoBehaviour {
 		m_Sound_One.volume = 0f;
 		m_Sound_One.Stop();
 
+		// Each loop stops whoever still wants it: its count is cut to the one request its stop takes.
 		m_Sound_Loop.volume = 0f;
+		i_Sound_Loop_try = 1;
 		StopSoundLoop();
 
 		m_Sound_Loop_2.volume = 0f;
+		i_Sound_Loop_2_try = 1;
 		StopSoundLoop_2();
 
 		m_Sound_Loop_3.volume = 0f;
+		i_Sound_Loop_3_try = 1;
 		StopSoundLoop_3();
 
 		if(m_AudioSources.Count > 0)

@@ -57,6 +57,7 @@ public class Stretch_Sprite : GameObj_Base {
 			m_MeshFilter.sharedMesh.RecalculateBounds();
 		}
 
+		StopCoroutine ("IStickHeight");
 		StartCoroutine ("IStickHeight");
 	}
 

@@ -137,8 +137,8 @@ public class TimeScale : GameObj_Base {
 		if (currentScale == 1 && m_GameObj_at_start != null) {
 			m_GameObj_at_start.Complite ();
 		}
-		if (m_Loop) {
-			// A zero i_LoopCount_Disable loops forever; otherwise the object stops after that many
+		if (m_Loop && !b_need_stop) {
+			// A zero i_LoopCount_Disable loops until Stop; otherwise the object stops after that many
 			// passes.
 			if (i_LoopCount_Disable == 0) {
 				StartScale (b_main_curve);

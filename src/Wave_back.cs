@@ -68,7 +68,7 @@ public class Wave_back : GameObj_Base
         // With several sprites, one chosen at random is shown on each cycle.
         if (m_Animator != null && !b_one_render)
         {
-            int _i_rndm = Mathf.RoundToInt(Random.value * (m_Wave_renders.Length - 1));
+            int _i_rndm = Random.Range(0, m_Wave_renders.Length);
             for(int i = 0; i < m_Wave_renders.Length; i++)
             {
                 m_Wave_renders[i].gameObject.SetActive(i == _i_rndm ? true : false);

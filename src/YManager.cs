@@ -187,21 +187,21 @@ public class YManager : MonoBehaviour
 
 	public static void RateApp()
 	{
-		if (mc_this != null) {
+		if (m_adUnitData != null) {
 			Application.OpenURL(m_adUnitData.GetUrlRate());
 		}
 	}
 
 	public static void OpenSite()
 	{
-		if (mc_this != null) {
+		if (m_adUnitData != null) {
 			Application.OpenURL(m_adUnitData.GetUrlSite());
 		}
 	}
 
 	public static void MoreGames()
 	{
-		if (mc_this != null) {
+		if (m_adUnitData != null) {
 			Application.OpenURL(m_adUnitData.GetUrlMoreGames());
 		}
 	}

@@ -120,6 +120,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Scaled_game_time_adds_up_and_stands_still_while_the_pause_stops_the_game()
+		{
+			using GameRun g = new GameRun();
+			EnterLevel(g);
+			Fly(g);
+			g.Do("wait 0.5");
+			float t = Find.tt;
+			g.Do("wait 1");
+			Assert.Equal(t + 1f, Find.tt, 1);
+			t = Find.tt;
+			g.Do("tap but_Pause");
+			Assert.True(Find.tt >= t);
+			g.Do("wait 1");
+			t = Find.tt;
+			g.Do("wait 1");
+			Assert.Equal(t, Find.tt);
+		}
+
+		[Fact]
 		public void An_enemy_that_comes_again_from_its_pool_gets_its_own_speed_within_a_tenth_of_its_table_speed()
 		{
 			using GameRun g = new GameRun();
@@ -268,8 +287,14 @@ namespace Tests
 			Assert.DoesNotContain(pegas.m_DamagePoints, d => Effect(d, EExplosion.enemy_Smoked_1));
 			// Pegas shots fly, if not before this one fell then later.
 			Assert.True(shot || Until(30f, () => Shots(g, EAmmoType.en_ammo2_1Shot).Any(s => s.gameObject.activeSelf)));
-			// The player is hit too: armour and its bar go down together.
-			Assert.True(Until(30f, () => p.main_Armor < 100));
+			// The player is hit too, flown at the Pegas shots if need be: armour and its bar go down together.
+			for (int i = 0; i < 200 && p.main_Armor == 100; i++)
+			{
+				Ammo_base s = Shots(g, EAmmoType.en_ammo2_1Shot).FirstOrDefault(x => x.gameObject.activeSelf);
+				if (s == null) g.Do("wait 0.3");
+				else Steer(g, s.transform.position);
+			}
+			Assert.True(p.main_Armor < 100);
 			Assert.Equal(p.main_Armor / 100f, p.m_HealthMinibar.f_value, 3);
 			NoExceptions(g);
 		}

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -208,6 +210,69 @@ namespace Tests
 			g.Do("tap but_BackToMenu", "wait 4");
 			Assert.Contains("screen: MainMenu", g.State());
 			Assert.DoesNotContain("[exception]", g.Log.ToString());
+		}
+
+		[Fact]
+		public void A_sound_loop_plays_while_any_caller_wants_it_and_leaving_the_screen_stops_it_for_all()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3", OpenMap, "wait 4");
+			SoundManager s = g.W.sound;
+			AudioSource[] loops = { s.m_Sound_Loop, s.m_Sound_Loop_2, s.m_Sound_Loop_3 };
+			// The map plane holds the first loop; other callers (engines in a level) want each loop twice and let go once.
+			AudioClip engine = s.m_Sound_Loop.clip;
+			s.PlaySoundLoop(engine); s.StopSoundLoop();
+			s.PlaySoundLoop_2(engine); s.PlaySoundLoop_2(engine); s.StopSoundLoop_2();
+			s.PlaySoundLoop_3(engine); s.PlaySoundLoop_3(engine); s.StopSoundLoop_3();
+			Assert.All(loops, l => Assert.True(l.isPlaying));
+			// Leaving the screen fades the sounds out and stops each loop, however many callers still want it.
+			s.PlaySoundLoop(engine); s.PlaySoundLoop(engine); s.PlaySoundLoop_3(engine); s.PlaySoundLoop_3(engine);
+			g.Do(FirstIsland);
+			g.Do("tap but_BackToMenu", "wait 3");
+			Assert.Contains("screen: MainMenu", g.State());
+			Assert.All(loops, l => Assert.False(l.isPlaying));
+			Assert.Equal(Global.f_Sound_volume, s.m_Sound_Loop.volume);
+		}
+
+		[Fact]
+		public void The_play_button_pulses_until_stopped_then_ends_its_pulse_and_rests()
+		{
+			using GameRun g = new GameRun();
+			g.Do("wait 3", OpenMap, "wait 4", "tap Island_1", "wait 1");
+			Transform button = g.W.map.m_Play_button.transform;
+			Vector3 a = button.localScale;
+			g.Do("wait 0.3");
+			Assert.NotEqual(a, button.localScale);
+			g.W.map.m_Play_button.Stop();
+			g.Do("wait 1");
+			Vector3 rest = button.localScale;
+			g.Do("wait 0.5");
+			Assert.Equal(rest, button.localScale);
+		}
+
+		[Fact]
+		public void The_crystal_star_turns_at_least_its_least_angle_across_zero_and_a_range_too_narrow_for_that_still_turns()
+		{
+			using GameRun g = new GameRun();
+			Random_Rotation star = Resources.FindObjectsOfTypeAll<Random_Rotation>().First(r => r.name == "Map_Crystal_Star");
+			// Its range is set narrower than the least angle: the map opens all the same, the star within it.
+			star.m_Offset = new Vector3(0f, 30f, 0f);
+			Assert.True(Task.Run(() => g.Do("wait 3", OpenMap, "wait 4")).Wait(TimeSpan.FromSeconds(30)), "the map opens");
+			Assert.InRange(star.transform.eulerAngles.z, 0f, 30.01f);
+			// A range either side of zero: each new angle is 60 degrees or more from the last.
+			star.m_Offset = new Vector3(-90f, 90f, 0f);
+			g.Do("wait 0.2");
+			float last = star.transform.eulerAngles.z;
+			int turns = 0;
+			Play.Until(3f, () => false, () =>
+			{
+				float z = star.transform.eulerAngles.z;
+				if (z == last) return;
+				Assert.True(Mathf.Abs(Mathf.DeltaAngle(last, z)) >= 59.99f, last + " to " + z);
+				last = z;
+				turns++;
+			});
+			Assert.True(turns >= 10);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -35,7 +36,7 @@ namespace Tests
 			g.Restart();
 			g.Do("wait 3");
 			Assert.Contains("volume: music 0.50, sound 0.00", g.State());
-			Assert.Contains("plays track_mainMenu (loop) at volume 0.50", g.Log.ToString());
+			Assert.Contains("plays track_mainMenu (loop) at volume 0.00", g.Log.ToString());
 			Assert.Equal(0.5f, g.W.sound.m_Music.volume, 2);
 		}
 
@@ -61,6 +62,23 @@ namespace Tests
 			Assert.Equal(2, YPlugins.Core.YSDK.InterstitialsShown);
 			Assert.Contains("tappable: but_Options, but_Garage, Harrier_Menu", g.S.List());
 			Assert.DoesNotContain("[exception]", g.Log.ToString());
+		}
+
+		[Fact]
+		public void A_screen_s_music_starts_from_silence_and_is_heard_as_it_rises_to_the_music_volume()
+		{
+			using GameRun g = new GameRun();
+			AudioSource music = g.W.sound.m_Music;
+			void HeardRising(string track)
+			{
+				Assert.True(Play.Until(5f, () => music.isPlaying && music.clip.name == track));
+				Assert.True(music.volume < 0.1f);
+				Assert.True(Play.Until(1f, () => music.volume == Global.f_Music_volume, () => Assert.True(music.isPlaying)));
+			}
+			// At launch, then on the way to the map.
+			HeardRising("track_mainMenu");
+			g.Do("wait 3", "tap Harrier_Menu");
+			HeardRising("track_mapSelect");
 		}
 	}
 }

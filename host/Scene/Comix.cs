@@ -27,7 +27,7 @@ namespace Host
 			Comix_Frame pilot = Frame<Comix_Frame>("Comix_Frame_1", TextAnchor.MiddleLeft, -0.9f, 0.45f, 1.6f, 0.8f);
 			SinRotate2 head = B.Add<SinRotate2>("Comix_Pilot_Head", pilot.transform, 0.2f, 0.1f, -0.01f);
 			head.zAmpl = 5f;
-			head.zSpeed = 0.05f;
+			head.zSpeed = 2.9f;
 			pilot.m_rotators = new[] { head };
 			pilot.m_animations = new[] { B.Add<Animator>("Comix_Pilot", pilot.transform, -0.3f, 0f, -0.01f) };
 			pilot.m_animations_stop_next = pilot.m_animations;

@@ -55,7 +55,7 @@ namespace Host
 			SinRotate2 sun = Decor<SinRotate2>("Menu_Sun", root, 1.3f, 0.7f, 0.4f, 0.4f);
 			sun.b_Autostart = true;
 			sun.zAmpl = 8f;
-			sun.zSpeed = 0.02f;
+			sun.zSpeed = 1.15f;
 			Lines_Lens lens = B.Add<Lines_Lens>("Menu_Sun_Lens", root, 1.3f, 0.7f, -0.06f);
 			lens.m_Line_front = B.Sprite("Lens_Line_Front", lens.transform, 0f, 0f, 0.02f, 0.6f).transform;
 			lens.m_Line_back_1 = B.Sprite("Lens_Line_Back_1", lens.transform, -0.05f, 0f, 0.02f, 0.5f).transform;
