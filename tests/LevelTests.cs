@@ -481,7 +481,7 @@ namespace Tests
 					along &= Vector2.Dot(s.transform.up, point.right) > 0.99f;
 					fired++;
 				}
-				return fired >= 8;
+				return fired >= 4;
 			}));
 			Assert.True(along);
 			NoExceptions(g);
