@@ -37,7 +37,6 @@ public class GameObj_Base : MonoBehaviour
 
 	public virtual void Spawn(Transform _parent, int _layer) { }
 
-	// Player被碰撞触
 	public virtual void Touched() { }
 
 	public virtual void Complite() { }

@@ -54,7 +54,7 @@ partial class Global
 
     public static string Adv_5coin_string = "prm_adv5coin";
     /// <summary>
-    /// Presumably seconds, matching the restore timer that reads it.
+    /// Seconds the 5-coin ad button stays locked after a reward.
     /// </summary>
     public static int Adv_5coin_restore_time = 60;
     public static bool Adv_5coin_enable = true;

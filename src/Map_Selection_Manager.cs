@@ -106,8 +106,8 @@ public class Map_Selection_Manager : Game_Manager {
 	}
 	
 	/// <summary>
-	/// Tutorial3 runs before Tutorial2 because Tutorial3 needs the "Tutor2" key, so the two hints
-	/// cannot both fire in one visit.
+	/// Tutorial3 needs the "Tutor2" key and Tutorial2 needs it absent, so at most one of the two
+	/// hints fires in a visit.
 	/// </summary>
 	IEnumerator IDelayUnBlock() {
 		yield return new WaitForSeconds(0.6f);
@@ -222,7 +222,7 @@ public class Map_Selection_Manager : Game_Manager {
 	IEnumerator ICameraWrongCentering(Vector2 _islandPos) {
 		Scene_Manager.insta.BlockControlCollider(true, this);
 		// Duration grows with distance: 4 units away at 0.5 s per unit takes 2 s. If the aircraft
-		// is already at the island x, _time is 0 and t gets no step.
+		// is already at the island x, _time is 0 and the loop ends after one frame.
 		float _time = Mathf.Abs(m_Aircraft.transf.position.x - _islandPos.x) * f_follow_aircraft_time;
 		float startX = m_Camera_tr.position.x;
 		// The camera lerps toward the aircraft's live x, not toward the refused island.

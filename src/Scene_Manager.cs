@@ -503,8 +503,8 @@ public class Scene_Manager : MonoBehaviour {
 	public int GetCurrentTimeInt()
 	{
 		// This is not a true timestamp: every month counts as 31 days and the year is offset from
-		// 2018. The value is suitable only for comparing nearby times. At about year 2086 the
-		// total exceeds the range of int.
+		// 2018. The value is suitable only for comparing nearby times. From late 2084 the total
+		// exceeds the range of int.
 		System.DateTime _current = System.DateTime.Now;
 
 		return _current.Second + _current.Minute * 60 + _current.Hour * 3600 + _current.Day * 86400 + _current.Month * 86400 * 31 + (_current.Year - 2018) * 86400 * 31 * 12;
