@@ -104,7 +104,7 @@ public class Aicrafts_buy_menu : GameObj_Base
             {
                 for (int i = 0; i < m_Aircraft_used.Length; i++)
                 {
-                    m_Aircraft_used[i].SetActive(_prm._int == i ? true : false);
+                    m_Aircraft_used[i].SetActive(_prm._int == i);
 
                     if (_prm._int == i)
                     {

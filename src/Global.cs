@@ -45,10 +45,7 @@ partial class Global
 
     public static Vector3 cam_Start_position = new Vector3(0, 0, -10);
     public static Vector3 player_Start_position = new Vector3(0, 0, -0.5f);
-    /// <summary>
-    /// Declared Vector2; the Vector3 literal loses its z component.
-    /// </summary>
-    public static Vector2 player_Start_direction = new Vector3(0, 1);
+    public static Vector2 player_Start_direction = new Vector2(0, 1);
     public static float enemy_Z_pos = 0;
     public static float imba_Z_pos = 0;
 

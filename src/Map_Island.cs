@@ -21,7 +21,7 @@ public class Map_Island : GameObj_Base {
 		
 		for (int i = 0; i < m_Smoke.Length; i ++) {
 			// Smoke covers only islands at or above the unlocked level.
-			m_Smoke[i].gameObject.SetActive(Global.player_island_level <= (int)m_Level ? true : false);
+			m_Smoke[i].gameObject.SetActive(Global.player_island_level <= (int)m_Level);
 		}
 	}
 	

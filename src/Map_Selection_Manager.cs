@@ -242,10 +242,9 @@ public class Map_Selection_Manager : Game_Manager {
 		// Follows the aircraft until it is within 1 unit of the island, then eases onto the island
 		// until within 0.25.
 		while ( ((Vector2)m_Aircraft.transf.position - _islandPos).magnitude > 1f) {
-			float dt = Find.dt;
 			_X = m_Aircraft.transf.position.x;
 			_X = Mathf.Clamp(_X, v_Camera_Borders.x, v_Camera_Borders.z);
-			m_Camera_tr.position = new Vector3(Mathf.Lerp(m_Camera_tr.position.x, _X, dt * 1f), m_Camera_tr.position.y, m_Camera_tr.position.z);
+			m_Camera_tr.position = new Vector3(Mathf.Lerp(m_Camera_tr.position.x, _X, Find.dt * 1f), m_Camera_tr.position.y, m_Camera_tr.position.z);
 			yield return null;
 		}
 

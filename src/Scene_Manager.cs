@@ -242,7 +242,7 @@ public class Scene_Manager : MonoBehaviour {
 	void SwitchMiddle()
 	{
 		// The camera is reset to the origin, 10 units back, before the next screen appears.
-		m_Camera_tr.position = new Vector3(0.0f, 0.0f, -10.0f);
+		m_Camera_tr.position = Global.cam_Start_position;
 
 		m_Find.ResumeGame(0f);
 

@@ -78,7 +78,7 @@ public class Upgrade_Bar : GameObj_Base
         {
             // Frames beyond the aircraft's maximum are hidden, e.g. a max of 3 shows frames 0 to 2
             // only.
-            m_Bars_max[i].SetActive(i < i_current_max? true : false);
+            m_Bars_max[i].SetActive(i < i_current_max);
         }
 
         // set bars to purchased
@@ -87,7 +87,7 @@ public class Upgrade_Bar : GameObj_Base
             // Filled segments never go past the maximum even if more levels are recorded as
             // bought.
             if (i < i_current_max)
-                m_Bars_obj[i].SetActive((i < i_current_purchased) ? true : false);
+                m_Bars_obj[i].SetActive(i < i_current_purchased);
             else
                 m_Bars_obj[i].SetActive(false);
         }
