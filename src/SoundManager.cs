@@ -180,7 +180,7 @@ public class SoundManager : MonoBehaviour {
 
 	private bool VerifySound(ESound _sound)
 	{
-		bool _bool = true;
+		bool _canPlay = true;
 
 		for(int i = 0; i < m_VerifySounds.Length; i++)
 		{
@@ -189,13 +189,13 @@ public class SoundManager : MonoBehaviour {
 			{
 				if(m_VerifySounds[i]._t_delay.active)
 				{
-					_bool = false;
+					_canPlay = false;
 					break;
 				}
 			}
 		}
 
-		return _bool;
+		return _canPlay;
 	}
 
 	private void StartDelaySound(ESound _sound)
