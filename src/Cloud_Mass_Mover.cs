@@ -20,7 +20,7 @@ public class Cloud_Mass_Mover : GameObj_Base
         m_enabled = true;
         // Direction is fixed at Init; changing the speed sign later does not swap which edge
         // wraps.
-        b_FromLeft_To_Right = f_move_speed.x > 0f ? true : false;
+        b_FromLeft_To_Right = f_move_speed.x > 0f;
     }
 
     // init boarders at start:

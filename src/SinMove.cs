@@ -23,7 +23,7 @@ public class SinMove : GameObj_Base
         startPos = transf.position;
         yAngle = UnityEngine.Random.Range(v_StartAngle.x, v_StartAngle.y);
 
-        b_follower = (m_Follower != null) ? true : false;
+        b_follower = m_Follower != null;
     }
 
     public override void Init_AtStart()

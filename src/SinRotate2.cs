@@ -41,7 +41,7 @@ public class SinRotate2 : GameObj_Base
         zSpeed_def = zSpeed;
         zAmpl_def = zAmpl;
 
-        b_follower = (m_Follower != null) ? true : false;
+        b_follower = m_Follower != null;
     }
 
     public override void Init_AtStart()

@@ -71,7 +71,7 @@ public class Wave_back : GameObj_Base
             int _i_rndm = Random.Range(0, m_Wave_renders.Length);
             for(int i = 0; i < m_Wave_renders.Length; i++)
             {
-                m_Wave_renders[i].gameObject.SetActive(i == _i_rndm ? true : false);
+                m_Wave_renders[i].gameObject.SetActive(i == _i_rndm);
             }
         }
     }
