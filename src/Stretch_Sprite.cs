@@ -30,15 +30,14 @@ public class Stretch_Sprite : GameObj_Base {
 		base.Init();
 
 		// Works on a private copy so that vertex edits never touch the shared mesh asset.
-		m_MeshFilter.sharedMesh = (Mesh)UnityEngine.Object.Instantiate(m_MeshFilter.sharedMesh);
+		m_MeshFilter.sharedMesh = UnityEngine.Object.Instantiate(m_MeshFilter.sharedMesh);
 
 		// Keeps the rest pose that Complite restores and that supplies the x and z values of moved
 		// corners.
 		m_vertex_default = new Vector3[m_MeshFilter.sharedMesh.vertices.Length];
 
 		for (int i = 0; i < m_MeshFilter.sharedMesh.vertices.Length; i ++ ){
-			Vector3 defs = new Vector3(m_MeshFilter.sharedMesh.vertices[i].x, m_MeshFilter.sharedMesh.vertices[i].y, m_MeshFilter.sharedMesh.vertices[i].z);
-			m_vertex_default[i] = defs;
+			m_vertex_default[i] = new Vector3(m_MeshFilter.sharedMesh.vertices[i].x, m_MeshFilter.sharedMesh.vertices[i].y, m_MeshFilter.sharedMesh.vertices[i].z);
 		}
 	}
 
