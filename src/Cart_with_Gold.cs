@@ -12,14 +12,14 @@ public class Cart_with_Gold : GameObj_Base
     /// <summary>
     /// True while the cart runs empty in the forward direction.
     /// </summary>
-    bool b_Gold;
+    bool b_Empty;
     WaitForSeconds w_delay = new WaitForSeconds(2);
 
     public override void Init_AtStart()
     {
         if (Obj.activeInHierarchy)
         {
-            b_Gold = true;
+            b_Empty = true;
             m_Gold.SetActive(false);
             m_Mover.Play(true, false);
         }
@@ -40,8 +40,8 @@ public class Cart_with_Gold : GameObj_Base
     IEnumerator IComplite()
     {
         yield return w_delay;
-        b_Gold = !b_Gold;
-        if (!b_Gold)
+        b_Empty = !b_Empty;
+        if (!b_Empty)
         {
             m_Gold.SetActive(true);
             m_Mover.Play(false, false);
