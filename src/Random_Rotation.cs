@@ -40,7 +40,7 @@ public class Random_Rotation: GameObj_Base
     {
         // eulerAngles.z comes back in 0..360, so the difference is taken across the wrap. A range
         // with no angle far enough away takes the hundredth pick.
-        float _log = transf.rotation.eulerAngles.z;
+        float _last = transf.rotation.eulerAngles.z;
         float _new;
         int _tries = 0;
         do
@@ -48,7 +48,7 @@ public class Random_Rotation: GameObj_Base
          // m_Offset.x and m_Offset.y serve as the minimum and maximum Z angle.
          _new = Random.Range(m_Offset.x, m_Offset.y);
         }
-        while (Mathf.Abs(Mathf.DeltaAngle(_log, _new)) < f_min_angle_difference && ++_tries < 100);
+        while (Mathf.Abs(Mathf.DeltaAngle(_last, _new)) < f_min_angle_difference && ++_tries < 100);
 
         transf.rotation = Quaternion.Euler(new Vector3(0, 0, _new));
     }
