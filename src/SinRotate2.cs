@@ -53,8 +53,8 @@ public class SinRotate2 : GameObj_Base
         {
             zAngle = f_rnd_angle;
             // The random start pose uses the same sine and amplitude as the running update.
-            float t = startRot.z + Mathf.Sin(f_rnd_angle) * zAmpl;
-            transf.localRotation = Quaternion.Euler(new Vector3(0, 0, t));
+            float _z = startRot.z + Mathf.Sin(f_rnd_angle) * zAmpl;
+            transf.localRotation = Quaternion.Euler(new Vector3(0, 0, _z));
         }
 
         m_enabled = b_Autostart;
@@ -85,12 +85,12 @@ public class SinRotate2 : GameObj_Base
 
         zAngle += (b_SystemTimer ? Time.deltaTime : Find.dt) * zSpeed;
 
-        float t = startRot.z + Mathf.Sin(zAngle) * zAmpl;
+        float _z = startRot.z + Mathf.Sin(zAngle) * zAmpl;
 
         if (b_follower)
-            m_Follower. SetFloat(t);
+            m_Follower.SetFloat(_z);
 
-		tRot = Quaternion.Euler(new Vector3(0, 0, t));
+		tRot = Quaternion.Euler(new Vector3(0, 0, _z));
         // The rotation eases toward the target by real deltaTime * 5 instead of snapping, which
         // smooths jumps.
         transf.localRotation = Quaternion.Lerp(transf.localRotation, tRot, Time.deltaTime*5f);
