@@ -78,24 +78,24 @@ public class MovePointToPoint : GameObj_Base {
 		}
         if (a_StartSound != ESound.none)
             SoundManager.insta.PlaySound(a_StartSound);
-        Vector3 pos;
-		Vector3 pos1;
+        Vector3 pos_to;
+		Vector3 pos_from;
 		if (from1to2) {
-			pos1 = m_Point1.position;
-			pos = m_Point2.position;
+			pos_from = m_Point1.position;
+			pos_to = m_Point2.position;
 		} else {
-			pos1 = m_Point2.position;
-			pos = m_Point1.position;
+			pos_from = m_Point2.position;
+			pos_to = m_Point1.position;
 		}
 		if (b_nearestZ) {
 			// Both ends take the smaller z, so the path stays flat at the nearer depth.
 			f_nearestZ = m_Point1.position.z < m_Point2.position.z ? m_Point1.position.z : m_Point2.position.z;
-			pos1.z = f_nearestZ;
-			pos.z = f_nearestZ;
+			pos_from.z = f_nearestZ;
+			pos_to.z = f_nearestZ;
 		}
 		t=0;
 		while(t<1){
-			transf.position = Vector3.Lerp (pos1 + m_Offset, pos + m_Offset, t);	
+			transf.position = Vector3.Lerp (pos_from + m_Offset, pos_to + m_Offset, t);	
             if (b_use_X_curve) {
 				transf.position = transf.position + new Vector3 (m_CurveX.Evaluate (t) * f_curveX_koef, 0, 0);
 			}
@@ -106,7 +106,7 @@ public class MovePointToPoint : GameObj_Base {
 			// t advances after the yield, so the first frame is drawn at exactly t=0.
 			t += Time.deltaTime / f_move_time;
 		}
-		transf.position = pos + m_Offset;
+		transf.position = pos_to + m_Offset;
         if (a_EndSound != ESound.none)
             SoundManager.insta.PlaySound(a_EndSound);
         if (m_script_at_end != null)
