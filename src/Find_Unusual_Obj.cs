@@ -16,11 +16,11 @@ public class Find_Unusual_Obj : MonoBehaviour
         if (b_Find)
         {
             b_Find = false;
-            FindSprites();
+            FindParticles();
         }
     }
 	
-    void FindSprites ()
+    void FindParticles ()
     {
         // Includes inactive and asset-held systems, so the count can exceed what the scene shows.
         m_renders = Resources.FindObjectsOfTypeAll<ParticleSystem>();
