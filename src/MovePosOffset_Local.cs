@@ -44,8 +44,8 @@ public class MovePosOffset_Local : GameObj_Base {
 				tPos = Vector3.Lerp (v_init_pos, v_offset_pos, t);			
 			}
 			if (b_use_X) {
-				// The curve values are added as raw local units, with no scale factor as in
-				// MovePointToPoint.
+				// The curve values are added as raw local units; unlike MovePointToPoint, no scale
+				// factor is applied.
 				tPos += new Vector3 (a_curve_X.Evaluate (t), 0, 0);
 			}
 			if (b_use_Y) {
