@@ -42,12 +42,12 @@ public class SlideBar_Horizontal : TouchReceiver
 		// For now z holds the half-height of the hit area; it is replaced by the bar width at the
 		// end.
 		slide_X_Range = new Vector3(m_BoundsBar.bounds.min.x, m_BoundsBar.bounds.max.x, 0.075f);
-		float value = 0.2f;
+		float padding = 0.2f;
 		// This Rect stores edges, not a size: x is the left edge, y the top, width the right edge
 		// and height the bottom. A bar from -1 to 1 at y 0 gives left -1.2, top 0.075, right 1.2,
 		// bottom -0.075, and z = 2.
-		slide_range = new Rect(slide_X_Range.x - value, m_BoundsBar.transform.position.y + slide_X_Range.z
-			, slide_X_Range.y + value, m_BoundsBar.transform.position.y - slide_X_Range.z);
+		slide_range = new Rect(slide_X_Range.x - padding, m_BoundsBar.transform.position.y + slide_X_Range.z
+			, slide_X_Range.y + padding, m_BoundsBar.transform.position.y - slide_X_Range.z);
 		slide_X_Range.z = slide_X_Range.y - slide_X_Range.x;
 	}
 
@@ -58,9 +58,9 @@ public class SlideBar_Horizontal : TouchReceiver
 		f_volume = value;
 		m_Handler_tr.position = new Vector3(slide_X_Range.x + f_volume * slide_X_Range.z, m_Handler_tr.position.y, m_Handler_tr.position.z);
 
-		m_Icon_on.SetActive(f_volume != 0 ? true : false);
-		m_Icon_off.SetActive(f_volume == 0 ? true : false);
-		n_Handler_On.SetActive(f_volume != 0 ? true : false);
+		m_Icon_on.SetActive(f_volume != 0);
+		m_Icon_off.SetActive(f_volume == 0);
+		n_Handler_On.SetActive(f_volume != 0);
 	}
 
 	public override void OnGesture (CGesture gesture) {
@@ -71,13 +71,12 @@ public class SlideBar_Horizontal : TouchReceiver
 
 			f_volume = (pos.x - slide_X_Range.x) / slide_X_Range.z;
 
-			Vector3 new_pos = new Vector3(slide_X_Range.x + f_volume * slide_X_Range.z, m_Handler_tr.position.y, m_Handler_tr.position.z);
-			m_Handler_tr.position = new_pos;
+			m_Handler_tr.position = new Vector3(slide_X_Range.x + f_volume * slide_X_Range.z, m_Handler_tr.position.y, m_Handler_tr.position.z);
 
-			m_Icon_on.SetActive(f_volume != 0 ? true : false);
-			m_Icon_off.SetActive(f_volume == 0 ? true : false);
+			m_Icon_on.SetActive(f_volume != 0);
+			m_Icon_off.SetActive(f_volume == 0);
 
-			n_Handler_On.SetActive(f_volume != 0 ? true : false);
+			n_Handler_On.SetActive(f_volume != 0);
 
 			// RequireReceiver makes Unity log an error if the target has no such method.
 			if (m_Target_Script != null)
