@@ -35,12 +35,12 @@ public class CGesture
 		type = EType.none;
 	}
 
-	public CGesture (Vector2 start, Vector2 end, float time, int cap)
+	public CGesture (Vector2 start, Vector2 end, float time, int taps)
 	{
 		startPoint = start;
 		endPoint = end;
 		timeTap = time;
-		tapCount = cap;
+		tapCount = taps;
 		// Start and end points make a finished gesture.
 		phase = TouchPhase.Ended;
 
@@ -61,7 +61,6 @@ public class CGesture
 			type = EType.drag;
 		else type = EType.none;
 
-		if (type == EType.tap) return true;
-		else return false;
+		return type == EType.tap;
 	}
 }

@@ -163,10 +163,10 @@ public class InputClass : MonoBehaviour
 		}
 	}
 
-	void SendGesture(Vector2 arg1, Vector2 arg2, float timer, int tapCount, TouchPhase phase, Vector2 _deltaPos, int _id)
+	void SendGesture(Vector2 _start, Vector2 _end, float timer, int tapCount, TouchPhase phase, Vector2 _deltaPos, int _id)
 	{
-		_gesture.startPoint = arg1;
-		_gesture.endPoint = arg2;
+		_gesture.startPoint = _start;
+		_gesture.endPoint = _end;
 		_gesture.deltaPos = _deltaPos;
 		_gesture.timeTap = timer;
 		_gesture.tapCount = tapCount;
