@@ -97,7 +97,7 @@ public class ButtonBase: GameObj_Base
 	/// <summary>
 	/// Assumes a 3D or a 2D collider is present; with neither, the else branches throw.
 	/// </summary>
-	public IEnumerator ScalingButton(AnimationCurve _curve, float _time, bool _receiver) {
+	public IEnumerator ScalingButton(AnimationCurve _curve, float _time, bool _notify) {
 		if (m_blockControl) {
 			Scene_Manager.insta.BlockControlCollider(true, this);
 		}
@@ -111,7 +111,7 @@ public class ButtonBase: GameObj_Base
 		// When false, the receiver fires before the animation, so the target reacts while the
 		// button is still disabled.
 		if (!m_receiveAtEnd) {
-			ReceiveFunc(_receiver);
+			ReceiveFunc(_notify);
 		}
 		
 		float _Scale = _curve.Evaluate(0f);
@@ -142,7 +142,7 @@ public class ButtonBase: GameObj_Base
 		}
 		
 		if (m_receiveAtEnd) {
-			ReceiveFunc(_receiver);
+			ReceiveFunc(_notify);
 		}
 	}
 	
@@ -150,8 +150,8 @@ public class ButtonBase: GameObj_Base
 	/// <summary>
 	/// Activation passes false, so only presses reach the receiver or spawn.
 	/// </summary>
-	private void ReceiveFunc(bool _receiver) {
-		if (_receiver && m_receiver != null && m_function != null)  {
+	private void ReceiveFunc(bool _notify) {
+		if (_notify && m_receiver != null && m_function != null)  {
 			if (!m_send_params) {
 				m_receiver.SendMessage(m_function, SendMessageOptions.DontRequireReceiver);
 			} else {
@@ -159,7 +159,7 @@ public class ButtonBase: GameObj_Base
 			}
 		} 
 		
-		if (_receiver && m_gameObj_receiver_spawn != null) {
+		if (_notify && m_gameObj_receiver_spawn != null) {
 			m_gameObj_receiver_spawn.Spawn();
 		}	
 	}
