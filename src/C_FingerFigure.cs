@@ -48,8 +48,7 @@ public class C_FingerFigure : TouchReceiver
         m_function = _func;
 
         _pointNum = 0;
-        Vector3 tPoint = m_points[_pointNum].position;
-        transform.position = tPoint;
+        transform.position = m_points[_pointNum].position;
 
         Start_Finger();
         gameObject.SetActive(true);

@@ -80,7 +80,7 @@ public class FadeScript : MonoBehaviour
     public void StartFade(float _targetAlpha, float _time, float _Zoffset)
     {
         // The Z shift stays after the fade; SetDefaultZ puts back the Z recorded in Init.
-        transform.position += new UnityEngine.Vector3(0f, 0f, _Zoffset);
+        transform.position += new Vector3(0f, 0f, _Zoffset);
         StartFade(_targetAlpha, _time);
     }
     /// <summary>

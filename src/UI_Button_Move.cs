@@ -251,6 +251,6 @@ public class UI_Button_Move : GameObj_Base {
 	public bool OnScreen (){
 		// Unity's Vector3 == allows a tiny tolerance. This is true after an on-move ends, or
 		// straight after Init_AtStart without b_startAtEndPos.
-		return transf.localPosition == screenPos ? true : false;
+		return transf.localPosition == screenPos;
 	}
 }
