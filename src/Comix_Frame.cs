@@ -76,7 +76,6 @@ public class Comix_Frame : GameObj_Base
         // off v_animation_delays.y seconds after that.
         if (m_animations.Length > 0)
         {
-            // Started by name so a subclass can start its own routine under another name instead.
             StartCoroutine("IDelayedAnims");
         }
     }

@@ -53,8 +53,8 @@ public class Popup_Panel_game : GameObj_Base
 
         Obj.SetActive(true);
 
-        // The sound plays only if the object is actually active after SetActive, for example not
-        // blocked by its own settings.
+        // The sound plays only when the object itself is active; a hidden parent is not checked
+        // here.
         if (gameObject.activeSelf)
             SoundManager.insta.PlaySound(a_On_Sound);
 
