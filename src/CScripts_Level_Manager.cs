@@ -389,7 +389,7 @@ public class Level_Manager : Game_Manager
         {
             Scene_Manager.insta.m_UI_manager.but_EMP.GetAway(false);
         }
-        m_Player.Vulnerability();
+        m_Player.Invulnerability();
         // The three-second delay lets the HUD slide out and any fight still going on finish before
         // the panel appears.
         yield return new WaitForSeconds(3);

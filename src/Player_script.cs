@@ -349,14 +349,14 @@ public class Player_script : TouchReceiver
                     if (tPos.y > rect_Border_range.height) _fake_pos += new Vector2(0, tPos.y - rect_Border_range.height);
                     if (rect_Border_range.y > tPos.y) _fake_pos += new Vector2(0, tPos.y - rect_Border_range.y);
 
-                    Vector2 min_fake_pos = new Vector2(Mathf.Abs(_fake_pos.x), Mathf.Abs(_fake_pos.y));
+                    Vector2 abs_fake_pos = new Vector2(Mathf.Abs(_fake_pos.x), Mathf.Abs(_fake_pos.y));
                     // Swaps the axes when both overshoots are non-zero, so the smaller overshoot
                     // ends up as the dominant correction in a corner.
-                    if(min_fake_pos.y != 0 && min_fake_pos.y < min_fake_pos.x)
+                    if(abs_fake_pos.y != 0 && abs_fake_pos.y < abs_fake_pos.x)
                     {
                         _fake_pos = new Vector2(_fake_pos.y, _fake_pos.x);
                     }
-                    else if(min_fake_pos.x != 0 && min_fake_pos.y > min_fake_pos.x)
+                    else if(abs_fake_pos.x != 0 && abs_fake_pos.y > abs_fake_pos.x)
                     {
                         _fake_pos = new Vector2(_fake_pos.y, _fake_pos.x);
                     }
@@ -399,9 +399,7 @@ public class Player_script : TouchReceiver
             // adding 180 for negative x covers the other half circle. Example: heading (1,0) gives
             // 90, so z rotation -90 points right.
             float _rot = Vector2.Angle(Mathf.Sign(v_Current_speed.x) * Vector2.up, new Vector2(v_Current_speed.x, v_Current_speed.y)) + (Mathf.Sign(v_Current_speed.x) == -1f ? 180 : 0);
-            Quaternion rot1 = Quaternion.Euler(new Vector3(0, 0, -_rot));
-
-            q_target_rotation = rot1;
+            q_target_rotation = Quaternion.Euler(new Vector3(0, 0, -_rot));
 
             // Autopilot turns at 5% of the normal rate, or 10% when outdoor, so the self-flying
             // path bends gently.
@@ -601,7 +599,7 @@ public class Player_script : TouchReceiver
 
     public void Damaged(int _damage)
     {
-        // Invulnerability is checked first; Vulnerability() turns it on, despite its name.
+        // Invulnerability is checked first; Invulnerability() turns it on.
         if (!b_Player_vulnerable) { return; }
         if(!m_enabled || b_Killed || b_paused) { return; }
 
@@ -701,7 +699,7 @@ public class Player_script : TouchReceiver
         }
     }
 
-    public void Vulnerability()
+    public void Invulnerability()
     {
         b_Player_vulnerable = false;
     }
