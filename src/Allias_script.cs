@@ -39,7 +39,7 @@ public class Allias_script : GameObj_Base
 
         for (int i = 0; i < m_Sides.Length; i++)
         {
-            m_Sides[i].m_Side_obj.SetActive((i == i_last_side) ? true : false);
+            m_Sides[i].m_Side_obj.SetActive(i == i_last_side);
         }
 
         // Starts hidden and idle; Spawn is what enables it and starts the timer.
@@ -158,11 +158,11 @@ public class Allias_script : GameObj_Base
                 // Active but dead enemies are skipped so the turret does not lock onto them.
                 if (Scene_Manager.insta.m_Enemy_manager.m_Active_enemys[i].i_Health > 0)
                 {
-                    float m = ((Vector2)Scene_Manager.insta.m_Enemy_manager.m_Active_enemys[i].transf.position - (Vector2)transf.position).magnitude;
-                    if (m <= f_Min_Enemy_Range && m < mins)
+                    float dist = ((Vector2)Scene_Manager.insta.m_Enemy_manager.m_Active_enemys[i].transf.position - (Vector2)transf.position).magnitude;
+                    if (dist <= f_Min_Enemy_Range && dist < mins)
                     {
                         m_Enemy = Scene_Manager.insta.m_Enemy_manager.m_Active_enemys[i];
-                        mins = m;
+                        mins = dist;
                     }
                 }
             }
@@ -195,7 +195,7 @@ public class Allias_script : GameObj_Base
         {
             for (int i = 0; i < m_Sides.Length; i++)
             {
-                m_Sides[i].m_Side_obj.SetActive((i == i_last_side) ? true : false);
+                m_Sides[i].m_Side_obj.SetActive(i == i_last_side);
             }
             m_Shell_shaker.Obj.SetActive(false);
             m_Shadow.SetActive(true);
