@@ -113,23 +113,23 @@ public class Final_Score_Panel : GameObj_Base {
 		for (int i = 0; i < m_Shablons.Length; i++) {
 			if (m_Shablons [i]._count == _counter) {
 				v_need_scale = new Vector3 (m_Shablons [i]._scale, m_Shablons [i]._scale, m_Shablons [i]._scale);
-				int _numb = 0;
+				int _slot = 0;
 				for (int e = 0; e < _enemyKilled.Count; e++) {
 					if (_enemyKilled [e]._counter > 0) {
 						// Types whose name starts with 'B' are drawn at half size.
-						bool _useShrink = _enemyKilled [e]._type.ToString () [0] == 'B' ? true : false; // only for block
-						m_Shablons [i]._points [_numb]._render.transform.localScale = _useShrink ? new Vector3 (0.5f, 0.5f, 0.5f) : Vector3.one;				
-						m_Shablons [i]._points [_numb]._render.sprite = Scene_Manager.insta.m_Enemy_manager.GetEnemyInfo (_enemyKilled [e]._type)._sprite;
-						m_Shablons [i]._points [_numb]._text_counter.text = _enemyKilled [e]._counter.ToString ();
-						m_panels_numbers.Add (m_Shablons [i]._points [_numb]);
-						_numb++;
+						bool _useShrink = _enemyKilled [e]._type.ToString () [0] == 'B';
+						m_Shablons [i]._points [_slot]._render.transform.localScale = _useShrink ? new Vector3 (0.5f, 0.5f, 0.5f) : Vector3.one;				
+						m_Shablons [i]._points [_slot]._render.sprite = Scene_Manager.insta.m_Enemy_manager.GetEnemyInfo (_enemyKilled [e]._type)._sprite;
+						m_Shablons [i]._points [_slot]._text_counter.text = _enemyKilled [e]._counter.ToString ();
+						m_panels_numbers.Add (m_Shablons [i]._points [_slot]);
+						_slot++;
 					}
 				}
 				break;
 			}
 		}
         // False only when nothing was killed, which moves the buttons to the empty-layout row.
-        return _counter==0?false:true;
+        return _counter != 0;
 	}
 
 	/// <summary>
@@ -179,10 +179,10 @@ public class Final_Score_Panel : GameObj_Base {
 		Debug.LogError ("Get 1 life");
 		YManager.RewardShow (gameObject, "AdvertiseLifeDone", "rewardLife",string.Empty);
 	}
-    public void AdvertiseLifeDone(object[] _date) {
+    public void AdvertiseLifeDone(object[] _data) {
         Debug.LogError("AdvertiseLifeDone");
         // The first element is parsed as a bool; a missing or non-boolean value throws.
-        if (bool.Parse(_date[0].ToString())) {
+        if (bool.Parse(_data[0].ToString())) {
             print("1 Life for advertise");
             Debug.LogError("AdvertiseLifeDone----");
             Scene_Manager.insta.m_Heart_progress_bar.AddHeart(1);
