@@ -87,14 +87,14 @@ public class Present_base : Enemy_base {
 		Scene_Manager.insta.m_Enemy_manager.m_Active_enemys.Add (this);
 		Scene_Manager.insta.m_current_manager.m_Player.FindNearestEnemy (transf);
 
-		Color _col2 = new Color (1, 1, 1, 0);
+		Color _transparent = new Color (1, 1, 1, 0);
 
 		// Fades the parachute out over about 0.1 s.
 		for (float t = 0F; t < 1F; t += Time.deltaTime / 0.1f ){
-			m_parashute_render.color = Color.Lerp(Color.white, _col2, t);
+			m_parashute_render.color = Color.Lerp(Color.white, _transparent, t);
 			yield return null;
 		}
-		m_parashute_render.color = _col2;
+		m_parashute_render.color = _transparent;
 		m_parashute_render.gameObject.SetActive(false);
 	}
 
