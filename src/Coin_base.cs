@@ -49,7 +49,7 @@ public class Coin_base : GameObj_Base {
 			m_enabled = false;
 			Vector3 pos1 = transf.position;
 			Transform pos2_tr = Scene_Manager.insta.m_current_manager.m_Player.transf;
-			// Duration scales with distance: _value is seconds per unit, so 3 units at 0.2 take
+			// Duration scales with distance: _time is seconds per unit, so 3 units at 0.2 take
 			// 0.6 s.
 			float f_Time = (pos2_tr.position - pos1).magnitude * _time;
 			

@@ -18,7 +18,7 @@ public class CCoin
 	public Coin_base AddCoin(Transform _parent)
 	{
 		// Entry 0 is cloned, so every coin type needs at least one cached coin.
-		GameObject _go = Object.Instantiate(_coins_cached[0].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _go = Object.Instantiate(_coins_cached[0].gameObject, Vector3.zero, Quaternion.identity);
 		Coin_base _coin = _go.GetComponent<Coin_base>();
 		
 		_coin.Init();
@@ -56,7 +56,7 @@ public class Coins_Manager : MonoBehaviour {
 			// Every entry matching _type spawns a coin; an unknown type spawns none.
 			if(m_Coins[i]._type == _type)
 			{
-				bool b_flag = false;
+				bool b_spawned = false;
 
 				for(int j = 0; j < m_Coins[i]._coins_cached.Count; j++)
 				{
@@ -64,12 +64,12 @@ public class Coins_Manager : MonoBehaviour {
 					{
 						m_Coins[i]._coins_cached[j].transf.position = _pos;
 						m_Coins[i]._coins_cached[j].Spawn(_pos);
-						b_flag = true;
+						b_spawned = true;
 						break;
 					}
 				}
 
-				if(!b_flag)
+				if(!b_spawned)
 				{
 					Coin_base _coin = m_Coins[i].AddCoin(m_Parent);
 					_coin.Spawn(_pos);
