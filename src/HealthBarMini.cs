@@ -86,7 +86,7 @@ public class HealthBarMini : GameObj_Base
 	}
 
 	/// <summary>
-	/// Coroutines go by name so StopCoroutine with a string can cancel them.
+	/// 0 hidden, 10 fading in, 1 shown until the hide delay ends, 2 fading out.
 	/// </summary>
 	int i_stage = 0;
 	IEnumerator IDelayedHide()

@@ -15,7 +15,7 @@ public class CHealthBar
     public HealthBarMini AddBar(Transform _parent)
     {
         // Copies the first bar, so the pool must start with one bar; an empty list throws here.
-        GameObject obj = (GameObject)Object.Instantiate(_bars[0].gameObject, Vector3.zero, Quaternion.identity);
+        GameObject obj = Object.Instantiate(_bars[0].gameObject, Vector3.zero, Quaternion.identity);
         HealthBarMini _bar = obj.GetComponent<HealthBarMini>();
         _bar.Init();
         _bar.transf.SetParent(_parent);
@@ -43,31 +43,31 @@ public class HealthBarMini_Manager : MonoBehaviour
     public HealthBarMini SpawnBar(Transform _master, Vector3 _offset)
     {
         // for calling method:
-        HealthBarMini _echo = null;
+        HealthBarMini _bar = null;
 
         // Only inactive bars are reused, so a bar is free again once its object has been
         // deactivated.
-        bool flag = false;
+        bool b_found = false;
         // Search for deactivated bar in pool:
         for (int j = 0; j < m_Bars._bars.Count; j++)
         {
             // if bar is deactivated:
             if (!m_Bars._bars[j].Obj.activeSelf)
             {
-                flag = true;
-                _echo = m_Bars._bars[j];
-                _echo.Spawn(_master, _offset);
+                b_found = true;
+                _bar = m_Bars._bars[j];
+                _bar.Spawn(_master, _offset);
                 break;
             }
         }
 
         // if no deactivated bar was found:
-        if (!flag)
+        if (!b_found)
         {
-            _echo = m_Bars.AddBar(m_Parent);
-            _echo.Spawn(_master, _offset);
+            _bar = m_Bars.AddBar(m_Parent);
+            _bar.Spawn(_master, _offset);
         }
 
-        return _echo;
+        return _bar;
     }
 }
