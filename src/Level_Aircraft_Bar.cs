@@ -73,9 +73,9 @@ public class Level_Aircraft_Bar : GameObj_Base
 		Vector3 scale1 = progress_bar.localScale;
 		// Fraction inside the stage: with totals 10 and 30 and value 20, (20-10)/(30-10) gives
 		// 0.5, so the x scale is 1.5 * f_stage_offset.
-		float _num = (_stage == 0) ? (float)i_current_value / (float)m_stages[_stage] : 
-									(float)(i_current_value - m_stages[_stage - 1]) / (float)(m_stages[_stage] - m_stages[_stage - 1]);
-		Vector3 scale2 = new Vector3(_stage * f_stage_offset + f_stage_offset * _num, progress_bar.localScale.y, progress_bar.localScale.z);
+		float _fraction = (_stage == 0) ? (float)i_current_value / m_stages[_stage] : 
+									(float)(i_current_value - m_stages[_stage - 1]) / (m_stages[_stage] - m_stages[_stage - 1]);
+		Vector3 scale2 = new Vector3(_stage * f_stage_offset + f_stage_offset * _fraction, progress_bar.localScale.y, progress_bar.localScale.z);
 		
 		for (float t = 0; t < 1f; t += Find.dt / 0.2f)
 		{

@@ -59,8 +59,7 @@ public class Player_Bonus : GameObj_Base
             {
                 f_default_values[i] = Scene_Manager.insta.m_Ammo_manager.GetAmmo(Scene_Manager.insta.m_current_manager.m_Player.main_Ammos.m_Ammo_points[i])._damage;
                 int _Ammo_number = Scene_Manager.insta.m_Ammo_manager.GetAmmoNumber(Scene_Manager.insta.m_current_manager.m_Player.main_Ammos.m_Ammo_points[i]);
-                // Damage is rounded: with 3 damage and m_Value 1.5, it becomes 5 (4.5 rounds to
-                // even 4; RoundToInt uses banker's rounding, so 4).
+                // Damage is rounded half to even: with 3 damage and m_Value 1.5, 4.5 becomes 4.
                 Scene_Manager.insta.m_Ammo_manager.m_Ammos[_Ammo_number]._damage = Mathf.RoundToInt(f_default_values[i] * m_Value);
             }
         }
