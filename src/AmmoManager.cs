@@ -21,7 +21,7 @@ public class CAmmo
 		Ammo_base _r_ammo;
 
 		// Clones take the current speed and damage and are parented under _parent.
-		_go = Object.Instantiate(_ammos[0].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		_go = Object.Instantiate(_ammos[0].gameObject, Vector3.zero, Quaternion.identity);
 		_r_ammo = _go.GetComponent<Ammo_base>();
 		_r_ammo.f_Speed = _ammo_speed;
 		_r_ammo.m_Damage = _damage;

@@ -34,7 +34,7 @@ public class CEnemy
     // add new aircraft and put it in the pool:
     public Enemy_base AddEnemy(Transform _parent)
     {
-        GameObject obj = (GameObject)Object.Instantiate(_prefab.gameObject, Vector3.zero, Quaternion.identity);
+        GameObject obj = Object.Instantiate(_prefab.gameObject, Vector3.zero, Quaternion.identity);
         Enemy_base enemy = obj.GetComponent<Enemy_base>();
         enemy.transform.SetParent(_parent);
         enemy.Init();
@@ -95,7 +95,7 @@ public class Enemy_Manager : MonoBehaviour
             // spawn aircraft from local variable instancies:
             if (m_Enemys[i]._type == _type)
             {
-                bool flag = false;
+                bool b_found = false;
                 // Search for deactivated aircraft in pool:
                 for (int j = 0; j < m_Enemys[i]._enemys.Count; j++)
                 {
@@ -121,13 +121,13 @@ public class Enemy_Manager : MonoBehaviour
                             Scene_Manager.insta.m_Spawn_manager.SpawnArrow(m_Enemys[i]._enemys[j]);
                         }
 
-                        flag = true;
+                        b_found = true;
                         break;
                     }
                 }
 
                 // if no deactivated aircraft was found:
-                if (!flag)
+                if (!b_found)
                 {
                     // An empty pool or one with every aircraft active grows by one here, so the
                     // pool size ends at the peak number on screen.

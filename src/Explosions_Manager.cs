@@ -20,7 +20,7 @@ public class CExplosion
     {
         // The first cached entry is the template, so each type needs at least one explosion placed
         // in the list beforehand.
-        GameObject obj = (GameObject)Object.Instantiate(_expl_cached[0].gameObject, Vector3.zero, Quaternion.identity);
+        GameObject obj = Object.Instantiate(_expl_cached[0].gameObject, Vector3.zero, Quaternion.identity);
         Explosion_base _expl = obj.GetComponent<Explosion_base>();
         obj.transform.SetParent(_parent);
         // Made inactive before Spawn, so a new explosion and a recycled one both start hidden.
@@ -62,7 +62,7 @@ public class Explosions_Manager : MonoBehaviour
         {
             if (m_Explosions[i]._type == _type)
             {
-                bool flag = false;
+                bool b_found = false;
                 // Search for deactivated explosion in pool:
                 for (int j = 0; j < m_Explosions[i]._expl_cached.Count; j++)
                 {
@@ -70,16 +70,15 @@ public class Explosions_Manager : MonoBehaviour
                     if (!m_Explosions[i]._expl_cached[j].Obj.activeSelf)
                     {
                         m_Explosions[i]._expl_cached[j].Spawn(_pos);
-                        flag = true;
+                        b_found = true;
                         break;
                     }
                 }
 
                 // if no deactivated explosion was found:
-                if (!flag)
+                if (!b_found)
                 {
-                    // New explosions always go under m_Parent; the _parent argument only reaches
-                    // Spawn.
+                    // New explosions always go under m_Parent.
                     Explosion_base expl = m_Explosions[i].AddExplosion(m_Parent);
                     expl.Spawn(_pos);
                 }
@@ -94,7 +93,7 @@ public class Explosions_Manager : MonoBehaviour
         {
             if (m_Explosions[i]._type == _type)
             {
-                bool flag = false;
+                bool b_found = false;
                 // Search for deactivated explosion in pool:
                 for (int j = 0; j < m_Explosions[i]._expl_cached.Count; j++)
                 {
@@ -102,13 +101,13 @@ public class Explosions_Manager : MonoBehaviour
                     if (!m_Explosions[i]._expl_cached[j].Obj.activeSelf)
                     {
                         m_Explosions[i]._expl_cached[j].Spawn(_parent, _layer);
-                        flag = true;
+                        b_found = true;
                         break;
                     }
                 }
 
                 // if no deactivated explosion was found:
-                if (!flag)
+                if (!b_found)
                 {
                     // Uses the manager's m_Parent for hierarchy, while Spawn receives the target
                     // _parent and layer to follow.

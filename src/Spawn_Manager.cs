@@ -15,7 +15,7 @@ public class CArrows
     // add new arrow and put it in the pool:
     public Spawn_arrow AddArrow(Transform _parent)
     {
-        GameObject obj = (GameObject)Object.Instantiate(_arrows[0].gameObject, Vector3.zero, Quaternion.identity);
+        GameObject obj = Object.Instantiate(_arrows[0].gameObject, Vector3.zero, Quaternion.identity);
         Spawn_arrow _arrow = obj.GetComponent<Spawn_arrow>();
         _arrow.Init();
         _arrow.transf.SetParent(_parent);
@@ -194,8 +194,8 @@ public class Spawn_Manager : MonoBehaviour
                         m_EnemyTempList.Insert(m_EnemyTempList.Count - _bosses, _new);
 
                         // count bosses:
-                        bool _type = m_Levels[i_current_level]._enemyWaves[j]._enemy.ToString()[0] == 'e' ? false : true;
-                        if (_type) _bosses++;
+                        bool _boss = m_Levels[i_current_level]._enemyWaves[j]._enemy.ToString()[0] != 'e';
+                        if (_boss) _bosses++;
                     }
                 }
             }
@@ -261,7 +261,7 @@ public class Spawn_Manager : MonoBehaviour
         {
             // The boss test here is a name starting with 'b' or 'B', which is not the same rule
             // used when counting bosses.
-            bool _boss = (m_EnemyLevelList[i]._enemy.ToString()[0] == 'b' || m_EnemyLevelList[i]._enemy.ToString()[0] == 'B') ? true : false;
+            bool _boss = m_EnemyLevelList[i]._enemy.ToString()[0] == 'b' || m_EnemyLevelList[i]._enemy.ToString()[0] == 'B';
             // delay for each IF Game is running:
             for (float t = 0f; t < 1f; t += (Scene_Manager.insta.m_Find.isGameSuspended || Scene_Manager.insta.m_current_manager.m_Player.b_Killed || (_boss && i_aircrafts_spawned != 0) || b_last_boss ? 0 : Time.deltaTime) / m_EnemyLevelList[i]._spawn_delay) yield return null;
 
@@ -400,20 +400,20 @@ public class Spawn_Manager : MonoBehaviour
     public void SpawnArrow(Enemy_base _enemy)
     {
         // Search for deactivated arrow in pool:
-        var flag = false;
+        bool b_found = false;
         for (int j = 0; j < m_Spawn_Arrows._arrows.Count; j++)
         {
             // if arrow is deactivated:
             if (!m_Spawn_Arrows._arrows[j].Obj.activeSelf)
             {
-                flag = true;
+                b_found = true;
                 m_Spawn_Arrows._arrows[j].Spawn(_enemy);
                 break;
             }
         }
 
         // if no deactivated arrow was found:
-        if (!flag)
+        if (!b_found)
         {
             Spawn_arrow _arrow = m_Spawn_Arrows.AddArrow(m_Parent);
             _arrow.Spawn(_enemy);
