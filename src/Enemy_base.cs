@@ -81,8 +81,8 @@ public class Enemy_base : GameObj_Base
             t_Shoot_delay_sec = new CTimer(Scene_Manager.insta.m_Ammo_manager.GetAmmo(m_Ammo_type_sec)._fire_delay, false);
         }
         i_default_health = i_Health;
-        // Thresholds are rounded, so with 5 health the smoke mark is 3 (2.5 rounds to even 2? no:
-        // Mathf.RoundToInt(2.5) gives 2) and the fire mark is 1.
+        // Thresholds are rounded half to even, so with 5 health the smoke mark is 2 and the fire
+        // mark is 1.
         i_default_health50 = Mathf.RoundToInt(i_Health * 0.5f);
         i_default_health25 = Mathf.RoundToInt(i_Health * 0.25f);
         f_default_speed = m_Fly_Speed;
