@@ -15,28 +15,21 @@ public class Enemy_8_Anakonda : Enemy_base
         none
     }
 
-    public int m_Dron_count;
+    public int m_Dron_count = 10;
 
-    public float f_Dron_Spawn_delay;
+    public float f_Dron_Spawn_delay = 2f;
 
     public Transform m_Island_drop_point;
 
-    public EEnemyType m_DnoneType;
+    public EEnemyType m_DronType;
 
-    public float m_Drop_Speed;
+    public float m_Drop_Speed = 1f;
 
     private WaitForSeconds w_Dron_Spawn_delay;
 
     private Vector3 temp_Point;
 
     private eState m_state;
-
-    public Enemy_8_Anakonda()
-    {
-        m_Dron_count = 10;
-        f_Dron_Spawn_delay = 2f;
-        m_Drop_Speed = 1f;
-    }
 
     public override void Init()
     {
@@ -66,11 +59,11 @@ public class Enemy_8_Anakonda : Enemy_base
         m_Fly_Speed = f_default_speed * UnityEngine.Random.Range(0.9f, 1.1f);
         i_Health = i_default_health;
         transf.position = _pos;
-        Vector2 vector = (m_Island_drop_point.position - transf.position).normalized;
+        Vector2 tDir = (m_Island_drop_point.position - transf.position).normalized;
         // Angle from the up axis to the island, mirrored for the left side, so the craft's up axis
         // points at the island right away.
-        float num = Vector2.Angle((float)Mathf.Sign(vector.x) * Vector2.up, new Vector2(vector.x, vector.y)) + ((Mathf.Sign(vector.x) == -1f) ? 180 : 0);
-        Quaternion rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f - num));
+        float tAngle = Vector2.Angle(Mathf.Sign(tDir.x) * Vector2.up, new Vector2(tDir.x, tDir.y)) + ((Mathf.Sign(tDir.x) == -1f) ? 180 : 0);
+        Quaternion rotation = Quaternion.Euler(new Vector3(0f, 0f, -tAngle));
         transf.rotation = rotation;
         m_Blinker.Init_AtStart();
         for (int j = 0; j < m_Blinker.m_render.Length; j++)
@@ -102,24 +95,24 @@ public class Enemy_8_Anakonda : Enemy_base
         {
             if (t_Shoot_delay.active && m_Ammo_type != EAmmoType.none && t_Shoot_delay.Update(Find.dt))
             {
-                Vector2 m_dir = Vector2.zero;
+                Vector2 tDir = Vector2.zero;
                 for (int i = 0; i < m_Fire_Points.Length; i++)
                 {
-                    Quaternion quaternion = m_Fire_Points[i].rotation;
-                    float z = quaternion.eulerAngles.z;
-                    m_dir = new Vector2(Mathf.Cos(z * ((float)Math.PI / 180f)), Mathf.Sin(z * ((float)Math.PI / 180f)));
-                    Scene_Manager.insta.m_Ammo_manager.SpawnAmmo(m_Ammo_type, m_Fire_Points[i], m_dir);
+                    Quaternion tRot = m_Fire_Points[i].rotation;
+                    float tAn = tRot.eulerAngles.z;
+                    tDir = new Vector2(Mathf.Cos(tAn * Mathf.Deg2Rad), Mathf.Sin(tAn * Mathf.Deg2Rad));
+                    Scene_Manager.insta.m_Ammo_manager.SpawnAmmo(m_Ammo_type, m_Fire_Points[i], tDir);
                 }
                 t_Shoot_delay.Start();
             }
         }
         if (m_state == eState.moveOn || m_state == eState.moveAway)
         {
-            Vector3 position = transf.position;
+            Vector3 tPos = transf.position;
             // Flies along its own up axis and steers by turning, so it bends toward the target and
             // does not slide.
-            position += transf.up * Find.dt * m_Fly_Speed;
-            transf.position = position;
+            tPos += transf.up * Find.dt * m_Fly_Speed;
+            transf.position = tPos;
             if (m_state == eState.moveOn)
             {
                 if (!m_Player.b_Killed)
@@ -137,10 +130,10 @@ public class Enemy_8_Anakonda : Enemy_base
             {
                 m_dir = (m_Spawn_Point - transf.position).normalized;
             }
-            float num = Vector2.Angle((float)Mathf.Sign(m_dir.x) * Vector2.up, new Vector2(m_dir.x, m_dir.y)) + ((Mathf.Sign(m_dir.x) == -1f) ? 180 : 0);
-            Quaternion b = Quaternion.Euler(new Vector3(0f, 0f, 0f - num));
+            float tAngle = Vector2.Angle(Mathf.Sign(m_dir.x) * Vector2.up, new Vector2(m_dir.x, m_dir.y)) + ((Mathf.Sign(m_dir.x) == -1f) ? 180 : 0);
+            Quaternion t_angles = Quaternion.Euler(new Vector3(0f, 0f, -tAngle));
             // Turning is smoothed, at f_Rotate_Speed per second.
-            transf.rotation = Quaternion.Lerp(transf.rotation, b, Find.dt * f_Rotate_Speed);
+            transf.rotation = Quaternion.Lerp(transf.rotation, t_angles, Find.dt * f_Rotate_Speed);
             if (m_state == eState.moveOn)
             {
                 // Only X and Y count, so depth does not block arrival; within 0.25 units the drop
@@ -157,21 +150,21 @@ public class Enemy_8_Anakonda : Enemy_base
         }
         else if (m_state == eState.drop)
         {
-            Vector3 position2 = transf.position;
+            Vector3 tPos = transf.position;
             // While dropping it moves and turns at a quarter speed, circling a random point near
             // the island.
-            position2 += transf.up * Find.dt * m_Fly_Speed * 0.25f;
-            transf.position = position2;
+            tPos += transf.up * Find.dt * m_Fly_Speed * 0.25f;
+            transf.position = tPos;
             m_dir = (temp_Point - transf.position).normalized;
-            float num2 = Vector2.Angle((float)Mathf.Sign(m_dir.x) * Vector2.up, new Vector2(m_dir.x, m_dir.y)) + ((Mathf.Sign(m_dir.x) == -1f) ? 180 : 0);
-            Quaternion b2 = Quaternion.Euler(new Vector3(0f, 0f, 0f - num2));
-            transf.rotation = Quaternion.Lerp(transf.rotation, b2, Find.dt * f_Rotate_Speed * 0.25f);
+            float tAngle = Vector2.Angle(Mathf.Sign(m_dir.x) * Vector2.up, new Vector2(m_dir.x, m_dir.y)) + ((Mathf.Sign(m_dir.x) == -1f) ? 180 : 0);
+            Quaternion t_angles = Quaternion.Euler(new Vector3(0f, 0f, -tAngle));
+            transf.rotation = Quaternion.Lerp(transf.rotation, t_angles, Find.dt * f_Rotate_Speed * 0.25f);
         }
     }
 
     private void Returned()
     {
-        if (base.Obj.activeSelf && base.Obj.activeInHierarchy)
+        if (Obj.activeSelf && Obj.activeInHierarchy)
         {
             StartCoroutine("IReturned");
         }
@@ -201,7 +194,7 @@ public class Enemy_8_Anakonda : Enemy_base
 
     private void StartDropDrones()
     {
-        if (base.Obj.activeSelf && base.Obj.activeInHierarchy)
+        if (Obj.activeSelf && Obj.activeInHierarchy)
         {
             StartCoroutine("ISpawnDrones");
         }
@@ -210,16 +203,16 @@ public class Enemy_8_Anakonda : Enemy_base
     private IEnumerator ISpawnDrones()
     {
         // Random point within half of m_Offset on each side of the island center.
-        this.temp_Point = this.m_Island_drop_point.position + new Vector3(UnityEngine.Random.value * this.m_Offset.x - this.m_Offset.x / 2f, UnityEngine.Random.value * this.m_Offset.y - this.m_Offset.y / 2f, this.transf.position.z);
-        this.m_state = eState.drop;
-        for (int i = 0; i < this.m_Dron_count; ++i)
+        temp_Point = m_Island_drop_point.position + new Vector3(UnityEngine.Random.value * m_Offset.x - m_Offset.x / 2f, UnityEngine.Random.value * m_Offset.y - m_Offset.y / 2f, transf.position.z);
+        m_state = eState.drop;
+        for (int i = 0; i < m_Dron_count; ++i)
         {
             // Drones come out at the first fire point, one every f_Dron_Spawn_delay seconds; ten
             // at 2 seconds take about 20 seconds.
-            Scene_Manager.insta.m_Enemy_manager.SpawnEnemy(this.m_DnoneType, this.m_Fire_Points[0].position, true);
-            yield return (object)this.w_Dron_Spawn_delay;
+            Scene_Manager.insta.m_Enemy_manager.SpawnEnemy(m_DronType, m_Fire_Points[0].position, true);
+            yield return w_Dron_Spawn_delay;
         }
-        this.m_state = eState.moveAway;
+        m_state = eState.moveAway;
     }
 
     public override void Killed()

@@ -56,7 +56,7 @@ namespace Host
 			Enemy_8_Anakonda e = Plain<Enemy_8_Anakonda>(type, bomb, 2f, 0.42f);
 			// Bombs leave along the fire point's x axis: turned to point ahead.
 			e.m_Fire_Points[0].localRotation = Quaternion.Euler(0f, 0f, 90f);
-			e.m_DnoneType = drone;
+			e.m_DronType = drone;
 			e.m_Dron_count = 3;
 			e.f_Dron_Spawn_delay = 1.5f;
 			e.m_Offset = new Vector3(0.6f, 0.4f, 0f);
