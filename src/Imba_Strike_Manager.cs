@@ -75,26 +75,26 @@ public class Imba_Strike_Manager : GameObj_Base
         float left = Scene_Manager.insta.m_AnchorLeft.position.x;
         //rigth:
         float right = Camera.main.transform.position.x + 0.25f;
-        // down:
-        float down = Scene_Manager.insta.m_AnchorLeft.position.y;
-        // up:
-        float up = Camera.main.transform.position.y;
+        // top:
+        float top = Scene_Manager.insta.m_AnchorLeft.position.y;
+        // centre:
+        float centre = Camera.main.transform.position.y;
 
-        // calculate probability to spawn on LEFT or DOWN on screen:
-        float flag = UnityEngine.Random.value;
+        // calculate probability to spawn on LEFT or TOP on screen:
+        float rnd = UnityEngine.Random.value;
 
-        // to down:
-        if (flag < 0.5f)
+        // to top:
+        if (rnd < 0.5f)
         {
             // Half of the rockets start just above the top edge (the left anchor is the screen's
             // top-left corner), from the left anchor to 0.25 past camera centre.
             _pos.x = UnityEngine.Random.Range(left, right);
-            _pos.y = down + 0.2f;
+            _pos.y = top + 0.2f;
         }
         // to left:
         else
         {
-            _pos.y = UnityEngine.Random.Range(down, up);
+            _pos.y = UnityEngine.Random.Range(top, centre);
             // The other half start just left of the left anchor, between the top edge and camera
             // height.
             _pos.x = left - 0.2f;

@@ -42,11 +42,11 @@ public class Spawn_arrow : GameObj_Base {
                                   , Mathf.Clamp(new_pos.y, r_Screen_range.height, r_Screen_range.y), new_pos.z - 0.1f);
 			transf.position = new_pos;
 
-			Vector2 r = (m_Enemy.transf.position - m_Player.position).normalized;
+			Vector2 dir = (m_Enemy.transf.position - m_Player.position).normalized;
 			// Vector2.Angle is unsigned, so the left half is measured from down and gets 180
 			// added, which makes a clockwise angle from up. Enemy to the right gives 90, turning z
 			// to -90; enemy to the left gives 270.
-			float angle = Vector2.Angle(Mathf.Sign(r.x) * Vector2.up, new Vector2(r.x, r.y)) + (Mathf.Sign(r.x) == -1 ? 180 : 0);
+			float angle = Vector2.Angle(Mathf.Sign(dir.x) * Vector2.up, new Vector2(dir.x, dir.y)) + (Mathf.Sign(dir.x) == -1 ? 180 : 0);
 			Quaternion rotation = Quaternion.Euler(new Vector3(0, 0, -angle));
 			transf.rotation = rotation;
 
