@@ -60,7 +60,7 @@ public class Ammo_manager : GameObj_Base {
 			// There is no break, so every entry matching _type spawns a bullet.
 			if(m_Ammos[i]._type == _type)
 			{
-				bool b_flag = false;
+				bool b_found = false;
 				for(int j = 0; j < m_Ammos[i]._ammos.Count; j++)
 				{
 					// An inactive object counts as free; bullets return themselves to the pool by
@@ -70,12 +70,12 @@ public class Ammo_manager : GameObj_Base {
 						m_Ammos[i]._ammos[j].m_Damage = m_Ammos[i]._damage;
 						m_Ammos[i]._ammos[j].f_Speed = m_Ammos[i]._ammo_speed;
 						m_Ammos[i]._ammos[j].Spawn(_firepoint, _dir);
-						b_flag = true;
+						b_found = true;
 						break;
 					}
 				}
 
-				if(!b_flag)
+				if(!b_found)
 				{
 					// The pool grows by one clone when all bullets are in use, and it never
 					// shrinks.
@@ -91,7 +91,7 @@ public class Ammo_manager : GameObj_Base {
 		{
 			if(m_Ammos[i]._type == _type)
 			{
-				bool b_flag = false;
+				bool b_found = false;
 				for(int j = 0; j < m_Ammos[i]._ammos.Count; j++)
 				{
 					if(!m_Ammos[i]._ammos[j].Obj.activeSelf)
@@ -99,12 +99,12 @@ public class Ammo_manager : GameObj_Base {
 						m_Ammos[i]._ammos[j].m_Damage = m_Ammos[i]._damage;
 						m_Ammos[i]._ammos[j].f_Speed = m_Ammos[i]._ammo_speed;
 						m_Ammos[i]._ammos[j].Spawn(_pos, _dir);
-						b_flag = true;
+						b_found = true;
 						break;
 					}
 				}
 
-				if(!b_flag)
+				if(!b_found)
 				{
 					m_Ammos[i].AddAmmo(m_Parent).Spawn(_pos, _dir);
 				}

@@ -56,7 +56,7 @@ public class Coins_Manager : MonoBehaviour {
 			// Every entry matching _type spawns a coin; an unknown type spawns none.
 			if(m_Coins[i]._type == _type)
 			{
-				bool b_spawned = false;
+				bool b_found = false;
 
 				for(int j = 0; j < m_Coins[i]._coins_cached.Count; j++)
 				{
@@ -64,12 +64,12 @@ public class Coins_Manager : MonoBehaviour {
 					{
 						m_Coins[i]._coins_cached[j].transf.position = _pos;
 						m_Coins[i]._coins_cached[j].Spawn(_pos);
-						b_spawned = true;
+						b_found = true;
 						break;
 					}
 				}
 
-				if(!b_spawned)
+				if(!b_found)
 				{
 					Coin_base _coin = m_Coins[i].AddCoin(m_Parent);
 					_coin.Spawn(_pos);

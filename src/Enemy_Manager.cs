@@ -87,7 +87,7 @@ public class Enemy_Manager : MonoBehaviour
     public Enemy_base SpawnEnemy(EEnemyType _type, Vector3 _pos, bool _activeEnemy)
     {
         // for calling method:
-        Enemy_base _enemy_echo  = null;
+        Enemy_base _enemy = null;
         // Every pool whose _type matches is served, so a type listed twice in m_Enemys spawns two
         // aircraft and only the last one is returned.
         for (int i = 0; i < m_Enemys.Length; i++)
@@ -102,7 +102,7 @@ public class Enemy_Manager : MonoBehaviour
                     // if aircraft is desetive:
                     if (!m_Enemys[i]._enemys[j].Obj.activeSelf)
                     {
-                        _enemy_echo = m_Enemys[i]._enemys[j];
+                        _enemy = m_Enemys[i]._enemys[j];
                         // Only aircraft flagged m_active_list get fresh stats, an arrow and a
                         // layer step; the others are respawned with whatever values they already
                         // hold. The stats come before Spawn, as for a new aircraft, so Spawn
@@ -131,22 +131,22 @@ public class Enemy_Manager : MonoBehaviour
                 {
                     // An empty pool or one with every aircraft active grows by one here, so the
                     // pool size ends at the peak number on screen.
-                    _enemy_echo = m_Enemys[i].AddEnemy(m_Parent);
-                    _enemy_echo.NewParams(m_Enemys[i]._Health, m_Enemys[i]._FlySpeed, m_Enemys[i]._Coins);
-                    _enemy_echo.Spawn(_pos, i_enemy_Layer);
-                    if (_enemy_echo.m_active_list)
+                    _enemy = m_Enemys[i].AddEnemy(m_Parent);
+                    _enemy.NewParams(m_Enemys[i]._Health, m_Enemys[i]._FlySpeed, m_Enemys[i]._Coins);
+                    _enemy.Spawn(_pos, i_enemy_Layer);
+                    if (_enemy.m_active_list)
                     {
-                        if (_activeEnemy) m_Active_enemys.Add(_enemy_echo);
+                        if (_activeEnemy) m_Active_enemys.Add(_enemy);
                         i_enemy_Layer++;
 
                         // spawn arrow and verify if aircraft is on screen:
-                        Scene_Manager.insta.m_Spawn_manager.SpawnArrow(_enemy_echo);
+                        Scene_Manager.insta.m_Spawn_manager.SpawnArrow(_enemy);
                     }
                 }
             }
         }
         // Stays null when no entry in m_Enemys has the requested type.
-        return _enemy_echo;
+        return _enemy;
     }
 
     public CEnemy GetEnemyInfo(EEnemyType _type)

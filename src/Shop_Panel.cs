@@ -181,10 +181,10 @@ public class Shop_Panel : GameObj_Base
         // method breaks the reward.
         YManager.RewardShow(gameObject, "Buy5CoinsDone", "rewardMoney", string.Empty);
     }
-    public void Buy5CoinsDone(object[] _date)
+    public void Buy5CoinsDone(object[] _data)
     {
-        // _date[0] holds whether the ad was watched in full; no coins otherwise.
-        if(bool.Parse(_date[0].ToString()))
+        // _data[0] holds whether the ad was watched in full; no coins otherwise.
+        if(bool.Parse(_data[0].ToString()))
         {
             Player_Coins_manager.insta.Complite(5);
 
