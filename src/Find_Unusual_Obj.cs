@@ -6,10 +6,10 @@ public class Find_Unusual_Obj : MonoBehaviour
 {
     public bool b_Find;
 
-    ParticleSystem[] m_renders;
+    ParticleSystem[] m_systems;
     public Material m_search_mat;
 
-    public List<ParticleSystem> m_empty_renders = new List<ParticleSystem>();
+    public List<ParticleSystem> m_found_systems = new List<ParticleSystem>();
 
     void Update ()
     {
@@ -23,21 +23,21 @@ public class Find_Unusual_Obj : MonoBehaviour
     void FindParticles ()
     {
         // Includes inactive and asset-held systems, so the count can exceed what the scene shows.
-        m_renders = Resources.FindObjectsOfTypeAll<ParticleSystem>();
-        print("renders_"+m_renders.Length);
+        m_systems = Resources.FindObjectsOfTypeAll<ParticleSystem>();
+        print("renders_"+m_systems.Length);
 
-        m_empty_renders.Clear();
+        m_found_systems.Clear();
 
 
-        foreach (ParticleSystem rend in m_renders)
+        foreach (ParticleSystem rend in m_systems)
         {
             // A system without this renderer gives null here, and the next line would then throw.
             ParticleSystemRenderer render = rend.GetComponent<ParticleSystemRenderer>();
             
             // Compares the shared asset, so instanced material copies never match.
             if (render.sharedMaterial == m_search_mat)
-                m_empty_renders.Add(rend);
+                m_found_systems.Add(rend);
         }
-        print("searched_"+m_empty_renders.Count);
+        print("searched_"+m_found_systems.Count);
     }
 }

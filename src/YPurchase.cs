@@ -23,10 +23,10 @@ public partial class YPurchase : YPurchaseCore
 
 	static YPurchase()
 	{
-		GameObject objMyAdLoader = new GameObject("_YPurchase");
-		DontDestroyOnLoad(objMyAdLoader);
+		GameObject objMy = new GameObject("_YPurchase");
+		DontDestroyOnLoad(objMy);
 
-		mc_this = objMyAdLoader.AddComponent<YPurchase>();
+		mc_this = objMy.AddComponent<YPurchase>();
 		mc_this.Init();
 	}
 

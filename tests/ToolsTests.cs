@@ -41,9 +41,9 @@ namespace Tests
 			other.GetComponent<ParticleSystemRenderer>().sharedMaterial = new Material("Sparkle");
 			g.Do("set Find_Unusual_Obj b_Find true", "wait 0.1");
 			Assert.False(g.W.findUnusual.b_Find);
-			Assert.Contains(g.W.sm.m_PS_Item_Place1.GetComponent<ParticleSystem>(), g.W.findUnusual.m_empty_renders);
-			Assert.DoesNotContain(other, g.W.findUnusual.m_empty_renders);
-			Assert.Contains("searched_" + g.W.findUnusual.m_empty_renders.Count, g.Log.ToString());
+			Assert.Contains(g.W.sm.m_PS_Item_Place1.GetComponent<ParticleSystem>(), g.W.findUnusual.m_found_systems);
+			Assert.DoesNotContain(other, g.W.findUnusual.m_found_systems);
+			Assert.Contains("searched_" + g.W.findUnusual.m_found_systems.Count, g.Log.ToString());
 		}
 
 		[Fact]
