@@ -45,8 +45,8 @@ public class Boss3_Kasatka : Boss_base
         // The next beam may not start before this one ends: longest work time plus charge, grow,
         // shrink and fade-out plus one second. With the defaults, 3 + 0.75 + 0.5 + 0.15 + 1 = 5.4,
         // so the range becomes 5.4 to 6.4 and the field's initial values are overwritten.
-        float _work = v_WeaponWork_Range.y + f_preWeapon_Delay + f_Time_OnOf * 2f + f_Shar_Off + 1f;
-        v_WeaponDelay_Range = new Vector2(_work, _work + 1f);
+        float _cycle = v_WeaponWork_Range.y + f_preWeapon_Delay + f_Time_OnOf * 2f + f_Shar_Off + 1f;
+        v_WeaponDelay_Range = new Vector2(_cycle, _cycle + 1f);
         // Created stopped; the countdown starts only after the spawn time has passed.
         t_Weapon_delay = new CTimer(UnityEngine.Random.Range(v_WeaponDelay_Range.x, v_WeaponDelay_Range.y), need_start: false);
         // The body rotation seen here is kept so each later reuse can put the spin back to it.
